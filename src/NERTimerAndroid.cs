@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DarkTonic.MasterAudio;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Shows a tooltip while the pointer is over this element and keeps it under the mouse.
+/// </summary>
+public class NERTimerAndroid : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
+{
+    [SerializeField]
+    private NERGameManagerTimer gameLogic;
+    [SerializeField]
+    private GameObject m_tooltip;
+    [SerializeField]
+    private Canvas parentCanvas;
+    // Start is called before the first frame update
+    void Start() => m_tooltip.SetActive(false);
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Converts the screen mouse position to the canvas plane so the tooltip follows correctly
+        // in any canvas render mode.
+        if (m_tooltip.activeSelf)
+        {
+            Vector2 localPoint;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(parentCanvas.transform as RectTransform, Input.mousePosition, parentCanvas.worldCamera, out localPoint);
+            Vector3 globalMousePos = parentCanvas.transform.TransformPoint(localPoint);
+            m_tooltip.transform.position = globalMousePos; 
+        }
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        m_tooltip.SetActive(true);
+    }
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        m_tooltip.SetActive(false);
+    }
+}
