@@ -2,7 +2,6 @@ using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
-using SimpleJSON;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using System.Linq;
 using UnityEngine.UI;
 using Sfs2X.Entities.Data;
 using Sfs2X.Core;
-using Sfs2X.Exceptions;
 using Sfs2X.Requests;
 using Sfs2X;
 

@@ -9,7 +9,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public abstract class CRGameManager : MonoBehaviour {
     #region Private INIT
@@ -17,7 +16,7 @@ public abstract class CRGameManager : MonoBehaviour {
     /// Key names used when packing a bet into an SFSObject for the server; changing them changes
     /// the wire format.
     /// </summary>
-    protected string betType = "bettype", betPosition = "betpos", betAmount = "betamount", maxbetlimit = "maxbetlimit";
+    protected const string betType = "bettype", betPosition = "betpos", betAmount = "betamount", maxbetlimit = "maxbetlimit";
 
     protected NetworkManager networkManager;
     protected SmartFox sfxServer;

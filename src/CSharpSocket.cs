@@ -11,6 +11,7 @@ using System.Xml;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Debug = UnityEngine.Debug;
 
 public class CSharpSocket : MonoBehaviour
 {

@@ -6,7 +6,6 @@ using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.UI;
 using Sfs2X.Entities.Data;
-using SimpleJSON;
 
 public abstract class CoreGameManager : MonoBehaviour
 {

@@ -6,7 +6,6 @@ using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using UnityEngine.UI;
 using Sfs2X.Entities;
-using Sfs2X.Entities.Variables;
 
 /// <summary>
 /// Abstract base for a dice table controller; subclasses supply the bet flow, server response

@@ -7,11 +7,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Entities.Variables;
 using Sfs2X.Core;
 using Sfs2X.Requests;
-using Sfs2X.Requests.MMO;
-using SimpleJSON;
 
 /// <summary>
 /// Three-dice table: handles server replies, rolls the dice, highlights winning spots and keeps

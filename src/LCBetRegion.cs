@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine.EventSystems;
 using Sfs2X;
 using Sfs2X.Entities;
-using Sfs2X.Entities.Variables;
 using Sfs2X.Entities.Data;
 
 /// <summary>

@@ -114,10 +114,10 @@ public abstract class LCGameManager : MonoBehaviour
     /// <summary>
     /// Field names in the server bet objects; keep them the same as the server uses.
     /// </summary>
-    protected string betType = "bettype";
-    protected string betPosition = "betpos";
-    protected string betAmount = "betamount";
-    protected string maxbetlimit = "maxbetlimit";
+    protected const string betType = "bettype";
+    protected const string betPosition = "betpos";
+    protected const string betAmount = "betamount";
+    protected const string maxbetlimit = "maxbetlimit";
 
     /// <summary>
     /// One placed bet: the chip shown, its limit, the amount as text, and its type and position.

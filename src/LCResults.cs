@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Red.AnimationSequence;
 using TMPro;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Sfs2X.Exceptions;
 using UnityEngine.UI;
 using UnityEngine;
 using Sfs2X.Entities.Data;

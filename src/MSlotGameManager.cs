@@ -1,6 +1,5 @@
 using Sfs2X;
 using Sfs2X.Core;
-using Sfs2X.Util;
 #if UNITY_5_3_OR_NEWER
 using UnityEngine;
 using UnityEngine.Networking;

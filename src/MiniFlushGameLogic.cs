@@ -1143,8 +1143,8 @@ public class MiniFlushGameLogic : MiniFlushGameManager
             // ----- Log Seleted Bet -----
             dummyAllBetsInfo.Add(new betInfo(chips_, null, _maxBet, bettingUserPos));
             cachBetinfo = dummyAllBetsInfo;
-            SFSObject bet = CreateBetObject(_betType, _betPos, betAmt_, _maxBet, bettingUserPos);
-            dummyAllBets.AddSFSObject(bet);
+            SFSObject betObj = CreateBetObject(_betType, _betPos, betAmt_, _maxBet, bettingUserPos);
+            dummyAllBets.AddSFSObject(betObj);
         }
     }
 

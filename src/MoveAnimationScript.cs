@@ -5,7 +5,6 @@ using Sfs2X.Core;
 using Sfs2X.Requests;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Logging;
 
 /// <summary>
 /// Moves the object from src to dest over about half a second.

@@ -37,7 +37,7 @@ public class User
     /// Holds a UserState flag value, e.g. 64 for SittingOut.
     /// </summary>
     public int state; // UserState
-    public enum UserState { Unknown = 0, Active = 2, Left = 8, SittingOut = 64, TimedOut = 256, JoinedNextGame = 2048 }
+    public enum UserState { Unknown = 0, Active = 2, Left = 8, SittingOut = 64, TimedOut = 256, JoinedNextGame = 2048, LEFT = 32, WAITING = 1024 }
 
     public int gender;
     public int cardCount;

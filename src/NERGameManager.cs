@@ -5,10 +5,8 @@ using Sfs2X;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using Sfs2X.Core;
-using Sfs2X.Util;
 using Sfs2X.Entities;
 using UnityEngine.UI;
-using Sfs2X.Logging;
 using Newtonsoft.Json;
 
 

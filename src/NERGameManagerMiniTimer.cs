@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sfs2X;
 using Sfs2X.Core;
-using Sfs2X.Util;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 

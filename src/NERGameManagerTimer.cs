@@ -5,10 +5,8 @@ using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Requests;
 using Sfs2X.Entities.Data;
-using Sfs2X.Util;
 
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine.UI;

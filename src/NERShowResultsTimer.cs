@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using DG.Tweening;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using UnityEngine.UI;
 
 public class NERShowResultsTimer : MonoBehaviour

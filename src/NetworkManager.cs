@@ -819,6 +819,10 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 	}
 
+	private bool getFile (string path, string fileName) {
+		return System.IO.File.Exists (System.IO.Path.Combine (path, fileName));
+	}
+
 	private void startNetworkChecker () {
 		t = new System.Threading.Timer (IsConnectedToInternet, null, 0, 5000);
 	}

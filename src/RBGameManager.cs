@@ -5,10 +5,7 @@ using UnityEngine.UI;
 using Sfs2X;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Protocol.Serialization;
-using Sfs2X.Logging;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 using Sfs2X.Core;
 
 /// <summary>

@@ -2,13 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using Sfs2X;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Entities.Variables;
 using Sfs2X.Core;
 using UnityEngine.UI;
-using SimpleJSON;
 
 /// <summary>
 /// Base for the table logic; keeps the shared bet state and the key names used when bets are packed

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using SimpleJSON;
 
 /// <summary>
 /// Spins the ball around the wheel and lets it drop into the pocket set by SetPosition.

@@ -2,12 +2,9 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
-using SimpleJSON;
 using Sfs2X;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 using Sfs2X.Entities;
-using Sfs2X.Entities.Variables;
 using Sfs2X.Core;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Sfs2X;
 using Sfs2X.Core;
-using Sfs2X.Logging;
 using Sfs2X.Entities;
 using Sfs2X.Requests;
 

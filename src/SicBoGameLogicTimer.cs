@@ -8,7 +8,6 @@ using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.UI;
-using GameEnums = Enums.SicBo;
 
 
 

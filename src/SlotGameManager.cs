@@ -1,7 +1,6 @@
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
-using Sfs2X.Util;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

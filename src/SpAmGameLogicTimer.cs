@@ -8,7 +8,6 @@ using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
-using Com.Cydalor.Bingoclient;
 using System.Linq;
 using System.Net.Sockets;
 

@@ -1,14 +1,11 @@
-using SimpleJSON;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using JetBrains.Annotations;
 
 /// <summary>
 /// Base for a roulette table manager: subclasses supply bet placement, server move handling and

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Sfs2X.Util;
 using Sfs2X;
-using Sfs2X.Logging;
 using Sfs2X.Core;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests.Game;
 
 /// <summary>
 /// Base for the timer-table game manager; subclasses hold bet state, send bets to the server and

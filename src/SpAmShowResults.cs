@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System;
-using JetBrains.Annotations;
 using System.Collections.Generic;
 
 /// <summary>

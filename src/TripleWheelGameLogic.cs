@@ -7,7 +7,7 @@ using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class TripleWheelGameLogic : TWGameManager
+public class TripleWheelGameLogic : DCGameManager
 {
     public bool IsPlacingBet { get; set; }
 

@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sfs2X;
 using Sfs2X.Core;
-using Sfs2X.Logging;
 using Sfs2X.Requests;
-using Sfs2X.Util;
 
 /// <summary>
 /// Base for wheel games: derived classes fill the protected bet state and implement sending bets,
@@ -62,10 +60,10 @@ public abstract class WheelOfRichesGameManager : MonoBehaviour
     /// Key strings used when building bet entries for the server; changing them alters the wire
     /// format.
     /// </summary>
-    protected string betType = "bettype";
-    protected string betPosition = "betpos";
-    protected string betAmount = "betamount";
-    protected string maxbetlimit = "maxbetlimit";
+    protected const string betType = "bettype";
+    protected const string betPosition = "betpos";
+    protected const string betAmount = "betamount";
+    protected const string maxbetlimit = "maxbetlimit";
     
     public abstract double BetAmt();
     public abstract bool BIsWheelRotating();

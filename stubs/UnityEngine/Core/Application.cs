@@ -1,0 +1,204 @@
+// Stand-in of the Unity engine: Application, Screen, PlayerPrefs, Resources, JsonUtility.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+    public static class Application
+    {
+        internal static void Reset() { runInBackground = false; targetFrameRate = -1; }
+        public static void Quit() => Engine.RequestQuit();
+        public static void Quit(int exitCode) => Engine.RequestQuit();
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
+        [Obsolete] public static void LoadLevel(int index) => SceneManager.LoadScene(index);
+        [Obsolete] public static void LoadLevel(string name) => SceneManager.LoadScene(name);
+        [Obsolete] public static AsyncOperation LoadLevelAsync(int index) => SceneManager.LoadSceneAsync(index);
+        [Obsolete] public static AsyncOperation LoadLevelAsync(string name) => SceneManager.LoadSceneAsync(name);
+        [Obsolete] public static string loadedLevelName => SceneManager.GetActiveScene().name;
+        [Obsolete] public static int loadedLevel => SceneManager.GetActiveScene().buildIndex;
+        [Obsolete] public static int levelCount => SceneManager.sceneCountInBuildSettings;
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static bool isMobilePlatform => false;
+        public static bool isFocused => true;
+        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static string version => "1.0";
+        public static string productName => "Casino";
+        public static string companyName => "Casino";
+        public static string identifier => "com.casino.client";
+        public static string unityVersion => "2019.4.0f1";
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string streamingAssetsPath => System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string persistentDataPath => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casino-player");
+        public static string temporaryCachePath => System.IO.Path.GetTempPath();
+    }
+
+    // immediate-mode GUI: nothing is drawn (OnGUI is not called)
+    public static class GUI
+    {
+        public static void Label(Rect position, string text) { }
+        public static bool Button(Rect position, string text) => false;
+        public static void Box(Rect position, string text) { }
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
+        public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
+    }
+    public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
+    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+    public static class Screen
+    {
+        static int s_Width = 1920, s_Height = 1080;
+        internal static void Reset() { s_Width = 1920; s_Height = 1080; fullScreen = true; }
+        public static int width => s_Width;
+        public static int height => s_Height;
+        public static float dpi => 96f;
+        public static bool fullScreen { get; set; } = true;
+        public static FullScreenMode fullScreenMode { get; set; }
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static int sleepTimeout { get; set; }
+        public static Resolution currentResolution => new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+        public static Resolution[] resolutions => new[] { currentResolution };
+        public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; fullScreen = fullscreen; }
+        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) => SetResolution(width, height, fullscreen);
+        public static void SetResolution(int width, int height, FullScreenMode mode) => SetResolution(width, height, mode != FullScreenMode.Windowed);
+    }
+
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+        public static void SetInt(string key, int value) => s_Values[key] = value;
+        public static void SetFloat(string key, float value) => s_Values[key] = value;
+        public static void SetString(string key, string value) => s_Values[key] = value;
+        public static int GetInt(string key) => GetInt(key, 0);
+        public static int GetInt(string key, int defaultValue) => s_Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key) => GetFloat(key, 0f);
+        public static float GetFloat(string key, float defaultValue) => s_Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+        public static string GetString(string key) => GetString(key, "");
+        public static string GetString(string key, string defaultValue) => s_Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => s_Values.ContainsKey(key);
+        public static void DeleteKey(string key) => s_Values.Remove(key);
+        public static void DeleteAll() => s_Values.Clear();
+        public static void Save() { }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) { foreach (var o in Engine.Resources(path, false)) return o; return null; }
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path, Type type)
+        {
+            foreach (var o in Engine.Resources(path, false)) { var r = As(o, type); if (r != null) return r; }
+            return null;
+        }
+        public static Object[] LoadAll(string path) => new List<Object>(Engine.Resources(path, true)).ToArray();
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var l = new List<Object>();
+            foreach (var o in Engine.Resources(path, true)) { var r = As(o, type); if (r != null) l.Add(r); }
+            return l.ToArray();
+        }
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            var l = new List<T>();
+            foreach (var o in LoadAll(path, typeof(T))) l.Add((T)o);
+            return l.ToArray();
+        }
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var r = new ResourceRequest { m_Asset = Load(path, type) };
+            r.Finish();
+            return r;
+        }
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        static Object As(Object o, Type type)
+        {
+            if (type.IsInstanceOfType(o)) return o;
+            if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+            return null;
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        public Object asset => m_Asset;
+    }
+
+    public static class JsonUtility
+    {
+        sealed class FieldsResolver : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+            {
+                var l = new List<MemberInfo>();
+                var seen = new HashSet<string>();
+                for (Type t = objectType; t != null && t != typeof(object) && t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (Engine.IsSerializedField(f) && seen.Add(f.Name)) l.Add(f);
+                return l;
+            }
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var p = base.CreateProperty(member, memberSerialization);
+                p.Readable = true;
+                p.Writable = true;
+                return p;
+            }
+        }
+
+        static readonly JsonSerializerSettings s_Settings = new JsonSerializerSettings
+        {
+            ContractResolver = new FieldsResolver(),
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+        };
+
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint) =>
+            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_Settings);
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+        {
+            if (string.IsNullOrEmpty(json)) return null;
+            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
+            return JsonConvert.DeserializeObject(json, type, s_Settings);
+        }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
+            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
+    }
+}
+
+namespace UnityEngine.Device
+{
+    public static class Application
+    {
+        public static bool runInBackground { get => UnityEngine.Application.runInBackground; set => UnityEngine.Application.runInBackground = value; }
+        public static RuntimePlatform platform => UnityEngine.Application.platform;
+    }
+    public static class Screen
+    {
+        public static int width => UnityEngine.Screen.width;
+        public static int height => UnityEngine.Screen.height;
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	/// <summary>One run of the host on a free loopback port, fed commands as a user would.</summary>
+	public sealed class HostRun : IDisposable
+	{
+		public readonly GameHost Host;
+		public readonly StringWriter Output = new StringWriter();
+		public readonly StringWriter Log = new StringWriter();
+
+		public HostRun()
+		{
+			Host = new GameHost(Output, 0, Log);
+		}
+
+		public void Do(params string[] commands)
+		{
+			foreach (string command in commands)
+			{
+				Host.Execute(command);
+			}
+		}
+
+		public string Show()
+		{
+			return Host.Show();
+		}
+
+		/// <summary>Runs frames until the condition holds; fails after the given seconds.</summary>
+		public void Until(Func<bool> condition, double seconds = 10)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition())
+			{
+				Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out; screen:\n" + Show() + "\nlog:\n" + Log);
+				Host.Wait(0.02);
+			}
+		}
+
+		public bool Received(string command)
+		{
+			return Host.Server.Received.Any(line => line.StartsWith(command + " ") || line == command);
+		}
+
+		public string Scene
+		{
+			get { return SceneManager.GetActiveScene().name; }
+		}
+
+		public void Dispose()
+		{
+			Host.Dispose();
+		}
+	}
+}
