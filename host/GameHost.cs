@@ -41,6 +41,7 @@ namespace Host
 			Scenes.Register(this);
 			SceneManager.LoadScene(0);
 			Engine.Frame();
+			Engine.Frame();
 		}
 
 		public void Frame()
@@ -65,6 +66,8 @@ namespace Host
 			{
 				return;
 			}
+			// A user acts between frames, never before a loaded scene has started.
+			Engine.Frame();
 			string[] parts = line.Split(new[] { ' ' }, 2);
 			string arg = parts.Length > 1 ? parts[1].Trim() : "";
 			switch (parts[0])
@@ -111,6 +114,10 @@ namespace Host
 		private GameObject Find(string name)
 		{
 			GameObject found = GameObject.Find(name);
+			if (found == null)
+			{
+				found = Engine.AllGameObjects().FirstOrDefault(go => go.activeInHierarchy && PictureName(go) == name);
+			}
 			if (found == null)
 			{
 				output.WriteLine("no active object named " + name);
@@ -180,7 +187,7 @@ namespace Host
 		public string Show()
 		{
 			StringBuilder text = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + "\n");
-			List<string> clickable = new List<string>();
+			List<GameObject> clickable = new List<GameObject>();
 			foreach (GameObject go in Engine.AllGameObjects())
 			{
 				if (!go.activeInHierarchy)
@@ -204,11 +211,20 @@ namespace Host
 				}
 				if (IsClickable(go))
 				{
-					clickable.Add(go.name);
+					clickable.Add(go);
 				}
 			}
-			text.Append("clickable: " + string.Join(", ", clickable) + "\n");
+			IEnumerable<string> names = clickable.Select(go =>
+				PictureName(go) != null && clickable.Count(other => other.name == go.name) > 1 ? PictureName(go) : go.name);
+			text.Append("clickable: " + string.Join(", ", names) + "\n");
 			return text.ToString();
+		}
+
+		/// <summary>The picture an object shows, by which a user tells apart buttons of one name.</summary>
+		private static string PictureName(GameObject go)
+		{
+			Image image = go.GetComponent<Image>();
+			return image != null && image.sprite != null ? image.sprite.name : null;
 		}
 
 		private static bool IsClickable(GameObject go)

@@ -7,6 +7,49 @@ namespace Host
 {
 	public static class LobbyScene
 	{
+		/// <summary>The catalogue's category and room pictures (LobbyScript.ParseJson).</summary>
+		private static readonly string[] Pictures =
+		{
+			"LobbyImages/Draw",
+			"LobbyImages/Lobby/LuckyExtraChance",
+			"LobbyImages/Lobby/LuckyTripleChance",
+			"LobbyImages/Lobby/LuckyTripleChanceTimer",
+			"LobbyImages/Lobby/Lucky Double Chance",
+			"LobbyImages/Lobby/LuckyDoubleChanceTimer",
+			"LobbyImages/Lobby/LuckyCricket",
+			"LobbyImages/Lobby/LuckyCricketTimer",
+			"LobbyImages/Lobby/LuckyRashiWheel",
+			"LobbyImages/Lobby/LuckyRashiWheelTimer",
+			"LobbyImages/Lucky36miniTimerwlg1",
+			"LobbyImages/Lobby/Win36MiniTimer",
+			"LobbyImages/Lobby/Win36Timer",
+			"LobbyImages/Lobby/Win36",
+			"LobbyImages/LuckyJQKNew",
+			"LobbyImages/Lobby/Lucky36NeighbourMiniTimer",
+			"LobbyImages/Lobby/Lucky36NeighbourTimer",
+			"LobbyImages/LuckyJQKTimerNew",
+			"LobbyImages/WheelOfRiches",
+			"LobbyImages/Lucky36wlg1",
+			"LobbyImages/3 Wheel Roule",
+			"LobbyImages/miniflush",
+			"LobbyImages/MahaBharat",
+			"LobbyImages/jw",
+			"LobbyImages/BlackJack",
+			"LobbyImages/SicBo",
+			"LobbyImages/SicBoTimer",
+			"LobbyImages/Lobby/FunRoulette",
+			"LobbyImages/Lobby/FunTarget",
+			"LobbyImages/Lobby/AndarBaharNew"
+		};
+
+		public static void RegisterPictures()
+		{
+			foreach (string path in Pictures)
+			{
+				SceneKit.Picture(path);
+			}
+		}
+
 		public static void Build(GameHost host)
 		{
 			Transform canvas = SceneKit.Canvas();

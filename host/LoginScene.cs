@@ -14,6 +14,7 @@ namespace Host
 			NetworkManager manager = managerObject.AddComponent<NetworkManager>();
 			manager.serverIP = host.Settings.ServerIP;
 			manager.serverPort = host.Server.Port;
+			manager.gameLaunchUrl = host.Settings.GameLaunchUrl;
 
 			GameObject login = SceneKit.Make("Ticket", canvas);
 			login.tag = "Ticket";

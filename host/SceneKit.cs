@@ -46,6 +46,14 @@ namespace Host
 			return button;
 		}
 
+		/// <summary>Registers a blank picture under Resources, named as the code looks it up.</summary>
+		public static void Picture(string path)
+		{
+			Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+			sprite.name = path.Substring(path.LastIndexOf('/') + 1);
+			Engine.RegisterResource(path, sprite);
+		}
+
 		/// <summary>Fills every unset object reference of a component with a blank object named after the field.</summary>
 		public static void Fill(Component component, Transform parent)
 		{

@@ -9,6 +9,7 @@ namespace Host
 		{
 			Engine.RegisterScene("Login", () => LoginScene.Build(host));
 			Engine.RegisterScene("MainMenu", () => LobbyScene.Build(host));
+			LobbyScene.RegisterPictures();
 		}
 	}
 }

@@ -49,6 +49,7 @@ public partial class NetworkManager : MonoBehaviour {
 	public bool totflag = false;
 
 	public string sessionurl = "";
+	public string gameLaunchUrl = "http://203.0.113.10:8083/game/gameLaunch?sid=";
 	public bool initTimeFlag = false;
 
 	private int amtimervalue = 59;
@@ -669,7 +670,7 @@ public partial class NetworkManager : MonoBehaviour {
 	}
 
 	public void openTeenPatiGame () {
-		StartCoroutine (GetRequest ("http://203.0.113.10:8083/game/gameLaunch?sid=" + sessionurl));
+		StartCoroutine (GetRequest (gameLaunchUrl + sessionurl));
 	}
 
 	IEnumerator Upload () {

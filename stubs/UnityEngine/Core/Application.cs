@@ -8,47 +8,22 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
     public static class Application
     {
-        internal static void Reset() { runInBackground = false; targetFrameRate = -1; }
+        internal static void Reset() { runInBackground = false; }
         public static void Quit() => Engine.RequestQuit();
-        public static void Quit(int exitCode) => Engine.RequestQuit();
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
         [Obsolete] public static void LoadLevel(int index) => SceneManager.LoadScene(index);
         [Obsolete] public static void LoadLevel(string name) => SceneManager.LoadScene(name);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(int index) => SceneManager.LoadSceneAsync(index);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(string name) => SceneManager.LoadSceneAsync(name);
         [Obsolete] public static string loadedLevelName => SceneManager.GetActiveScene().name;
         [Obsolete] public static int loadedLevel => SceneManager.GetActiveScene().buildIndex;
-        [Obsolete] public static int levelCount => SceneManager.sceneCountInBuildSettings;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
-        public static bool isFocused => true;
-        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
-        public static string version => "1.0";
-        public static string productName => "Casino";
-        public static string companyName => "Casino";
-        public static string identifier => "com.casino.client";
-        public static string unityVersion => "2019.4.0f1";
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string persistentDataPath => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casino-player");
-        public static string temporaryCachePath => System.IO.Path.GetTempPath();
     }
 
     // immediate-mode GUI: nothing is drawn (OnGUI is not called)
     public static class GUI
     {
         public static void Label(Rect position, string text) { }
-        public static bool Button(Rect position, string text) => false;
-        public static void Box(Rect position, string text) { }
     }
 
     public struct Resolution
@@ -56,11 +31,7 @@ namespace UnityEngine
         public int width { get; set; }
         public int height { get; set; }
         public int refreshRate { get; set; }
-        public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
     }
-    public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Screen
     {
@@ -68,16 +39,9 @@ namespace UnityEngine
         internal static void Reset() { s_Width = 1920; s_Height = 1080; fullScreen = true; }
         public static int width => s_Width;
         public static int height => s_Height;
-        public static float dpi => 96f;
         public static bool fullScreen { get; set; } = true;
-        public static FullScreenMode fullScreenMode { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static int sleepTimeout { get; set; }
         public static Resolution currentResolution => new Resolution { width = 1920, height = 1080, refreshRate = 60 };
-        public static Resolution[] resolutions => new[] { currentResolution };
         public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; fullScreen = fullscreen; }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) => SetResolution(width, height, fullscreen);
-        public static void SetResolution(int width, int height, FullScreenMode mode) => SetResolution(width, height, mode != FullScreenMode.Windowed);
     }
 
     public static class PlayerPrefs
@@ -95,7 +59,6 @@ namespace UnityEngine
         public static bool HasKey(string key) => s_Values.ContainsKey(key);
         public static void DeleteKey(string key) => s_Values.Remove(key);
         public static void DeleteAll() => s_Values.Clear();
-        public static void Save() { }
     }
 
     public static class Resources
@@ -120,29 +83,12 @@ namespace UnityEngine
             foreach (var o in LoadAll(path, typeof(T))) l.Add((T)o);
             return l.ToArray();
         }
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { m_Asset = Load(path, type) };
-            r.Finish();
-            return r;
-        }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
-
         static Object As(Object o, Type type)
         {
             if (type.IsInstanceOfType(o)) return o;
             if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             return null;
         }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset => m_Asset;
     }
 
     public static class JsonUtility
@@ -194,7 +140,6 @@ namespace UnityEngine.Device
     public static class Application
     {
         public static bool runInBackground { get => UnityEngine.Application.runInBackground; set => UnityEngine.Application.runInBackground = value; }
-        public static RuntimePlatform platform => UnityEngine.Application.platform;
     }
     public static class Screen
     {

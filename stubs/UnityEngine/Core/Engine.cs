@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+#pragma warning disable SYSLIB0050 // the [Serializable]/[NonSerialized] flags are what Unity's serializer reads
 
 namespace UnityEngine
 {
@@ -530,7 +531,6 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        internal static int SceneCount => s_Scenes.Count;
         internal static string SceneName(int i) => i >= 0 && i < s_Scenes.Count ? s_Scenes[i].Key : "";
         internal static int SceneIndex(string name)
         {

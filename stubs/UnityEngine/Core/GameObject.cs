@@ -1,12 +1,10 @@
 // Stand-in of the Unity engine: GameObject, Component, Behaviour (hierarchy, activity, components, tags, messages).
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public sealed class GameObject : Object
     {
@@ -35,8 +33,6 @@ namespace UnityEngine
         public string tag { get => m_Tag; set => m_Tag = value ?? "Untagged"; }
         public bool CompareTag(string t) => m_Tag == t;
         public int layer { get => m_Layer; set => m_Layer = value; }
-        public bool isStatic { get; set; }
-        public Scene scene => m_Transform.root.gameObject.m_DontDestroy ? Scene.DontDestroy : SceneManager.GetActiveScene();
 
         // ---- activity ----
         public bool activeSelf => m_Active;
@@ -51,7 +47,6 @@ namespace UnityEngine
         }
         [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
         public bool active { get => activeInHierarchy; set => SetActive(value); }
-        [Obsolete] public void SetActiveRecursively(bool state) => SetActive(state);
 
         public void SetActive(bool value)
         {
@@ -82,7 +77,6 @@ namespace UnityEngine
             foreach (var c in m_Components) if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { var l = new List<T>(); Collect(typeof(T), false, false, l); return l.ToArray(); }
         public void GetComponents<T>(List<T> results) { results.Clear(); Collect(typeof(T), false, false, results); }
         public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, false, false, l); return l.ToArray(); }
@@ -114,13 +108,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return null;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.m_GameObject.activeInHierarchy) t.m_GameObject.Collect(typeof(T), false, true, l);
-            return l.ToArray();
         }
 
         internal void Collect<T>(Type type, bool children, bool includeInactive, List<T> into)
@@ -156,12 +143,6 @@ namespace UnityEngine
             foreach (var ch in m_Transform.m_Children.ToArray()) any |= ch.m_GameObject.Broadcast(methodName, parameter);
             return any;
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (Transform t = m_Transform; t != null; t = t.m_Parent) any |= Engine.Send(t.m_GameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
 
         // ---- find ----
         public static GameObject Find(string name) => Engine.FindByName(name);
@@ -176,14 +157,6 @@ namespace UnityEngine
             var l = new List<GameObject>();
             foreach (var go in Engine.LiveObjects()) if (go.m_Tag == tag && go.activeInHierarchy) l.Add(go);
             return l.ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-            else go.AddComponent<BoxCollider>();
-            return go;
         }
     }
 
@@ -201,7 +174,6 @@ namespace UnityEngine
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public Component GetComponent(string type) => m_GameObject.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => m_GameObject.TryGetComponent(out component);
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public void GetComponents<T>(List<T> results) => m_GameObject.GetComponents(results);
         public Component[] GetComponents(Type type) => m_GameObject.GetComponents(type);
@@ -217,7 +189,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>(false);
         public T GetComponentInParent<T>(bool includeInactive) => m_GameObject.GetComponentInParent<T>(includeInactive);
         public Component GetComponentInParent(Type type) => m_GameObject.GetComponentInParent(type, false);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentsInParent<T>(includeInactive);
 
         public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
@@ -227,7 +198,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter) => m_GameObject.BroadcastMessage(methodName, parameter);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, options);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, parameter, options);
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_GameObject.SendMessageUpwards(methodName, value, options);
     }
 
     public class Behaviour : Component

@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool m_Awoken, m_EnabledState, m_Started;
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -25,7 +23,6 @@ namespace UnityEngine
             if (!(e is IEnumerator it)) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return Engine.StartCoroutine(this, it, methodName);
         }
-        [Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => ReferenceEquals(c.m_Root, routine) && routine != null);
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => ReferenceEquals(c, routine) && routine != null);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.m_Name == methodName);
@@ -106,19 +103,6 @@ namespace UnityEngine
         internal bool m_Done;
         public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed
-        {
-            add { if (m_Done) value(this); else m_Completed += value; }
-            remove { m_Completed -= value; }
-        }
-        Action<AsyncOperation> m_Completed;
-        internal void Finish()
-        {
-            m_Done = true;
-            var c = m_Completed; m_Completed = null;
-            c?.Invoke(this);
-        }
+        internal void Finish() { m_Done = true; }
     }
 }

@@ -4,21 +4,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         [NonSerialized] internal bool m_Destroyed;
         [NonSerialized] int m_Id = ++s_NextId;
         internal Object CloneAsset() { var o = (Object)MemberwiseClone(); o.m_Id = ++s_NextId; return o; }
         [NonSerialized] string m_Name = "";
-        [NonSerialized] internal HideFlags m_HideFlags;
         static int s_NextId;
 
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_Name;
         internal virtual void SetName(string v) { m_Name = v ?? ""; }
-        public HideFlags hideFlags { get => m_HideFlags; set => m_HideFlags = value; }
         public int GetInstanceID() => m_Id;
 
         public static implicit operator bool(Object o) => (object)o != null && !o.m_Destroyed;
@@ -54,8 +50,6 @@ namespace UnityEngine
         }
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
-        public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -82,18 +76,7 @@ namespace UnityEngine
         }
         public static Object[] FindObjectsOfType(Type type) => new List<Object>(Engine.FindAll(type, false)).ToArray();
         public static Object[] FindObjectsOfType(Type type, bool includeInactive) => new List<Object>(Engine.FindAll(type, includeInactive)).ToArray();
-        public static T FindFirstObjectByType<T>() where T : Object => FindObjectOfType<T>();
-        public static T FindAnyObjectByType<T>() where T : Object => FindObjectOfType<T>();
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type t)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(t, true);
-            Engine.FillSerialized(so, 0);
-            return so;
-        }
-    }
+    public class ScriptableObject : Object { }
 }

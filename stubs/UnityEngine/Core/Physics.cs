@@ -61,7 +61,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
-        internal virtual bool Touches(Collider o) => bounds.Intersects(o.bounds);
+        internal virtual bool Touches(Collider o) => o is SphereCollider s ? s.Touches(this) : bounds.Intersects(o.bounds);
     }
 
     public class BoxCollider : Collider
@@ -86,6 +86,12 @@ namespace UnityEngine
                 float rr = r + s.WorldRadius;
                 return (c - s.transform.TransformPoint(s.center)).sqrMagnitude <= rr * rr;
             }
+            if (o is BoxCollider b)
+            {
+                Vector3 l = b.transform.InverseTransformPoint(c) - b.center, h = b.size * 0.5f;
+                Vector3 q = new Vector3(Math.Clamp(l.x, -h.x, h.x), Math.Clamp(l.y, -h.y, h.y), Math.Clamp(l.z, -h.z, h.z));
+                return (b.transform.TransformPoint(q + b.center) - c).sqrMagnitude <= r * r;
+            }
             return (o.bounds.ClosestPoint(c) - c).sqrMagnitude <= r * r;
         }
     }
@@ -99,6 +105,7 @@ namespace UnityEngine
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         internal virtual bool Touches(Collider2D o)
         {
+            if (o is CircleCollider2D s) return s.Touches(this);
             Bounds a = bounds, b = o.bounds;
             return a.min.x <= b.max.x && a.max.x >= b.min.x && a.min.y <= b.max.y && a.max.y >= b.min.y;
         }
@@ -123,6 +130,13 @@ namespace UnityEngine
             {
                 float rr = r + s.WorldRadius;
                 return (c - (Vector2)s.transform.TransformPoint(s.offset)).sqrMagnitude <= rr * rr;
+            }
+            if (o is BoxCollider2D b)
+            {
+                Vector3 l = b.transform.InverseTransformPoint(c) - (Vector3)b.offset;
+                Vector2 h = b.size * 0.5f;
+                var q = new Vector3(Math.Clamp(l.x, -h.x, h.x) + b.offset.x, Math.Clamp(l.y, -h.y, h.y) + b.offset.y, 0f);
+                return ((Vector2)b.transform.TransformPoint(q) - c).sqrMagnitude <= r * r;
             }
             Vector2 p = o.bounds.ClosestPoint(c);
             return (p - c).sqrMagnitude <= r * r;

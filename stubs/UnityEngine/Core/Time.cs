@@ -39,7 +39,6 @@ namespace UnityEngine
         public static float unscaledTime => (float)s_Unscaled;
         public static float unscaledDeltaTime => (float)s_UnscaledDelta;
         public static float fixedTime => (float)s_FixedTime;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
@@ -47,17 +46,14 @@ namespace UnityEngine
         public static float timeSinceLevelLoad => (float)(s_Time - s_LevelLoad);
         public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
         public static double realtimeSinceStartupAsDouble => s_Clock.Elapsed.TotalSeconds;
-        public static int captureFramerate { get; set; }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -71,25 +67,13 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => s_Down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetKeyDown(string name) => s_Down.Contains(Parse(name));
-        public static bool GetKey(string name) => s_Down.Contains(Parse(name));
-        public static bool GetKeyUp(string name) => false;
         public static bool anyKey => s_Down.Count > 0;
         public static bool anyKeyDown => s_Down.Count > 0;
         public static bool GetMouseButtonDown(int button) => s_Down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => s_Down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => false;
         public static Vector3 mousePosition => Engine.MousePosition;
-        public static Vector2 mouseScrollDelta => Vector2.zero;
         public static float GetAxis(string axisName) => 0f;
-        public static float GetAxisRaw(string axisName) => 0f;
-        public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButton(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
         public static int touchCount => 0;
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; }
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
-        public static Touch[] touches => new Touch[0];
 
         static KeyCode Parse(string name)
         {
@@ -136,16 +120,5 @@ namespace UnityEngine
         public static void InitState(int seed) { s_Rng = new System.Random(seed); }
         public static int Range(int min, int max) => max <= min ? min : s_Rng.Next(min, max);
         public static float Range(float min, float max) => min + (float)s_Rng.NextDouble() * (max - min);
-        public static float value => (float)s_Rng.NextDouble();
-        public static Vector2 insideUnitCircle
-        {
-            get { double a = s_Rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(s_Rng.NextDouble()); return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a))); }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get { double z = s_Rng.NextDouble() * 2 - 1, a = s_Rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(1 - z * z); return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), (float)z); }
-        }
-        public static Vector3 insideUnitSphere => onUnitSphere * (float)Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0);
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }
