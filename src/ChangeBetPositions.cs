@@ -4,30 +4,6 @@ using UnityEngine.UI;
 //This script is used for changing positions of the bet pos with respected to range chosen and resultin log 
 
 
-public class Subject
-{
-    private string response;
-    public event System.EventHandler eventHandler;
-    public void setResponse(string res)
-    {
-        this.response = res;
-    }
-    /// <summary>
-    /// Sends the stored response to every subscriber; nothing is sent when there are no
-    /// subscribers.
-    /// </summary>
-    public void NotifyObservers()
-    {
-        if (eventHandler != null)
-        {
-            ResponseEvent e = new ResponseEvent();
-            e.response = response;
-            eventHandler(this, e);
-        }
-    }
-}
-
-
 /// <summary>
 /// Switches the range of numbers shown on the layout and tells the game logic to refresh bets and
 /// hide the result.
