@@ -155,7 +155,6 @@ namespace Host
 				return;
 			}
 			PointerEventData data = new PointerEventData(EventSystem.current);
-			EventSystem.current.pointerOverObject = enter ? target : null;
 			if (enter)
 			{
 				ExecuteEvents.Execute(target, data, ExecuteEvents.pointerEnterHandler);

@@ -25,7 +25,6 @@ namespace Sfs2X
 		StreamWriter writer;
 		volatile bool connected, manualDisconnect;
 
-		public SmartFox() : this(false) { }
 		public SmartFox(bool debug) { ThreadSafeMode = true; }
 
 		public bool ThreadSafeMode { get; set; }

@@ -1,34 +1,24 @@
-// Stand-in of the Unity engine: blank art assets (Texture, Texture2D, RenderTexture, Sprite, Material, Shader, Font, AnimationCurve, TextMesh).
+// Stand-in of the Unity engine: blank art assets (Texture, Texture2D, RenderTexture, Sprite, Material, Shader, AnimationCurve, TextMesh).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
-		public int anisoLevel = 1;
 	}
 
 	/// <summary>Keeps its pixels (blank white unless set), so copying regions works.</summary>
 	public class Texture2D : Texture
 	{
 		private Color[] m_Pixels;
-		private static Texture2D s_White, s_Black;
-		public TextureFormat format = TextureFormat.RGBA32;
+		private static Texture2D s_White;
 
 		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { format = textureFormat; }
 
 		public static Texture2D whiteTexture { get { return s_White ?? (s_White = Filled(Color.white, "UnityWhite")); } }
-		public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Filled(Color.black, "UnityBlack")); } }
 
 		private static Texture2D Filled(Color c, string name)
 		{
@@ -54,7 +44,6 @@ namespace UnityEngine
 
 		public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) Pixels[y * width + x] = color; }
-		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
 
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
@@ -75,68 +64,32 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public bool Resize(int width, int height) { this.width = width; this.height = height; m_Pixels = null; return true; }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 
-	public class RenderTexture : Texture
-	{
-		public static RenderTexture active;
-		public int depth;
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-		public bool Create() { return true; }
-		public void Release() { }
-	}
+	public class RenderTexture : Texture { }
 
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Rect textureRect { get { return rect; } }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
-		public Vector4 border { get; private set; }
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
 
-		/// <summary>pivot is normalized (0.5, 0.5 = centre), as Unity takes it; the sprite keeps it in pixels.</summary>
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
 		{
 			return new Sprite
 			{
-				texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit,
-				pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture != null ? texture.name : ""
+				texture = texture, rect = rect, name = texture != null ? texture.name : ""
 			};
 		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
-		{
-			Sprite s = Create(texture, rect, pivot, pixelsPerUnit);
-			s.border = border;
-			return s;
-		}
 	}
 
-	public enum SpriteMeshType { FullRect = 0, Tight = 1 }
+	public class Shader : Object { }
 
-	public class Shader : Object
-	{
-		private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name)
-		{
-			if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
-			return id;
-		}
-	}
-
-	/// <summary>Keeps colour, main texture and named properties.</summary>
+	/// <summary>Keeps main texture and named properties.</summary>
 	public class Material : Object
 	{
 		private readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Shader shader;
-		public int renderQueue = 2000;
 
 		public Material(Shader shader) { this.shader = shader; name = ""; }
 		public Material(Material source) : this(source.shader)
@@ -145,35 +98,12 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, object> p in source.props) props[p.Key] = p.Value;
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return props.TryGetValue("_MainTex_ST", out object v) ? (Vector2)v : Vector2.one; } set { props["_MainTex_ST"] = value; } }
 
 		private T Get<T>(string key, T fallback) { return props.TryGetValue(key, out object v) && v is T t ? t : fallback; }
-		public bool HasProperty(string name) { return props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
-		public Color GetColor(string name) { return Get(name, Color.white); }
-		public void SetColor(string name, Color value) { props[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
-		public void SetFloat(string name, float value) { props[name] = value; }
-		public int GetInt(string name) { return Get(name, 0); }
-		public void SetInt(string name, int value) { props[name] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
-		public Vector2 GetTextureOffset(string name) { return Get(name + "_Offset", Vector2.zero); }
 		public void SetTextureOffset(string name, Vector2 value) { props[name + "_Offset"] = value; }
-		public void SetVector(string name, Vector4 value) { props[name] = value; }
-		public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
-		public void EnableKeyword(string keyword) { props["#" + keyword] = true; }
-		public void DisableKeyword(string keyword) { props.Remove("#" + keyword); }
-	}
-
-	public class Font : Object
-	{
-		public Material material;
-		public int fontSize;
-		public Font() { }
-		public Font(string name) { this.name = name; }
 	}
 
 	[Serializable]
@@ -183,8 +113,6 @@ namespace UnityEngine
 		public float value;
 		public float inTangent;
 		public float outTangent;
-		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
 	/// <summary>Hermite curve through its keys, clamped outside them; an empty curve gives 0.</summary>
@@ -192,34 +120,6 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys = new Keyframe[0];
-		public AnimationCurve() { }
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
-		public int length { get { return keys.Length; } }
-		public Keyframe this[int index] { get { return keys[index]; } }
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float t = (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-		}
-
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
-		}
-
-		public int AddKey(float time, float value)
-		{
-			List<Keyframe> l = new List<Keyframe>(keys) { new Keyframe(time, value) };
-			l.Sort((a, b) => a.time.CompareTo(b.time));
-			keys = l.ToArray();
-			return l.FindIndex(k => k.time == time);
-		}
 
 		public float Evaluate(float time)
 		{
@@ -237,16 +137,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
-
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize;
-		public float characterSize = 1f;
-		public Color color = Color.white;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 	}
 }

@@ -11,92 +11,27 @@ namespace UnityEngine.EventSystems
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
 	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-	public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
-	public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-	public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
-	public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-	public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
 
-	public enum MoveDirection { Left, Up, Right, Down, None }
-
-	public abstract class AbstractEventData
+	public class BaseEventData
 	{
-		protected bool m_Used;
-		public virtual bool used { get { return m_Used; } }
-		public virtual void Use() { m_Used = true; }
-		public virtual void Reset() { m_Used = false; }
-	}
-
-	public class BaseEventData : AbstractEventData
-	{
-		private readonly EventSystem m_EventSystem;
-		public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-		public BaseInputModule currentInputModule { get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; } }
-		public GameObject selectedObject
-		{
-			get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-			set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value, this); }
-		}
-	}
-
-	public class AxisEventData : BaseEventData
-	{
-		public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public Vector2 moveVector { get; set; }
-		public MoveDirection moveDir { get; set; }
-	}
-
-	public struct RaycastResult
-	{
-		public GameObject gameObject;
-		public BaseRaycaster module;
-		public float distance;
-		public float index;
-		public int depth;
-		public int sortingLayer;
-		public int sortingOrder;
-		public Vector3 worldPosition;
-		public Vector3 worldNormal;
-		public Vector2 screenPosition;
-		public bool isValid { get { return module != null && gameObject != null; } }
-		public void Clear() { this = new RaycastResult(); }
+		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+		public enum InputButton { Left = 0, Right = 1 }
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-		public GameObject pointerEnter { get; set; }
-		public GameObject lastPress { get; set; }
-		public GameObject rawPointerPress { get; set; }
-		public GameObject pointerDrag { get; set; }
-		public GameObject pointerPress { get; set; }
-		public RaycastResult pointerCurrentRaycast { get; set; }
-		public RaycastResult pointerPressRaycast { get; set; }
-		public List<GameObject> hovered = new List<GameObject>();
-		public bool eligibleForClick { get; set; }
-		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
-		public float clickTime { get; set; }
 		public int clickCount { get; set; }
-		public Vector2 scrollDelta { get; set; }
-		public bool useDragThreshold { get; set; }
-		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-		public GameObject enterEventCamera { get { return null; } }
-		public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-		public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
 	}
 
 	public abstract class UIBehaviour : MonoBehaviour
@@ -104,20 +39,10 @@ namespace UnityEngine.EventSystems
 		protected virtual void Awake() { }
 		protected virtual void OnEnable() { }
 		protected virtual void OnDisable() { }
-		protected virtual void OnDestroy() { }
 		public virtual bool IsActive() { return isActiveAndEnabled; }
-		public bool IsDestroyed() { return this == null; }
 	}
 
-	public abstract class BaseInputModule : UIBehaviour { }
-	public class StandaloneInputModule : BaseInputModule { }
-
-	public abstract class BaseRaycaster : UIBehaviour
-	{
-		public virtual void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
-	}
-
-	public class PhysicsRaycaster : BaseRaycaster { }
+	public abstract class BaseRaycaster : UIBehaviour { }
 
 	public class EventSystem : UIBehaviour
 	{
@@ -128,16 +53,10 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current
 		{
 			get { systems.RemoveAll(s => s == null); return systems.Count > 0 ? systems[systems.Count - 1] : null; }
-			set { if (value != null) { systems.Remove(value); systems.Add(value); } }
 		}
 
-		/// <summary>What IsPointerOverGameObject answers: the object the host's pointer is over (set on hover).</summary>
-		[NonSerialized] public GameObject pointerOverObject;
+		/// <summary>The object the host's pointer is over (set on hover).</summary>
 
-		public GameObject firstSelectedGameObject;
-		public bool sendNavigationEvents = true;
-		public int pixelDragThreshold = 10;
-		public BaseInputModule currentInputModule { get { return GetComponent<BaseInputModule>(); } }
 		public GameObject currentSelectedGameObject { get { return m_Selected; } }
 		public bool alreadySelecting { get { return m_Selecting; } }
 
@@ -158,16 +77,6 @@ namespace UnityEngine.EventSystems
 			}
 			finally { m_Selecting = false; }
 		}
-
-		public bool IsPointerOverGameObject() { return pointerOverObject != null && pointerOverObject.activeInHierarchy; }
-		public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
-
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-		{
-			raycastResults.Clear();
-			if (pointerOverObject != null && pointerOverObject.activeInHierarchy)
-				raycastResults.Add(new RaycastResult { gameObject = pointerOverObject, screenPosition = eventData.position });
-		}
 	}
 
 	public static class ExecuteEvents
@@ -179,18 +88,8 @@ namespace UnityEngine.EventSystems
 		public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
 		public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
 		public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
-		public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-		public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
-		public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
 
 		public static T ValidateEventData<T>(BaseEventData data) where T : class
 		{
@@ -230,27 +129,15 @@ namespace UnityEngine.EventSystems
 				if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
 			return null;
 		}
-
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Count > 0; }
-
-		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-		{
-			for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-				if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-			return null;
-		}
 	}
 
 	public enum EventTriggerType
 	{
-		PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
-		UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
-		Submit = 15, Cancel = 16
+		PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Select = 9, Deselect = 10
 	}
 
 	public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler,
-		IPointerClickHandler, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler,
-		IScrollHandler, IUpdateSelectedHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
+		IPointerClickHandler, ISelectHandler, IDeselectHandler
 	{
 		[Serializable]
 		public class TriggerEvent : UnityEvent<BaseEventData> { }
@@ -281,17 +168,7 @@ namespace UnityEngine.EventSystems
 		public virtual void OnPointerDown(PointerEventData eventData) { Run(EventTriggerType.PointerDown, eventData); }
 		public virtual void OnPointerUp(PointerEventData eventData) { Run(EventTriggerType.PointerUp, eventData); }
 		public virtual void OnPointerClick(PointerEventData eventData) { Run(EventTriggerType.PointerClick, eventData); }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { Run(EventTriggerType.InitializePotentialDrag, eventData); }
-		public virtual void OnBeginDrag(PointerEventData eventData) { Run(EventTriggerType.BeginDrag, eventData); }
-		public virtual void OnDrag(PointerEventData eventData) { Run(EventTriggerType.Drag, eventData); }
-		public virtual void OnEndDrag(PointerEventData eventData) { Run(EventTriggerType.EndDrag, eventData); }
-		public virtual void OnDrop(PointerEventData eventData) { Run(EventTriggerType.Drop, eventData); }
-		public virtual void OnScroll(PointerEventData eventData) { Run(EventTriggerType.Scroll, eventData); }
-		public virtual void OnUpdateSelected(BaseEventData eventData) { Run(EventTriggerType.UpdateSelected, eventData); }
 		public virtual void OnSelect(BaseEventData eventData) { Run(EventTriggerType.Select, eventData); }
 		public virtual void OnDeselect(BaseEventData eventData) { Run(EventTriggerType.Deselect, eventData); }
-		public virtual void OnMove(AxisEventData eventData) { Run(EventTriggerType.Move, eventData); }
-		public virtual void OnSubmit(BaseEventData eventData) { Run(EventTriggerType.Submit, eventData); }
-		public virtual void OnCancel(BaseEventData eventData) { Run(EventTriggerType.Cancel, eventData); }
 	}
 }

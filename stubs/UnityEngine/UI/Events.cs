@@ -8,9 +8,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
 	/// <summary>A call set up in a scene or prefab (Unity's inspector wiring): target and method by name,
 	/// with an optional fixed argument. Serializable, so Instantiate copies it and points the target at the clone.</summary>
@@ -36,12 +33,6 @@ namespace UnityEngine.Events
 
 		protected List<Delegate> Calls { get { return runtimeCalls ?? (runtimeCalls = new List<Delegate>()); } }
 		protected void Add(Delegate d) { if (d != null) Calls.Add(d); }
-		protected void Remove(Delegate d) { if (runtimeCalls != null) runtimeCalls.Remove(d); }
-		public void RemoveAllListeners() { if (runtimeCalls != null) runtimeCalls.Clear(); }
-
-		public int GetPersistentEventCount() { return persistentCalls == null ? 0 : persistentCalls.Count; }
-		public Object GetPersistentTarget(int index) { return persistentCalls[index].target; }
-		public string GetPersistentMethodName(int index) { return persistentCalls[index].methodName; }
 
 		/// <summary>Wires a call as a scene would (what the host's builders use for inspector wiring).</summary>
 		public void AddPersistentListener(Object target, string methodName)
@@ -121,7 +112,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 		public void Invoke() { InvokeAll(new object[0]); }
 	}
 
@@ -129,23 +119,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 		public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { InvokeAll(new object[] { arg0, arg1 }); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { InvokeAll(new object[] { arg0, arg1, arg2 }); }
 	}
 }
