@@ -9,6 +9,12 @@ namespace Host
 		{
 			Engine.RegisterScene("Login", () => LoginScene.Build(host));
 			Engine.RegisterScene("MainMenu", () => LobbyScene.Build(host));
+			Engine.RegisterScene("ERoulette", RouletteScenes.ERoulette);
+			Engine.RegisterScene("ERouletteTimer", RouletteScenes.ERouletteTimer);
+			Engine.RegisterScene("ERouletteMiniTimer", RouletteScenes.ERouletteMiniTimer);
+			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
+			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
+			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}

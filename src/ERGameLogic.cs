@@ -1386,6 +1386,7 @@ public class ERGameLogic : ERGameManager
 					ShowTweenLabel("Internal server problem occured please try again");
 					
 					bIsnewBet = true;
+					bIsWheelRotating = isWheelRotating = false;
 					ClearAllBet();
 					
 					ButtonHistory.interactable = true;

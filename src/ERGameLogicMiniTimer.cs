@@ -1139,7 +1139,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             if (toolStatus)
             {
                 tooltip.SetActive(false);
-                tooltip.GetComponentInChildren<Text>().text = "";
+                tooltip.GetComponentInChildren<Text>(true).text = "";
                 toolStatus = false;
             }
     }

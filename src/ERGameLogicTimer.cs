@@ -994,7 +994,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 	{
 		if (toolStatus) {
 			tooltip.SetActive (false);
-			tooltip.GetComponentInChildren<Text> ().text = "";
+			tooltip.GetComponentInChildren<Text> (true).text = "";
 			toolStatus = false;
 		}
 	}

@@ -15,6 +15,7 @@ public class NERGameLogic : NERGameManager
     private bool bIsnewBet = true;
     private double minBetAmount = 2.0;
     string loadLevelLabel = "ERoulette";
+    string loadLevelLabel2 = "RouletteNeighbours";
     /// <summary>
     /// Running stake per wheel number, indexed by number (0-36 plus slot 37 used by getnos), in
     /// chip units. Only checkMaxBetForStraightBets, isStriaghtPlayReached and the doubling read it.
@@ -1097,7 +1098,7 @@ public class NERGameLogic : NERGameManager
     /// </summary>
     private void resultAction(string wheelresult, string winamount,string handid)
     {
-        if (Application.loadedLevelName == loadLevelLabel && this.GetHashCode() == HashId)
+        if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && this.GetHashCode() == HashId)
         {
             GetComponent<NERCloseCam>().camPosition.GetComponent<Camera>().enabled = true;
             StartWheelRotation();
@@ -1141,7 +1142,7 @@ public class NERGameLogic : NERGameManager
         ISFSObject paramObj = (SFSObject)evt.Params["params"];
         if (cmd == "MR")
         {
-            if (Application.loadedLevelName == loadLevelLabel && this.GetHashCode() == HashId)
+            if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && this.GetHashCode() == HashId)
             {
                 try
                 {
@@ -1183,6 +1184,7 @@ public class NERGameLogic : NERGameManager
                     m_sHandID = "-----";
                     ShowTweenLabel("Internal server problem occured please try again");
                     bIsnewBet = true;
+                    bIsWheelRotating = isWheelRotating = false;
                     ClearAllBet();
                     ButtonHistory.interactable = true;
                     ButtonRules.interactable = true;
@@ -1191,7 +1193,7 @@ public class NERGameLogic : NERGameManager
         }
         else if (cmd == "refreshChips")
         {
-            if (Application.loadedLevelName == loadLevelLabel && !getIsAutoPlay())
+            if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && !getIsAutoPlay())
             {
                 // During a spin the top-up balance is parked in tempDBalance and replaces the
                 // server balance when the wheel stops. Otherwise the amount adds up in refreshAmt

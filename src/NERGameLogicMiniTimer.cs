@@ -57,6 +57,7 @@ public class NERGameLogicMiniTimer : NERGameManagerMiniTimer {
 
 	private double minBetAmount = 2.00;
 	private string loadLevelLabel="ERouletteMiniTimer";
+	private string loadLevelLabel2="RouletteNeighboursMiniTimer";
 	private double[] doublearrbets = new double[38];
 	private double STRAIGHTMAX =10000.00;
 	private double OUTSTRAIGHTMAX = 50000.00;
@@ -2259,7 +2260,7 @@ void AppendPrevResultHere()
 	/// </summary>
 	void resultAction(string winamount,string handid)
 	{
-		if (Application.loadedLevelName == loadLevelLabel)
+		if (Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2)
 		{
 			// HashId holds the hash of the most recent Start. Only that instance acts on
 			// responses, so a stale copy of this component left in the scene ignores them.
@@ -2298,7 +2299,7 @@ void AppendPrevResultHere()
 	 protected override void OnGameMoveResponse(BaseEvent evt)
     {  
 
-    	if (Application.loadedLevelName == loadLevelLabel)
+    	if (Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2)
     	{
     	if ((this.GetHashCode()) == HashId)
     	{
@@ -2356,7 +2357,7 @@ void AppendPrevResultHere()
         else if (cmd == "TIME")
         {
 	        string gn = dataObj.GetUtfString("game_name");
-	        if(gn.Trim().Equals(loadLevelLabel,StringComparison.OrdinalIgnoreCase))
+	        if(gn.Trim().Equals(loadLevelLabel,StringComparison.OrdinalIgnoreCase) || gn.Trim().Equals(loadLevelLabel2,StringComparison.OrdinalIgnoreCase))
 	        {
 	         // A TIME reply only overwrites tot when the second it reports differs from calsec,
 	         // the second at which the request was sent.
@@ -2394,7 +2395,7 @@ void AppendPrevResultHere()
         {
 	        
 	        
-	        if (Application.loadedLevelName == loadLevelLabel)
+	        if (Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2)
         {
 
             // Refresh amounts are handled differently by phase. At tot 40, with a result pending,

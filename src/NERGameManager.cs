@@ -35,9 +35,9 @@ abstract public class NERGameManager : MonoBehaviour
     public Text totalBetLabel;
     public Button[] betChips;
     /// <summary>
-    /// -1 means no chip has been picked yet.
+    /// 0 means no chip has been picked yet.
     /// </summary>
-    protected int lastBetChip = -1;
+    protected int lastBetChip = 0;
     public List<Sprite> SpriteChips;
 
     #endregion

@@ -14,7 +14,9 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public float maxAngularVelocity { get; set; } = 7f;
         public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
+        bool m_Kinematic;
+        // a body made kinematic stops: its velocities are dropped, so it starts again from rest
+        public bool isKinematic { get => m_Kinematic; set { m_Kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; } }
         public bool freezeRotation { get; set; }
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
         {
