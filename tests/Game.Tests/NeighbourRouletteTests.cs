@@ -77,6 +77,7 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 11800.00", screen);
 				Assert.Contains("winLabel: <color=#11F02EFF> You Won  : 1800</color>", screen);
 				Assert.Contains("hid: 2001", screen);
+				AssertBallIn("8");
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -50,6 +51,7 @@ namespace Game.Tests
 				Assert.Contains("winLabel: <color=#11F02EFF> You Won  : 3600</color>", screen);
 				Assert.Contains("balanceLabel: 13300.00", screen);
 				Assert.Contains("previousResultsLabel:      17\n", screen);
+				Assert.Equal("17", GameObject.FindWithTag("Player").transform.parent.name);
 
 				// Auto-play replays the same bets by itself, charged again, and the new hand settles as the first.
 				run.Until(() => Moves(run).Length == 2, 6);
@@ -97,6 +99,7 @@ namespace Game.Tests
 				Assert.Contains("winLabel: <color=#11F02EFF> You Won  : 3600</color>", screen);
 				Assert.Contains("balanceLabel: 13400.50", screen);
 				Assert.Contains("previousResultsLabel:        17\n", screen);
+				Assert.Equal("17", GameObject.FindWithTag("Player").transform.parent.name);
 			}
 		}
 
