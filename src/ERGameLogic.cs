@@ -1287,7 +1287,7 @@ public class ERGameLogic : ERGameManager
 		
 				tooltip.SetActive(false);
 		
-				tooltip.GetComponentInChildren<Text>().text = "";
+				tooltip.GetComponentInChildren<Text>(true).text = "";
 
 				toolStatus = false;
 			}

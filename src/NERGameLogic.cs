@@ -1088,7 +1088,7 @@ public class NERGameLogic : NERGameManager
         if (toolStatus)
         {
             tooltip.SetActive(false);
-            tooltip.GetComponentInChildren<Text>().text = "";
+            tooltip.GetComponentInChildren<Text>(true).text = "";
             toolStatus = false;
         }
     }

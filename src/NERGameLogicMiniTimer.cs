@@ -2220,7 +2220,7 @@ void AppendPrevResultHere()
 		if(toolStatus)
 		{
 			tooltip.SetActive(false);
-	        tooltip.GetComponentInChildren<Text>().text = "";
+	        tooltip.GetComponentInChildren<Text>(true).text = "";
 	        toolStatus = false;
 		}
 	}

@@ -1452,7 +1452,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
         if (toolStatus)
         {
             tooltip.SetActive(false);
-            tooltip.GetComponentInChildren<Text>().text = "";
+            tooltip.GetComponentInChildren<Text>(true).text = "";
             toolStatus = false;
 
         }
