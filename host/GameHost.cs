@@ -97,7 +97,7 @@ namespace Host
 					break;
 				case "send":
 				case "on":
-					output.WriteLine(Server.Command(line));
+					Server.Command(line);
 					break;
 				case "join":
 					GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>().JoinGameRoom(arg);
