@@ -16,7 +16,6 @@ namespace UnityEngine
         [Obsolete] public static void LoadLevel(int index) => SceneManager.LoadScene(index);
         [Obsolete] public static void LoadLevel(string name) => SceneManager.LoadScene(name);
         [Obsolete] public static string loadedLevelName => SceneManager.GetActiveScene().name;
-        [Obsolete] public static int loadedLevel => SceneManager.GetActiveScene().buildIndex;
         public static bool runInBackground { get; set; }
     }
 
@@ -30,34 +29,27 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public static class Screen
     {
         static int s_Width = 1920, s_Height = 1080;
-        internal static void Reset() { s_Width = 1920; s_Height = 1080; fullScreen = true; }
+        internal static void Reset() { s_Width = 1920; s_Height = 1080; }
         public static int width => s_Width;
         public static int height => s_Height;
-        public static bool fullScreen { get; set; } = true;
-        public static Resolution currentResolution => new Resolution { width = 1920, height = 1080, refreshRate = 60 };
-        public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; fullScreen = fullscreen; }
+        public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
+        public static void SetResolution(int width, int height, bool fullscreen) { s_Width = width; s_Height = height; }
     }
 
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
         public static void SetInt(string key, int value) => s_Values[key] = value;
-        public static void SetFloat(string key, float value) => s_Values[key] = value;
         public static void SetString(string key, string value) => s_Values[key] = value;
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => s_Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => s_Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => s_Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => s_Values.ContainsKey(key);
-        public static void DeleteKey(string key) => s_Values.Remove(key);
         public static void DeleteAll() => s_Values.Clear();
     }
 
@@ -130,8 +122,6 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             return JsonConvert.DeserializeObject(json, type, s_Settings);
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
-            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
     }
 }
 

@@ -30,13 +30,6 @@ namespace UnityEngine
 
         float HalfHeight(float z) => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * 0.5 * Math.PI / 180.0) * z;
 
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            float h = HalfHeight(l.z);
-            if (h == 0f) return new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, l.z);
-            return new Vector3((l.x / (h * aspect) + 1f) * 0.5f * Screen.width, (l.y / h + 1f) * 0.5f * Screen.height, l.z);
-        }
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
             float h = HalfHeight(s.z);

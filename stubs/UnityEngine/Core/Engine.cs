@@ -228,7 +228,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                foreach (var t in new[] { rc.m_Type0 })
                     if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
             Component c;
             try { c = (Component)Activator.CreateInstance(type, true); }
@@ -448,11 +448,6 @@ namespace UnityEngine
         {
             foreach (var v in s_Invokes) if (ReferenceEquals(v.mb, mb) && (name == null || v.name == name)) v.dead = true;
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var v in s_Invokes) if (!v.dead && ReferenceEquals(v.mb, mb) && (name == null || v.name == name)) return true;
-            return false;
-        }
         static void RunInvokes()
         {
             int n = s_Invokes.Count;
@@ -576,7 +571,6 @@ namespace UnityEngine
                     if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_IsPrefab && !go.m_DontDestroy) DestroyNow(go);
                 s_Objects.RemoveAll(g => g.m_Destroyed);
                 s_ActiveScene = index;
-                Time.s_LevelLoad = Time.s_Time;
                 int first = s_Objects.Count;
                 s_Building = true;
                 try { s_Scenes[index].Value(); }

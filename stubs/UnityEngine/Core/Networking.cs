@@ -37,7 +37,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
+        public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3 }
         public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
         static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { ConnectTimeout = TimeSpan.FromSeconds(10) }) { Timeout = Timeout.InfiniteTimeSpan };
@@ -46,9 +46,6 @@ namespace UnityEngine.Networking
         bool m_Sent;
         CancellationTokenSource m_Cancel;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
             this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
@@ -72,16 +69,13 @@ namespace UnityEngine.Networking
             get => m_Method;
             set { if (!m_Sent) m_Method = value.ToUpperInvariant(); else Debug.LogError("UnityWebRequest has already been sent and its method cannot be altered"); }
         }
-        public int timeout { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; }
         public bool isDone { get; private set; }
         public bool isModifiable => !m_Sent;
         public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
 
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
 
@@ -95,7 +89,6 @@ namespace UnityEngine.Networking
             m_Sent = true;
             result = Result.InProgress;
             m_Cancel = new CancellationTokenSource();
-            if (timeout > 0) m_Cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
             Task<(long, byte[], Result, string)> task = Run(m_Cancel.Token);
             Engine.Poll(() =>
             {
@@ -152,7 +145,6 @@ namespace UnityEngine.Networking
         bool m_Aborted;
         void Complete((long code, byte[] body, Result result, string error) r)
         {
-            responseCode = r.code;
             result = r.result;
             error = r.error;
             if (downloadHandler != null) { downloadHandler.m_Data = r.body ?? new byte[0]; downloadHandler.m_Done = true; }

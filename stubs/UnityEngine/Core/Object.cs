@@ -74,9 +74,5 @@ namespace UnityEngine
             foreach (var o in Engine.FindAll(typeof(T), includeInactive)) l.Add((T)o);
             return l.ToArray();
         }
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(Engine.FindAll(type, false)).ToArray();
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive) => new List<Object>(Engine.FindAll(type, includeInactive)).ToArray();
     }
-
-    public class ScriptableObject : Object { }
 }

@@ -150,15 +150,12 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Vector3 relativeVelocity { get; internal set; }
     }
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Vector2 relativeVelocity { get; internal set; }
     }
 
     public static class Physics2D
@@ -204,13 +201,11 @@ namespace UnityEngine
 
         static object Collision3D(Collider self, Collider other)
         {
-            var rs = self.attachedRigidbody; var ro = other.attachedRigidbody;
-            return new Collision { collider = other, relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero) };
+            return new Collision { collider = other };
         }
         static object Collision2DOf(Collider2D self, Collider2D other)
         {
-            var rs = self.attachedRigidbody; var ro = other.attachedRigidbody;
-            return new Collision2D { collider = other, otherCollider = self, relativeVelocity = (ro != null ? ro.velocity : Vector2.zero) - (rs != null ? rs.velocity : Vector2.zero) };
+            return new Collision2D { collider = other };
         }
 
         // Pairs with a body on at least one side (a moving one for collisions) and not on the same body;

@@ -3,14 +3,10 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene : IEquatable<Scene>
     {
         internal int m_Index;
         public string name => Engine.SceneName(m_Index);
-        public int buildIndex => m_Index;
-        public bool IsValid() => m_Index >= 0;
         public static bool operator ==(Scene a, Scene b) => a.m_Index == b.m_Index;
         public static bool operator !=(Scene a, Scene b) => a.m_Index != b.m_Index;
         public bool Equals(Scene o) => m_Index == o.m_Index;
@@ -22,9 +18,7 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() => new Scene { m_Index = Engine.s_ActiveScene };
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName);
         public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(sceneBuildIndex);
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.RequestLoad(Engine.SceneIndex(sceneName), sceneName);
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.RequestLoad(sceneBuildIndex, sceneBuildIndex.ToString());
     }

@@ -9,14 +9,14 @@ namespace UnityEngine
     {
         static Stopwatch s_Clock = Stopwatch.StartNew();
         static double s_LastReal;
-        internal static double s_Time, s_FixedTime, s_Delta, s_Unscaled, s_UnscaledDelta, s_LevelLoad;
+        internal static double s_Time, s_FixedTime, s_Delta;
         internal static bool s_InFixed;
         static int s_Frame;
 
         internal static void Reset()
         {
             s_Clock = Stopwatch.StartNew();
-            s_LastReal = s_Time = s_FixedTime = s_Delta = s_Unscaled = s_UnscaledDelta = s_LevelLoad = 0;
+            s_LastReal = s_Time = s_FixedTime = s_Delta = 0;
             s_InFixed = false; s_Frame = 0;
             timeScale = 1f; fixedDeltaTime = 0.02f; maximumDeltaTime = 0.3333333f;
         }
@@ -25,8 +25,6 @@ namespace UnityEngine
             double now = s_Clock.Elapsed.TotalSeconds;
             double real = Math.Min(now - s_LastReal, maximumDeltaTime);
             s_LastReal = now;
-            s_UnscaledDelta = real;
-            s_Unscaled += real;
             s_Delta = real * timeScale;
             s_Time += s_Delta;
             s_Frame++;
@@ -36,14 +34,10 @@ namespace UnityEngine
         public static double timeAsDouble => s_InFixed ? s_FixedTime : s_Time;
         public static float deltaTime => s_InFixed ? fixedDeltaTime : (float)s_Delta;
         public static float smoothDeltaTime => deltaTime;
-        public static float unscaledTime => (float)s_Unscaled;
-        public static float unscaledDeltaTime => (float)s_UnscaledDelta;
-        public static float fixedTime => (float)s_FixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => s_Frame;
-        public static float timeSinceLevelLoad => (float)(s_Time - s_LevelLoad);
         public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
         public static double realtimeSinceStartupAsDouble => s_Clock.Elapsed.TotalSeconds;
     }
@@ -68,7 +62,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetKeyDown(string name) => s_Down.Contains(Parse(name));
         public static bool anyKey => s_Down.Count > 0;
-        public static bool anyKeyDown => s_Down.Count > 0;
         public static bool GetMouseButtonDown(int button) => s_Down.Contains(KeyCode.Mouse0 + button);
         public static Vector3 mousePosition => Engine.MousePosition;
         public static float GetAxis(string axisName) => 0f;
