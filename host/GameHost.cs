@@ -17,6 +17,8 @@ namespace Host
 	public class GameHost : IDisposable
 	{
 		public readonly GameServer.Server Server;
+		/// <summary>The legacy login's server stand-in, on the legacy start only.</summary>
+		public readonly LegacyServer.Server LegacyServer;
 		public readonly Settings Settings;
 		private readonly TextWriter output;
 		private bool quit;
@@ -26,7 +28,8 @@ namespace Host
 			get { return quit || Engine.QuitRequested; }
 		}
 
-		public GameHost(TextWriter output, int port, TextWriter log = null)
+		/// <summary>A legacy port (0: any free one) makes the legacy start: the CSharpSocket login with its server stand-in.</summary>
+		public GameHost(TextWriter output, int port, TextWriter log = null, int legacyPort = -1)
 		{
 			this.output = TextWriter.Synchronized(output);
 			Settings = Settings.Load();
@@ -38,6 +41,12 @@ namespace Host
 			Server = new GameServer.Server(port);
 			Server.Output += line => this.output.WriteLine("server: " + line);
 			Server.Start();
+			if (legacyPort >= 0)
+			{
+				LegacyServer = new LegacyServer.Server(legacyPort, Path.Combine(AppContext.BaseDirectory, "data", "accounts.json"));
+				LegacyServer.Output += line => this.output.WriteLine("legacy server: " + line);
+				LegacyServer.Start();
+			}
 			Scenes.Register(this);
 			SceneManager.LoadScene(0);
 			Engine.Frame();
@@ -86,7 +95,11 @@ namespace Host
 					Type(arg);
 					break;
 				case "key":
-					Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+					// Keys held together are joined by "+", e.g. "LeftShift+Tab".
+					foreach (string key in arg.Split('+'))
+					{
+						Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), key, true));
+					}
 					Engine.Frame();
 					break;
 				case "wait":
@@ -196,7 +209,8 @@ namespace Host
 				InputField input = go.GetComponent<InputField>();
 				if (input != null)
 				{
-					text.Append("  [" + go.name + "] " + input.text + "\n");
+					bool focused = EventSystem.current != null && EventSystem.current.currentSelectedGameObject == go;
+					text.Append("  [" + go.name + "] " + input.text + (focused ? "  (focus)" : "") + "\n");
 				}
 				Text label = go.GetComponent<Text>();
 				if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
@@ -250,6 +264,12 @@ namespace Host
 
 		public void Dispose()
 		{
+			// The player quits as Unity's does (OnApplicationQuit) before the servers go.
+			Application.Quit();
+			if (LegacyServer != null)
+			{
+				LegacyServer.Dispose();
+			}
 			Server.Dispose();
 			Engine.Reset();
 		}

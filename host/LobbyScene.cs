@@ -1,4 +1,5 @@
 // The host's lobby scene "MainMenu": what LobbyScript and Lobby look up, and the two prefabs the lobby instantiates.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -76,6 +77,12 @@ namespace Host
 			SceneKit.NewButton("changePassword", canvas, lobbyScript.changePassword);
 			SceneKit.NewButton("exit", canvas, lobby.Exit);
 			lobbyScript.androidIcon = SceneKit.Make("androidIcon", canvas);
+			GameObject appTip = SceneKit.Make("appTooltip", canvas);
+			SceneKit.NewText("appMessage", appTip.transform, "Download the Android app");
+			RouletteScenes.Wire(lobbyScript.androidIcon.AddComponent<LobbyAndroidAppLink>(), new Dictionary<string, object>
+			{
+				{ "gameLogic", root }, { "m_tooltip", appTip }, { "parentCanvas", canvas.gameObject }
+			});
 			lobbyScript.androidIcon.SetActive(false);
 
 			HoverIcon("BtnTop", canvas, lobby.OnHoverEnter, lobby.OnHoverExit);

@@ -8,6 +8,11 @@ namespace Host
 	{
 		public static void Build(GameHost host)
 		{
+			if (host.LegacyServer != null)
+			{
+				LegacyLoginScene.Build(host);
+				return;
+			}
 			Transform canvas = SceneKit.Canvas();
 			GameObject managerObject = SceneKit.Make("NetworkManager");
 			managerObject.tag = "NetworkManager";
@@ -18,9 +23,12 @@ namespace Host
 
 			GameObject login = SceneKit.Make("Ticket", canvas);
 			login.tag = "Ticket";
+			// One under the other, so that Tab (InputNavigator) goes from the user name to the password and the button.
+			login.AddComponent<InputNavigator>();
 			manager.userName = SceneKit.Make<InputField>("userName", login.transform);
+			manager.userName.transform.localPosition = new Vector3(0f, 60f, 0f);
 			manager.password = SceneKit.Make<InputField>("password", login.transform);
-			SceneKit.NewButton("login", login.transform, manager.LoginUser);
+			SceneKit.NewButton("login", login.transform, manager.LoginUser).transform.localPosition = new Vector3(0f, -60f, 0f);
 
 			GameObject updates = SceneKit.Make("Disable", canvas);
 			updates.tag = "Disable";

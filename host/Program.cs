@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace Host
@@ -10,6 +11,12 @@ namespace Host
 	{
 		public static int Main(string[] args)
 		{
+			// --legacy: the legacy login (CSharpSocket) with its server stand-in.
+			bool legacy = args.Length > 0 && args[0] == "--legacy";
+			if (legacy)
+			{
+				args = args.Skip(1).ToArray();
+			}
 			TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 			var commands = new BlockingCollection<string>();
 			var reader = new Thread(() =>
@@ -22,9 +29,14 @@ namespace Host
 				commands.Add("quit");
 			});
 			reader.IsBackground = true;
-			using (var host = new GameHost(Console.Out, Settings.Load().ServerPort))
+			Settings settings = Settings.Load();
+			using (var host = new GameHost(Console.Out, settings.ServerPort, null, legacy ? settings.LegacyServerPort : -1))
 			{
 				Console.WriteLine("server stand-in listening on 127.0.0.1:" + host.Server.Port);
+				if (legacy)
+				{
+					Console.WriteLine("legacy server stand-in listening on 127.0.0.1:" + host.LegacyServer.Port);
+				}
 				reader.Start();
 				while (!host.Quit)
 				{

@@ -9,6 +9,7 @@ namespace Host
 	{
 		public string ServerIP = "127.0.0.1";
 		public int ServerPort = 9933;
+		public int LegacyServerPort = 8901;
 		public string GameLaunchUrl = "http://127.0.0.1:8083/game/gameLaunch?sid=";
 
 		public static Settings Load()

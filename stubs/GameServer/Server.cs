@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -201,8 +202,14 @@ namespace GameServer
 			catch (Exception) { }
 		}
 
+		// A response that carries the player's realchips (MR, refreshChips...) sets the balance the server keeps for them.
 		void SendExt(Session s, string cmd, JObject typedParams)
 		{
+			double chips;
+			if (s.User != null && typedParams["realchips"] is JArray pair && pair.Count > 1
+				&& double.TryParse((string)pair[1], NumberStyles.Float, CultureInfo.InvariantCulture, out chips))
+				lock (accounts)
+					accounts[s.User].Chips = chips;
 			var m = new JObject { ["t"] = "ext", ["cmd"] = cmd, ["p"] = typedParams };
 			if (s.Room != null)
 				m["room"] = s.Room;

@@ -18,9 +18,10 @@ namespace Game.Tests
 		public readonly StringWriter Output = new StringWriter();
 		public readonly StringWriter Log = new StringWriter();
 
-		public HostRun()
+		/// <summary>A legacy port (0: any free one) makes the legacy start.</summary>
+		public HostRun(int legacyPort = -1)
 		{
-			Host = new GameHost(Output, 0, Log);
+			Host = new GameHost(Output, 0, Log, legacyPort);
 		}
 
 		public void Do(params string[] commands)

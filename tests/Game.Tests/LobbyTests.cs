@@ -31,6 +31,11 @@ namespace Game.Tests
 				Assert.True(GameObject.Find("BtnTop").GetComponent<Animator>().GetBool("PointerEnter"));
 				run.Do("unhover BtnTop");
 				Assert.False(GameObject.Find("BtnTop").GetComponent<Animator>().GetBool("PointerEnter"));
+				Assert.DoesNotContain("appMessage", run.Show());
+				run.Do("hover androidIcon");
+				Assert.Contains("appMessage: Download the Android app", run.Show());
+				run.Do("unhover androidIcon");
+				Assert.DoesNotContain("appMessage", run.Show());
 
 				run.Do("click BlackJack");
 				run.Until(() => run.Log.ToString().Contains("Blackjack"));
@@ -41,6 +46,11 @@ namespace Game.Tests
 				run.Until(() => run.Show().Contains("realChips: 1234.5"));
 				run.Do("send chips {\"realchips\": 900.25}");
 				run.Until(() => run.Show().Contains("realChips: 900.25"));
+				// The server keeps the balance of its last response: the table opens with it and the lobby shows it after.
+				run.Do("click Win36");
+				run.Until(() => run.Scene == "ERoulette" && run.Show().Contains("balanceLabel: 900.25"));
+				run.Do("click Leave");
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 900.25"));
 
 				run.Do("click exit");
 				Assert.True(run.Host.Quit);

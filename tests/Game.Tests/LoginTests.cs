@@ -1,4 +1,5 @@
 using System;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Game.Tests
@@ -39,6 +40,25 @@ namespace Game.Tests
 			{
 				run.Do("key Return");
 				run.Until(() => run.Scene == "MainMenu");
+			}
+		}
+
+		[Fact]
+		public void TabWalksDownTheLoginFieldsAndShiftTabWalksBack()
+		{
+			using (HostRun run = new HostRun())
+			{
+				run.Do("key Tab");
+				Assert.Contains("[userName]   (focus)", run.Show());
+				run.Do("key Tab");
+				Assert.Contains("[password]   (focus)", run.Show());
+				run.Do("key Tab");
+				Assert.Equal("login", EventSystem.current.currentSelectedGameObject.name);
+				run.Do("key LeftShift+Tab", "key LeftShift+Tab");
+				Assert.Contains("[userName]   (focus)", run.Show());
+				// Past the last field Tab starts again at the first.
+				run.Do("key Tab", "key Tab", "key Tab");
+				Assert.Contains("[userName]   (focus)", run.Show());
 			}
 		}
 

@@ -69,7 +69,8 @@ namespace Game.Tests
 				Assert.Contains("m_lBallPosLabel: \n17\n\n0", screen);
 				Assert.Contains("m_lHandIDLabel: \n1001\n\n1002", screen);
 				run.Do("click CloseHistory", "click Leave");
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				// The lobby shows the table's last balance, which the server keeps.
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 13000"));
 				Assert.True(run.Received("getchips"));
 			}
 		}
