@@ -43,7 +43,7 @@ namespace Host
 			Server.Start();
 			if (legacyPort >= 0)
 			{
-				LegacyServer = new LegacyServer.Server(legacyPort, Path.Combine(AppContext.BaseDirectory, "data", "accounts.json"));
+				LegacyServer = new LegacyServer.Server(legacyPort, Server);
 				LegacyServer.Output += line => this.output.WriteLine("legacy server: " + line);
 				LegacyServer.Start();
 			}

@@ -79,6 +79,7 @@ namespace Host
 			lobbyScript.androidIcon = SceneKit.Make("androidIcon", canvas);
 			GameObject appTip = SceneKit.Make("appTooltip", canvas);
 			SceneKit.NewText("appMessage", appTip.transform, "Download the Android app");
+			appTip.SetActive(false);
 			RouletteScenes.Wire(lobbyScript.androidIcon.AddComponent<LobbyAndroidAppLink>(), new Dictionary<string, object>
 			{
 				{ "gameLogic", root }, { "m_tooltip", appTip }, { "parentCanvas", canvas.gameObject }

@@ -14,7 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
-	public class Server : IDisposable
+	public class Server : Listener
 	{
 		class Account { public string User; public string Password; public double Chips; }
 		class RoomDef { public string Name; public string Kind; public int RoundSeconds; public int? GameTime; public int? EffectsTime; public string PastResults = ""; public JObject Lr; }
@@ -34,18 +34,13 @@ namespace GameServer
 		readonly Stopwatch clock = new Stopwatch();
 		Dictionary<string, Account> accounts;
 		List<RoomDef> rooms;
-		TcpListener listener;
-		volatile bool running;
-		int port;
 
-		public Server(int port = 9933, string dataDir = null)
+		public Server(int port = 9933, string dataDir = null) : base(port, "GameServer")
 		{
-			this.port = port;
 			this.dataDir = dataDir ?? Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "data");
 			HeartbeatInterval = TimeSpan.FromSeconds(20);
 		}
 
-		public int Port { get { return port; } }
 		public event Action<string> Output;
 		public TimeSpan HeartbeatInterval { get; set; }
 
@@ -66,30 +61,10 @@ namespace GameServer
 					GameTime = (int?)r["gametime"], EffectsTime = (int?)r["effectstime"],
 					PastResults = (string)r["pastresults"] ?? "", Lr = (JObject)r["lr"]
 				}).ToList();
-			listener = new TcpListener(IPAddress.Loopback, port);
-			listener.Start();
-			port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			running = true;
+			Listen();
 			clock.Start();
-			new Thread(Accept) { IsBackground = true, Name = "GameServer accept" }.Start();
 			new Thread(Heartbeat) { IsBackground = true, Name = "GameServer heartbeat" }.Start();
 		}
-
-		public void Stop()
-		{
-			if (!running)
-				return;
-			running = false;
-			listener.Stop();
-			lock (sessions)
-			{
-				foreach (Session s in sessions)
-					s.Client.Close();
-				sessions.Clear();
-			}
-		}
-
-		public void Dispose() { Stop(); }
 
 		// Operator: "send CMD {json}" to every logged-in client, or "on CMD send CMD2 {json}" as the reply to each request CMD.
 		public string Command(string line)
@@ -148,24 +123,10 @@ namespace GameServer
 				return sessions.Where(s => s.User != null).ToList();
 		}
 
-		void Accept()
-		{
-			while (running)
-			{
-				TcpClient c;
-				try { c = listener.AcceptTcpClient(); }
-				catch (Exception) { return; }
-				var s = new Session { Client = c, Writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true } };
-				lock (sessions)
-					sessions.Add(s);
-				new Thread(() => Read(s)) { IsBackground = true, Name = "GameServer client" }.Start();
-			}
-		}
-
 		void Heartbeat()
 		{
 			var last = Stopwatch.StartNew();
-			while (running)
+			while (Running)
 			{
 				Thread.Sleep(100);
 				if (last.Elapsed < HeartbeatInterval)
@@ -176,20 +137,24 @@ namespace GameServer
 			}
 		}
 
-		void Read(Session s)
+		protected override void Read(TcpClient c)
 		{
+			var s = new Session { Client = c, Writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true } };
+			lock (sessions)
+				sessions.Add(s);
 			try
 			{
-				var reader = new StreamReader(s.Client.GetStream(), new UTF8Encoding(false));
+				var reader = new StreamReader(c.GetStream(), new UTF8Encoding(false));
 				string line;
 				while ((line = reader.ReadLine()) != null)
 					if (line.Length > 0)
 						Handle(s, (JObject)Typed.Parse(line));
 			}
-			catch (Exception) { }
-			lock (sessions)
-				sessions.Remove(s);
-			s.Client.Close();
+			finally
+			{
+				lock (sessions)
+					sessions.Remove(s);
+			}
 		}
 
 		void Write(Session s, JObject message)
@@ -227,25 +192,35 @@ namespace GameServer
 			}
 		}
 
-		void Login(Session s, string user, string pass)
+		// A login's account check: null and the account's own name when user and password match, else the refusal
+		// ("2" unknown user, "3" wrong password). The legacy login's stand-in checks its logins here too.
+		public string CheckAccount(string user, string pass, out string name)
 		{
 			Account a;
-			string code = null;
+			name = null;
 			lock (accounts)
 			{
 				if (user == null || !accounts.TryGetValue(user, out a))
-					code = "2";
-				else if (a.Password != pass)
-					code = "3";
-				else
+					return "2";
+				if (a.Password != pass)
+					return "3";
+				name = a.User;
+			}
+			return null;
+		}
+
+		void Login(Session s, string user, string pass)
+		{
+			string name;
+			string code = CheckAccount(user, pass, out name);
+			if (code == null)
+			{
+				lock (sessions)
 				{
-					lock (sessions)
-					{
-						if (sessions.Any(x => x.User != null && string.Equals(x.User, a.User, StringComparison.OrdinalIgnoreCase)))
-							code = "6";
-						else
-							s.User = a.User;
-					}
+					if (sessions.Any(x => x.User != null && string.Equals(x.User, name, StringComparison.OrdinalIgnoreCase)))
+						code = "6";
+					else
+						s.User = name;
 				}
 			}
 			if (code == null)
@@ -256,8 +231,13 @@ namespace GameServer
 
 		double Chips(Session s)
 		{
+			return Chips(s.User);
+		}
+
+		public double Chips(string user)
+		{
 			lock (accounts)
-				return accounts[s.User].Chips;
+				return accounts[user].Chips;
 		}
 
 		void Extension(Session s, string cmd, JObject p)

@@ -1,5 +1,5 @@
-// Stand-in of the legacy login server that CSharpSocket talks to: session, login from the game server stand-in's
-// accounts file, table list, join and leave; other requests go to the operator's output.
+// Stand-in of the legacy login server that CSharpSocket talks to: session, login against the game server stand-in's
+// accounts, table list, join and leave; other requests go to the operator's output.
 // Frames are [int32 BE id][int32 BE length][text], the text Base64 (in the client's own alphabet) of "K=V&K=V...".
 using System;
 using System.Collections.Generic;
@@ -7,17 +7,14 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Newtonsoft.Json.Linq;
 
 namespace LegacyServer
 {
-	public class Server : IDisposable
+	public class Server : GameServer.Listener
 	{
-		class Account { public string User; public string Password; public double Chips; }
 		class Table { public string Id; public string Name; public int RoundSeconds; }
 
 		class Session
@@ -40,23 +37,17 @@ namespace LegacyServer
 			new Table { Id = "104", Name = "TripleWheel" }
 		};
 
-		readonly string accountsFile;
+		readonly GameServer.Server accounts;
 		readonly List<Session> sessions = new List<Session>();
 		readonly List<string> received = new List<string>();
 		readonly Stopwatch clock = new Stopwatch();
-		Dictionary<string, Account> accounts;
-		TcpListener listener;
-		volatile bool running;
-		int port;
 		int nextSession = 1000;
 
-		public Server(int port, string accountsFile)
+		public Server(int port, GameServer.Server accounts) : base(port, "LegacyServer")
 		{
-			this.port = port;
-			this.accountsFile = accountsFile;
+			this.accounts = accounts;
 		}
 
-		public int Port { get { return port; } }
 		public event Action<string> Output;
 
 		public List<string> Received
@@ -66,52 +57,18 @@ namespace LegacyServer
 
 		public void Start()
 		{
-			accounts = JArray.Parse(File.ReadAllText(accountsFile))
-				.Select(a => new Account { User = (string)a["user"], Password = (string)a["password"], Chips = (double)a["chips"] })
-				.ToDictionary(a => a.User, StringComparer.OrdinalIgnoreCase);
-			listener = new TcpListener(IPAddress.Loopback, port);
-			listener.Start();
-			port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			running = true;
+			Listen();
 			clock.Start();
-			new Thread(Accept) { IsBackground = true, Name = "LegacyServer accept" }.Start();
 		}
 
-		public void Stop()
+		protected override void Read(TcpClient c)
 		{
-			if (!running)
-				return;
-			running = false;
-			listener.Stop();
+			var s = new Session { Client = c };
 			lock (sessions)
-			{
-				foreach (Session s in sessions)
-					s.Client.Close();
-				sessions.Clear();
-			}
-		}
-
-		public void Dispose() { Stop(); }
-
-		void Accept()
-		{
-			while (running)
-			{
-				TcpClient c;
-				try { c = listener.AcceptTcpClient(); }
-				catch (Exception) { return; }
-				var s = new Session { Client = c };
-				lock (sessions)
-					sessions.Add(s);
-				new Thread(() => Read(s)) { IsBackground = true, Name = "LegacyServer client" }.Start();
-			}
-		}
-
-		void Read(Session s)
-		{
+				sessions.Add(s);
 			try
 			{
-				Stream stream = s.Client.GetStream();
+				Stream stream = c.GetStream();
 				byte[] header = new byte[8];
 				while (ReadFully(stream, header))
 				{
@@ -121,10 +78,11 @@ namespace LegacyServer
 					Handle(s, Encoding.UTF8.GetString(Decode(Encoding.ASCII.GetString(text))));
 				}
 			}
-			catch (Exception) { }
-			lock (sessions)
-				sessions.Remove(s);
-			s.Client.Close();
+			finally
+			{
+				lock (sessions)
+					sessions.Remove(s);
+			}
 		}
 
 		static bool ReadFully(Stream stream, byte[] buffer)
@@ -219,23 +177,17 @@ namespace LegacyServer
 		// Refusals by the codes the client names: 0 unknown user, 29 wrong password, 23 already logged in.
 		void Login(Session s, string user, string password)
 		{
-			Account a;
-			string code = null;
-			lock (accounts)
+			string name;
+			string refusal = accounts.CheckAccount(user, password, out name);
+			string code = refusal == "2" ? "0" : refusal == "3" ? "29" : null;
+			if (code == null)
 			{
-				if (user == null || !accounts.TryGetValue(user, out a))
-					code = "0";
-				else if (a.Password != password)
-					code = "29";
-				else
+				lock (sessions)
 				{
-					lock (sessions)
-					{
-						if (sessions.Any(x => x.User != null && string.Equals(x.User, a.User, StringComparison.OrdinalIgnoreCase)))
-							code = "23";
-						else
-							s.User = a.User;
-					}
+					if (sessions.Any(x => x.User == name))
+						code = "23";
+					else
+						s.User = name;
 				}
 			}
 			if (code == null)
@@ -246,8 +198,7 @@ namespace LegacyServer
 
 		string Chips(Session s)
 		{
-			lock (accounts)
-				return accounts[s.User].Chips.ToString("0.00", CultureInfo.InvariantCulture);
+			return accounts.Chips(s.User).ToString("0.00", CultureInfo.InvariantCulture);
 		}
 	}
 }
