@@ -15,6 +15,10 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("SicBo", DiceScenes.SicBo);
+			Engine.RegisterScene("SicBoTimer", DiceScenes.SicBoTimer);
+			Engine.RegisterScene("DiceTwister", DiceScenes.DiceTwister);
+			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}

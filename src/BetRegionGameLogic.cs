@@ -169,7 +169,7 @@ public class BetRegionGameLogic : MonoBehaviour
 		if (toolStatus == true)
 		{
 			tooltip.SetActive(false);
-			tooltip.GetComponentInChildren<Text>().text = "";
+			tooltip.GetComponentInChildren<Text>(true).text = "";
 			toolStatus = false;
 		}
 	}
@@ -1126,6 +1126,7 @@ public class BetRegionGameLogic : MonoBehaviour
 	private void ShowGameRules(bool bShow)
 	{
 		EnableLeaveTableButton(!bShow);
+		GameRules.gameObject.SetActive(bShow);
 		isWindowOpened = bShow;
 	}
 
