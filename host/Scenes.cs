@@ -17,6 +17,10 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
 			Engine.RegisterScene("WheelOfRiches", WheelOfRichesScenes.WheelOfRiches);
 			Engine.RegisterScene("DiceColor", WheelOfRichesScenes.DiceColor);
+			Engine.RegisterScene("SicBo", DiceScenes.SicBo);
+			Engine.RegisterScene("SicBoTimer", DiceScenes.SicBoTimer);
+			Engine.RegisterScene("DiceTwister", DiceScenes.DiceTwister);
+			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}
