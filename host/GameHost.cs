@@ -19,6 +19,7 @@ namespace Host
 		public readonly GameServer.Server Server;
 		/// <summary>The legacy login's server stand-in, on the legacy start only.</summary>
 		public readonly LegacyServer.Server LegacyServer;
+		public readonly GameLaunch.Service Launch;
 		public readonly Settings Settings;
 		private readonly TextWriter output;
 		private bool quit;
@@ -47,6 +48,10 @@ namespace Host
 				LegacyServer.Output += line => this.output.WriteLine("legacy server: " + line);
 				LegacyServer.Start();
 			}
+			Launch = new GameLaunch.Service(port == 0 ? 0 : new Uri(Settings.GameLaunchUrl).Port);
+			Launch.Output += line => this.output.WriteLine("launch: " + line);
+			Launch.Start();
+			Settings.GameLaunchUrl = new UriBuilder(Settings.GameLaunchUrl) { Port = Launch.Port }.ToString();
 			Scenes.Register(this);
 			SceneManager.LoadScene(0);
 			Engine.Frame();
@@ -112,6 +117,9 @@ namespace Host
 				case "on":
 					Server.Command(line);
 					break;
+				case "drag":
+					Drag(arg);
+					break;
 				case "join":
 					GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>().JoinGameRoom(arg);
 					break;
@@ -157,6 +165,25 @@ namespace Host
 				target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 				target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 			}
+			Engine.Frame();
+		}
+
+		/// <summary>"drag ITEM TARGET": picks the item up, moves it over the target and drops it there, as a pointer would.</summary>
+		private void Drag(string arg)
+		{
+			string[] names = arg.Split(' ');
+			GameObject item = Find(names[0]);
+			GameObject target = Find(names[1]);
+			if (item == null || target == null)
+			{
+				return;
+			}
+			PointerEventData data = new PointerEventData(EventSystem.current);
+			ExecuteEvents.Execute(item, data, ExecuteEvents.beginDragHandler);
+			Engine.Frame();
+			ExecuteEvents.Execute(item, data, ExecuteEvents.dragHandler);
+			ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.dropHandler);
+			ExecuteEvents.Execute(item, data, ExecuteEvents.endDragHandler);
 			Engine.Frame();
 		}
 
@@ -270,6 +297,7 @@ namespace Host
 			{
 				LegacyServer.Dispose();
 			}
+			Launch.Dispose();
 			Server.Dispose();
 			Engine.Reset();
 		}

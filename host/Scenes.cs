@@ -21,6 +21,8 @@ namespace Host
 			Engine.RegisterScene("SicBoTimer", DiceScenes.SicBoTimer);
 			Engine.RegisterScene("DiceTwister", DiceScenes.DiceTwister);
 			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
+			Engine.RegisterScene("JungleWildSlots", SlotScenes.JungleWildSlots);
+			Engine.RegisterScene("MahaBharatSlots", SlotScenes.MahaBharatSlots);
 			LobbyScene.RegisterPictures();
 		}
 	}
