@@ -15,6 +15,9 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("SpecialRoulette12", Roulette12Scenes.Plain);
+			Engine.RegisterScene("SpecialRoulette12Timer", Roulette12Scenes.Timer);
+			Engine.RegisterScene("CR", Roulette12Scenes.CR);
 			LobbyScene.RegisterPictures();
 		}
 	}

@@ -19,6 +19,7 @@ public class CRGameLogic : CRGameManager
 
     private Double minBetAmount = 2;
     private string loadLevelLabel = "SpecialRoulette12";
+    private string loadLevelLabel2 = "CR";
     /// <summary>
     /// Per-number stake shares, indexed by number 0-37. Index 37 is used only by the position-1
     /// combination in getnos.
@@ -1070,7 +1071,7 @@ public class CRGameLogic : CRGameManager
     /// </summary>
     private void resultAction(string wheelresult, String winamount, string handid)
     {
-        if (Application.loadedLevelName == loadLevelLabel && this.GetHashCode() == HashId)
+        if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && this.GetHashCode() == HashId)
         {
 
             GetComponent<CRCloseCam>().camPosition.GetComponent<Camera>().enabled = true;
@@ -1118,7 +1119,7 @@ public class CRGameLogic : CRGameManager
         {
             // HashId is static and set in Start. An older instance still listening after a reload
             // sees a different hash code and ignores the response.
-            if (Application.loadedLevelName == loadLevelLabel && this.GetHashCode() == HashId)
+            if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && this.GetHashCode() == HashId)
             {
 
                 try
@@ -1166,6 +1167,7 @@ public class CRGameLogic : CRGameManager
                     m_sHandID = "-----";
                     ShowTweenLabel("Internal server problem occured please try again");
                     bIsnewBet = true;
+                    bIsWheelRotating = isWheelRotating = false;
                     ClearAllBet();
 
                     ButtonHistory.interactable = true;
@@ -1176,7 +1178,7 @@ public class CRGameLogic : CRGameManager
 
         if (response == "refreshChips")
         {
-            if (Application.loadedLevelName == loadLevelLabel && getIsAutoPlay() == false)
+            if ((Application.loadedLevelName == loadLevelLabel || Application.loadedLevelName == loadLevelLabel2) && getIsAutoPlay() == false)
             {
                 // A top-up that arrives mid-spin carries the new total balance. It replaces
                 // arrivedBalance when the wheel stops.

@@ -759,9 +759,6 @@ public class Roulette12GameLogic : Roulette12GameManager {
 				
 				}
 				string tempStr = "";
-				// The wheel starts spinning as soon as any result arrives, before the payload is
-				// validated.
-				StartWheelRotation ();
 				
 				try {
 					tempStr = moveParams.GetUtfString ("wheelresult");
@@ -776,6 +773,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
 				// A comment of "0" means the hand was accepted; anything else clears the stake as
 				// an unplayed hand.
 				if ("0" == comment.Trim()) {
+						StartWheelRotation ();
 						try {
 							DestFinalWheelPosition (tempStr, "", "");
 						}
@@ -804,6 +802,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
 
                     ShowTweenLabel("Internal server problem occured please try again");
                     bIsnewBet = true;
+                    bIsWheelRotating = isWheelRotating = false;
                     ClearAllBet();
                     ButtonHistory.interactable = true;
                     ButtonRules.interactable = true;
