@@ -18,6 +18,7 @@ namespace Host
 		{
 			Roulette r = Table<Roulette12GameLogic, Roulette12CloseCam, Roulette12ShowResults, Roulette12AllBets>(false);
 			RouletteScenes.Windows(r);
+			SceneKit.NewText("SpinLabel", ((GameObject)r.Parts["spinButton"]).transform, "Spin");
 			RouletteScenes.Wheel<Roulette12BaseRotation, Roulette12BallSpeedManager, Roulette12BallCollisionForce>(r, WheelOrder, BallScale, BallHeight);
 			Wire(r);
 		}

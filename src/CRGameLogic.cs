@@ -438,6 +438,7 @@ public class CRGameLogic : CRGameManager
         {
             countaspect++;
             aspect = Camera.main.aspect;
+            SetWheelPosition();
         }
 
         if (Input.GetKeyDown(KeyCode.D) && doubleButton.activeSelf)
