@@ -785,21 +785,34 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 		initmaxbets();
 	}
 
-	public void ClearAllBet()
+	/// <summary>
+	/// True, with the reason shown, while the table takes no change: during a spin, with a top-up
+	/// waiting, or with betting closed.
+	/// </summary>
+	private bool IsTableLocked()
 	{
 		if (isWheelRotating == true)
 		{
 			ShowTweenLabel("Please wait");
-			return;
+			return true;
 		}
 		if (isRefreshChips == true)
 		{
 			ShowTweenLabel("Accept Refresh Amount");
-			return;
+			return true;
 		}
 		if (BetAcceptFlag == false)
 		{
 			ShowTweenLabel("No More Play Please");
+			return true;
+		}
+		return false;
+	}
+
+	public void ClearAllBet()
+	{
+		if (IsTableLocked())
+		{
 			return;
 		}
 		AppendPrevResult();
@@ -904,19 +917,8 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 	/// </summary>
 	public void DoubleBet()
 	{
-		if (isWheelRotating == true)
+		if (IsTableLocked())
 		{
-			ShowTweenLabel("Please wait");
-			return;
-		}
-		if (BetAcceptFlag == false)
-		{
-			ShowTweenLabel("No More Play Please");
-			return;
-		}
-		if (isRefreshChips == true)
-		{
-			ShowTweenLabel("Accept Refresh Amount");
 			return;
 		}
 		for (int i = 0; i < allBets.Size(); i++)

@@ -171,6 +171,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CRRefusesAStraightOverItsLimitAndABetOverTheBalance()
+		{
+			using (HostRun run = Table("CR"))
+			{
+				run.Do("click Chip100", "click 17", "click Chip3k", "click 17", "click 17", "click 17", "click 17");
+				Assert.Contains("AlertMsg: Straight play should be less than 10000", run.Show());
+				Assert.Contains("balanceLabel: 900.00", run.Show());
+				run.Do("click Red");
+				Assert.Contains("AlertMsg: Insufficient Balance To Place Bet", run.Show());
+				Assert.Contains("totalBetLabel: 9100", run.Show());
+			}
+		}
+
+		[Fact]
 		public void TwelveNumberResultTheServerRefusesShowsItsMessageAndGivesTheStakeBack()
 		{
 			using (HostRun run = Table("SpecialRoulette12"))
