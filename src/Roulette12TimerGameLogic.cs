@@ -1036,9 +1036,12 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 						return new int[] { 3 * (betpos - 3) - 1, 3 * (betpos - 3) + 2 };
 					case 2:
 						return new int[] { 3 * (betpos - 5) - 3, 3 * (betpos - 5) };
-					default:
+					case 3:
+					case 4:
+					case 5:
 						return new int[] { 3 * ((betpos - 10) % 4) + 1 + (betpos - 10) / 4, 3 * ((betpos - 10) % 4) + 2 + (betpos - 10) / 4 };
 				}
+				return new int[2];
 			case 3:
 				return new int[] { 3 * betpos - 2, 3 * betpos - 1, 3 * betpos };
 			case 4:
