@@ -23,6 +23,9 @@ namespace Host
 			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
 			Engine.RegisterScene("JungleWildSlots", SlotScenes.JungleWildSlots);
 			Engine.RegisterScene("MahaBharatSlots", SlotScenes.MahaBharatSlots);
+			Engine.RegisterScene("SpecialRoulette12", Roulette12Scenes.Plain);
+			Engine.RegisterScene("SpecialRoulette12Timer", Roulette12Scenes.Timer);
+			Engine.RegisterScene("CR", Roulette12Scenes.CR);
 			LobbyScene.RegisterPictures();
 		}
 	}

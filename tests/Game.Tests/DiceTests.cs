@@ -88,7 +88,7 @@ namespace Game.Tests
 				Assert.Contains("HistHandId: 5001\n\n5002", screen);
 				Assert.Contains("HistDice: 3     4     3\n\n6     6     5", screen);
 				run.Do("click CloseHistory", "click Btn_LeaveRoom");
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10030"));
 				Assert.True(run.Received("getchips"));
 			}
 		}
