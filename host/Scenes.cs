@@ -15,6 +15,9 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("TripleWheel", TripleWheelScenes.TripleWheel);
+			Engine.RegisterScene("TripleWheelTimer", TripleWheelScenes.TripleWheelTimer);
+			Engine.RegisterScene("THREETIMESINONEROULETTE", TripleWheelScenes.ThreeTimes);
 			LobbyScene.RegisterPictures();
 		}
 	}
