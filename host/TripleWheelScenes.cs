@@ -39,7 +39,8 @@ namespace Host
 		/// <summary>
 		/// The logic on "GameLogic" (tagged GameController), the board under "BetRegion": inner digits "Inner/0".."9" (type 2),
 		/// two-digit spots "Combo/0".."99" (3) with their rows and columns "Row/0".."9" (4) and "Col/0".."9" (5), the
-		/// triple board "Triple/0".."99" (6) with "TripleRow" (7) and "TripleCol" (8), and its hundreds "Range0".."Range900";
+		/// triple board "Triple/0".."99" (6) with "TripleRow" (7) and "TripleCol" (8), its hundreds "Range0".."Range900",
+		/// and the random five "LuckyCombo" and "LuckyTriple";
 		/// chips and buttons on a "Disable"-tagged panel, windows, the result cells the logic looks up by tag, and the
 		/// three wheels with digits "0".."9" around a common centre and a stop marker above it.
 		/// </summary>
@@ -74,6 +75,8 @@ namespace Host
 			r.Parts["tripleBets"] = triple;
 			Spots<TLogic>(r, "TripleRow", 7, 10, 100);
 			Spots<TLogic>(r, "TripleCol", 8, 10, 100);
+			Lucky(r, "LuckyCombo", 3, "makeBetRandom");
+			Lucky(r, "LuckyTriple", 6, "makeTripleRandom");
 			GameObject chip = Engine.NewPrefab("ChipObj");
 			chip.AddComponent<Image>();
 			SceneKit.NewText("chipAmount", chip.transform);
@@ -162,6 +165,17 @@ namespace Host
 				go.AddComponent<Button>().onClick.AddPersistentListener(spot, "OnClick");
 			}
 			return spots;
+		}
+
+		/// <summary>A button that puts the chosen chip on five numbers at random, in place of the board's bets of that kind.</summary>
+		private static void Lucky(Roulette r, string name, int betType, string method)
+		{
+			Button button = SceneKit.NewButton(name, r.Region, null);
+			TripleWheelBets spot = button.gameObject.AddComponent<TripleWheelBets>();
+			RouletteScenes.Set(spot, "betType", betType);
+			spot.minBetLimit = 2;
+			spot.maxBetLimit = betType == 3 ? 1000 : 100;
+			button.onClick.AddPersistentListener(spot, method, 5);
 		}
 
 		/// <summary>The result board that the plain logic lights by tag and name: "00".."99", "inner0".."inner9", "str00".."str99".</summary>

@@ -2372,11 +2372,10 @@ public class TripleWheelGameLogic : DCGameManager
                     {
                         for (int j = 0; j < binfo.Count; j++)
                         {
-                            if (binfo[j].betpos.Equals(allBets.GetSFSObject(i).GetUtfString(betPosition)))
+                            if (binfo[j].betpos.Equals(allBets.GetSFSObject(i).GetUtfString(betPosition)) && !list.Contains(""+i))
                             {
                                 totalAmt += allBets.GetSFSObject(i).GetDouble(betAmount);
-                                if (!list.Contains(""+i))
-                                    list.Add(""+i);
+                                list.Add(""+i);
                             }
                         }
                     }
