@@ -89,7 +89,6 @@ public class TripleWheelTimerLogic : DCGameManager
     private bool isResultHigh = true;
     private bool sendFlag;
     private bool sentStatusFlag;
-    private bool totInitFlag;
     private bool spinflag;
     private int deltatime = 54;
     private int correction;
@@ -209,11 +208,7 @@ public class TripleWheelTimerLogic : DCGameManager
         int int_time = (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
         networkManager.setTripleTimeValue(int_time);
         tot = (int)(NetworkManager.st.ElapsedMilliseconds / 1000) + networkManager.getTimeValue;
-        if (totInitFlag)
-        {
-            totInitFlag = false;
-        }
-        else if (tot == deltatime && !sentStatusFlag)
+        if (tot == deltatime && !sentStatusFlag)
         {
             sendFlag = true;
             sentStatusFlag = true;
