@@ -26,6 +26,9 @@ namespace Host
 			Engine.RegisterScene("SpecialRoulette12", Roulette12Scenes.Plain);
 			Engine.RegisterScene("SpecialRoulette12Timer", Roulette12Scenes.Timer);
 			Engine.RegisterScene("CR", Roulette12Scenes.CR);
+			Engine.RegisterScene("TripleWheel", TripleWheelScenes.TripleWheel);
+			Engine.RegisterScene("TripleWheelTimer", TripleWheelScenes.TripleWheelTimer);
+			Engine.RegisterScene("THREETIMESINONEROULETTE", TripleWheelScenes.ThreeTimes);
 			LobbyScene.RegisterPictures();
 		}
 	}
