@@ -104,6 +104,8 @@ public abstract class DCGameManager : MonoBehaviour
 
     public Transform chipPlacedPrefab;
 
+    public AudioClip SpinSounds;
+
     public abstract double BetAmt();
 
     public abstract bool BIsWheelRotating();

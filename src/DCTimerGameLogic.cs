@@ -62,7 +62,6 @@ public class DCTimerGameLogic : DCGameManager
     private LinkedList<string> handslist = new LinkedList<string>();
 
     public AudioClip clipSound;
-    public AudioClip SpinSounds;
     public AudioClip trySound;
     public AudioClip winSound;
 

@@ -15,7 +15,7 @@ public class DCTimerInnerWheelSpin : MonoBehaviour {
 
     public int NumberToStop { get; set; }
 
-    private DCTimerGameLogic gameLogic;
+    private DCGameManager gameLogic;
 
     private Dictionary<string, Transform> allNumbers;
 
@@ -32,7 +32,7 @@ public class DCTimerInnerWheelSpin : MonoBehaviour {
             allNumbers.Add(childObjects[i].gameObject.name, childObjects[i]);
         }
 
-        gameLogic = GameObject.FindGameObjectWithTag("GameController").GetComponent<DCTimerGameLogic>();
+        gameLogic = GameObject.FindGameObjectWithTag("GameController").GetComponent<DCGameManager>();
     }
 
     public void StartRotating()
