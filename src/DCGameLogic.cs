@@ -769,22 +769,25 @@ public class DCGameLogic : DCGameManager
 
     public void ShowHistory()
     {
-        if (isRefreshChips)
-        {
-            ShowTweenLabel("Accept Refresh Amount");
-            return;
-        }
-        isWindowopend = true;
-        m_gHistory.SetActive(true);
+        openWindow(m_gHistory);
     }
 
     public void HideHistory()
     {
-        m_gHistory.SetActive(false);
-        isWindowopend = false;
+        closeWindow(m_gHistory);
     }
 
     public void ShowRules()
+    {
+        openWindow(m_gRulesWindow);
+    }
+
+    public void HideRules()
+    {
+        closeWindow(m_gRulesWindow);
+    }
+
+    private void openWindow(GameObject window)
     {
         if (isRefreshChips)
         {
@@ -792,12 +795,12 @@ public class DCGameLogic : DCGameManager
             return;
         }
         isWindowopend = true;
-        m_gRulesWindow.SetActive(true);
+        window.SetActive(true);
     }
 
-    public void HideRules()
+    private void closeWindow(GameObject window)
     {
-        m_gRulesWindow.SetActive(false);
+        window.SetActive(false);
         isWindowopend = false;
     }
 
