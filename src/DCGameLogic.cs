@@ -653,7 +653,6 @@ public class DCGameLogic : DCGameManager
 
         if (cmd == "MR")
         {
-            string comment = dt.GetUtfString("comment");
             outerres = dt.GetUtfString("outerwheelresult");
             innerres = dt.GetUtfString("innerwheelresult");
             winAmt = dt.GetUtfString("winamount");
