@@ -184,6 +184,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TimerTableTrimsAStraightChipToTheCapAndRefusesOverALimitOrTheBalance()
+		{
+			using (HostRun run = AtTable("LuckyDoubleChanceTimer", "DoubleChanceTimer"))
+			{
+				// The round's first second reminds the player to pick a chip; one message shows at a time.
+				run.Until(() => !run.Show().Contains("AlertMsg"));
+				run.Do("click Chip3k", "click 17");
+				Assert.Contains("balanceLabel: 9000.00", run.Show());
+				run.Do("click 17");
+				Assert.Contains("LblWinScreen: Max Bet Limit Will Reach!", run.Show());
+				run.Until(() => !run.Show().Contains("LblWinScreen"));
+				run.Do("click Andar1", "click Andar2", "click Andar1");
+				Assert.Contains("AlertMsg: Will Reach Max Bet Limit With This Chip, So Try With Another Chip!", run.Show());
+				Assert.Contains("balanceLabel: 3000.00", run.Show());
+				run.Until(() => !run.Show().Contains("AlertMsg"));
+				run.Do("click Bahar1", "click Bahar2");
+				Assert.Contains("AlertMsg: Insufficient Balance To Place Bet", run.Show());
+				Assert.Contains("balanceLabel: 00.00", run.Show());
+				Assert.Contains("totalBetLabel: 10000", run.Show());
+			}
+		}
+
+		[Fact]
 		public void TimerTableDoublesAndTakesBackARowOfBets()
 		{
 			using (HostRun run = AtTable("LuckyDoubleChanceTimer", "DoubleChanceTimer"))
