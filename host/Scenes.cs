@@ -29,6 +29,8 @@ namespace Host
 			Engine.RegisterScene("TripleWheel", TripleWheelScenes.TripleWheel);
 			Engine.RegisterScene("TripleWheelTimer", TripleWheelScenes.TripleWheelTimer);
 			Engine.RegisterScene("THREETIMESINONEROULETTE", TripleWheelScenes.ThreeTimes);
+			Engine.RegisterScene("DoubleChance", DoubleChanceScenes.Plain);
+			Engine.RegisterScene("DoubleChanceTimer", DoubleChanceScenes.Timer);
 			LobbyScene.RegisterPictures();
 		}
 	}
