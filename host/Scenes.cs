@@ -15,6 +15,13 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("RashiWheel", WheelScenes.RashiWheel);
+			Engine.RegisterScene("LuckyCricket", WheelScenes.LuckyCricket);
+			Engine.RegisterScene("LuckyCricketTimer", WheelScenes.LuckyCricketTimer);
+			Engine.RegisterScene("CardRoulette", WheelScenes.CardRoulette);
+			Engine.RegisterScene("CardRouletteTimer", WheelScenes.CardRouletteTimer);
+			Engine.RegisterScene("SingleChance", WheelScenes.SingleChance);
+			Engine.RegisterScene("SingleChanceTimer", WheelScenes.SingleChanceTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}
