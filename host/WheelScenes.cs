@@ -56,6 +56,7 @@ namespace Host
 		{
 			Roulette r = Table<SingleChanceLogic, SingleChanceBetRegion, SingleChanceResults, SingleChanceWinScreen, SCHistoryResult, AndroidAppLink>(Ten);
 			Spin<SingleChanceSpin>(r, Ten);
+			Ball(r);
 			r.Wire();
 		}
 
@@ -63,6 +64,7 @@ namespace Host
 		{
 			Roulette r = Table<SingleChanceTimerLogic, SingleChanceBetRegion, SingleChanceResults, SingleChanceWinScreen, SCHistoryResult, AndroidAppLink>(Ten);
 			Spin<SingleChanceSpin>(r, Ten);
+			Ball(r);
 			r.Wire();
 		}
 
@@ -269,6 +271,22 @@ namespace Host
 			r.Scripts.Add(spin);
 		}
 
+		/// <summary>SingleChance's rolling ball (its picture shows the bonus) and the blinking cursor and clock ring.</summary>
+		private static void Ball(Roulette r)
+		{
+			GameObject ball = SceneKit.Make<Image>("ballRolling", r.Canvas).gameObject;
+			ball.AddComponent<Animator>();
+			r.Parts["ballRollingAnimation"] = ball;
+			r.Parts["bonusImgs"] = new[] { RouletteScenes.Blank("ball2X"), RouletteScenes.Blank("ball3X") };
+			r.Parts["normalImgs"] = new[] { RouletteScenes.Blank("ball"), RouletteScenes.Blank("ballAlt") };
+			foreach (string blinker in new[] { "cursor", "timerBg" })
+			{
+				GameObject go = SceneKit.Make<Image>(blinker, r.Canvas).gameObject;
+				go.AddComponent<BlinkEffect>();
+				r.Parts[blinker] = go;
+			}
+		}
+
 		/// <summary>
 		/// LuckyCricket's multipliers (each a picture with its value's text) and the team selector: two teams, each
 		/// with a player per number (the atlas takes their pictures, named as the spots' pictures), a team button,
@@ -278,13 +296,14 @@ namespace Host
 		{
 			Transform canvas = r.Canvas;
 			Transform multipliers = SceneKit.Make("Multipliers", canvas).transform;
-			Transform[] slots = new Transform[4];
+			Transform[] slots = new Transform[5];
 			for (int i = 0; i < slots.Length; i++)
 			{
 				slots[i] = SceneKit.Make<Image>("multiplier" + i, multipliers).transform;
 				SceneKit.NewText("multiplierValue" + i, slots[i]);
 			}
 			r.Parts["m_Multipliers"] = slots;
+			r.Parts["m_UsedMultipliers"] = new List<int> { 1, 2, 3, 4, 5 };
 			r.Parts["m_SelectionSprite"] = new[] { RouletteScenes.Blank("multiplier"), RouletteScenes.Blank("multiplierSelected") };
 
 			GameObject selectorObject = SceneKit.Make("TeamSelector", canvas);

@@ -82,7 +82,7 @@ public abstract class SingleChanceGameManager : MonoBehaviour
     public UnityEngine.Animator ballRollingAnimation;
     public int m_indexBonusResult;
     protected double prevBetTotal = 0.0f;
-    protected int lastBetChip = -1;
+    protected int lastBetChip = 0;
     [SerializeField]
     protected Sprite[] bonusSprites;
 
