@@ -132,16 +132,21 @@ namespace Host
 			r.Parts["bonusSprites"] = new[] { RouletteScenes.Blank("N"), RouletteScenes.Blank("2X"), RouletteScenes.Blank("3X") };
 			Buttons<TLogic>(r, panel, "clearButton", "Clear", "ClearAllBet", "rebetButton", "Rebet", "Rebet", "doubleButton", "Double", "DoubleBet",
 				"RefreshButton", "Refresh", "RefreshChips", "Historybutton", "History", "ShowHistory", "Rulesbutton", "Rules", "ShowRules",
-				"leaveTable", "Leave", "LevelSelect", "spinButton", "Spin", "SendBetInfo", "stopAutoSpinButton", "StopAutoSpin", "StopAutoSpin",
-				"autoIncreaseButton", "AutoPlus", "IncreaseAutoSpin", "autoDecreaseButton", "AutoMinus", "DecreaseAutoSpin");
+				"leaveTable", "Leave", "LevelSelect");
+			// A plain table spins on request, and again by itself as many times as its auto-spin count says.
+			if (typeof(TLogic).GetField("spinButton", BindingFlags.Instance | BindingFlags.NonPublic) != null)
+			{
+				Buttons<TLogic>(r, panel, "spinButton", "Spin", "SendBetInfo", "stopAutoSpinButton", "StopAutoSpin", "StopAutoSpin",
+					"autoIncreaseButton", "AutoPlus", "IncreaseAutoSpin", "autoDecreaseButton", "AutoMinus", "DecreaseAutoSpin");
+				RouletteScenes.Labels(r, panel, "txtAutoSpinAmount");
+				((GameObject)r.Parts["txtAutoSpinAmount"]).GetComponent<Text>().text = "1";
+			}
 			SceneKit.NewButton("Odd", panel, null).onClick.AddPersistentListener(r.Scripts[0], "OddEvenBet", true);
 			SceneKit.NewButton("Even", panel, null).onClick.AddPersistentListener(r.Scripts[0], "OddEvenBet", false);
 			r.Parts["androidIcon"] = SceneKit.Make<Image>("androidIcon", canvas).gameObject;
 
 			RouletteScenes.Labels(r, canvas, "winLabel", "previousResultsLabel", "balanceLabel", "playerIDLabel", "HandIdLabel", "LblMessage",
 				"totalBetLabel", "lastWin", "txtBonus", "m_timerLabel", "multiplierText");
-			RouletteScenes.Labels(r, panel, "txtAutoSpinAmount");
-			((GameObject)r.Parts["txtAutoSpinAmount"]).GetComponent<Text>().text = "1";
 			foreach (string image in new[] { "highlightBG", "imageBonus", "m_clockTimer" })
 			{
 				r.Parts[image] = SceneKit.Make<Image>(image, canvas).gameObject;
