@@ -338,8 +338,8 @@ public class SingleChanceTimerLogic : SingleChanceGameManager
                         {
                             Historybutton.interactable = true;
                             Rulesbutton.interactable = true;
-                            leaveTable.interactable = true;
                         }
+                        leaveTable.interactable = true;
                         BetAcceptFlag = true;
                         m_clockTimer.color = Color.green;
                         m_timerLabel.color = Color.green;

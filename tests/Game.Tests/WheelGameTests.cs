@@ -145,6 +145,7 @@ namespace Game.Tests
 				run.Do("send refreshChips {\"realchips\":10500.0,\"refreshAmount\":500.0}");
 				run.Until(() => Clickable(run, "Refresh"));
 				run.Do("click Chip5", "click 7");
+				Assert.False(Clickable(run, "Chip5"));
 				Assert.Contains("AlertMsg: Please Accept Refresh Amount", run.Show());
 				run.Do("click Refresh");
 				Assert.Contains("balanceLabel: 10500.00", run.Show());
@@ -197,7 +198,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SingleChanceTimerSendsAnEmptyRoundAndSettles()
+		public void SingleChanceTimerSendsAnEmptyRoundSettlesAndLetsThePlayerLeave()
 		{
 			using (HostRun run = Table("FunTarget", "SingleChanceTimer", 32))
 			{
@@ -207,6 +208,11 @@ namespace Game.Tests
 				run.Until(() => run.Show().Contains("pastResult0: 4"), 15);
 				AssertStoppedAt("4");
 				Assert.Contains("HandIdLabel: 2301", run.Show());
+
+				// Leaving is held back while bets close, and open again when the next round's betting starts.
+				run.Until(() => run.Show().Contains("m_timerLabel: 00:3") && Clickable(run, "Leave"), 12);
+				run.Do("click Leave");
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
 			}
 		}
 
