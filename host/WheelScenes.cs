@@ -111,9 +111,12 @@ namespace Host
 			chip.AddComponent<Image>();
 			SceneKit.NewText("chipAmount", chip.transform);
 			r.Parts["chipPlacedPrefab"] = chip;
-			GameObject tip = Engine.NewPrefab("tooltip");
-			SceneKit.NewText("tooltipText", tip.transform);
-			Engine.RegisterResource("tooltip", tip);
+			if (Resources.Load("tooltip") == null)
+			{
+				GameObject tip = Engine.NewPrefab("tooltip");
+				SceneKit.NewText("tooltipText", tip.transform);
+				Engine.RegisterResource("tooltip", tip);
+			}
 			SceneKit.Make<GlobalToolTip>("GlobalToolTip", canvas);
 
 			GameObject controls = SceneKit.Make("Controls", canvas);
