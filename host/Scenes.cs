@@ -31,6 +31,13 @@ namespace Host
 			Engine.RegisterScene("THREETIMESINONEROULETTE", TripleWheelScenes.ThreeTimes);
 			Engine.RegisterScene("DoubleChance", DoubleChanceScenes.Plain);
 			Engine.RegisterScene("DoubleChanceTimer", DoubleChanceScenes.Timer);
+			Engine.RegisterScene("RashiWheel", WheelScenes.RashiWheel);
+			Engine.RegisterScene("LuckyCricket", WheelScenes.LuckyCricket);
+			Engine.RegisterScene("LuckyCricketTimer", WheelScenes.LuckyCricketTimer);
+			Engine.RegisterScene("CardRoulette", WheelScenes.CardRoulette);
+			Engine.RegisterScene("CardRouletteTimer", WheelScenes.CardRouletteTimer);
+			Engine.RegisterScene("SingleChance", WheelScenes.SingleChance);
+			Engine.RegisterScene("SingleChanceTimer", WheelScenes.SingleChanceTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}
