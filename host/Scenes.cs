@@ -15,6 +15,8 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("AndarBaharTimer", CardScenes.AndarBaharTimer);
+			Engine.RegisterScene("CasinoWar", CardScenes.CasinoWar);
 			LobbyScene.RegisterPictures();
 		}
 	}

@@ -436,11 +436,10 @@ public class AndharBaharGameManager : CoreGameManager
             yield return null;
         }
         // The oldest entry is dropped and the newest goes to the front, keeping the list length
-        // constant. Note the front entry is built as tag-card, the opposite order of the appended
-        // one.
+        // constant.
         splitAndarBaharRes.RemoveAt(splitAndarBaharRes.Count - 1);
 
-        splitAndarBaharRes.Insert(0, _pastResultTag + "-" + _pastResultCard);
+        splitAndarBaharRes.Insert(0, _pastResultCard + "-" + _pastResultTag);
 
         UiManager.Instance.SetPreviousResult(splitAndarBaharRes);
     }

@@ -109,11 +109,12 @@ public class CWDeckRegion : MonoBehaviour
     }
 
     /// <summary>
-    /// A total of 0 or less clears the chips and leaves the total panel as it is.
+    /// A total of 0 or less clears the chips and hides the total panel.
     /// </summary>
     private void UpdateChips(double betamt) {
         if (betamt <= 0) {
             RemoveChips();
+            ShowTotalChips(false);
             return;
         }
 

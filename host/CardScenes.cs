@@ -1,0 +1,217 @@
+// The host's card table scenes: AndarBaharTimer, MiniFlush (the table list) with MiniFlushLobby (the table), and CasinoWar.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static class CardScenes
+	{
+		private static readonly string[] Suits = { "C", "D", "H", "S" };
+		private static readonly string[] Ranks = { "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K", "A" };
+		/// <summary>The Andar Bahar chips: the values its chip stacks are drawn in (AndharBaharGameManager.FindChips).</summary>
+		private static readonly string[] AndarBaharChips = { "10", "20", "50", "100", "500", "1000", "3000" };
+		private static readonly string[] CasinoWarChips = { "5", "25", "100", "500", "1000" };
+		/// <summary>The Mini Flush chip buttons in the order of their AddChip methods, and the values its chip stacks are drawn in.</summary>
+		private static readonly string[] MiniFlushChipButtons = { "2", "5", "10", "20", "50", "100", "500", "1k", "2k", "3k", "5k" };
+		private static readonly string[] MiniFlushStacks = { "10", "100", "500", "1000", "2000", "3000", "5000" };
+		private const int PastResults = 6, Seats = 5, CasinoWarDecks = 16;
+
+		/// <summary>The card names (suit then rank, as Custom.beans.Card names them) and the back "xx".</summary>
+		private static List<string> CardNames()
+		{
+			List<string> names = new List<string> { "xx" };
+			foreach (string suit in Suits)
+			{
+				foreach (string rank in Ranks)
+				{
+					names.Add(suit + rank);
+				}
+			}
+			return names;
+		}
+
+		private static List<Sprite> Sprites(IEnumerable<string> names)
+		{
+			List<Sprite> sprites = new List<Sprite>();
+			foreach (string name in names)
+			{
+				sprites.Add(RouletteScenes.Blank(name));
+			}
+			return sprites;
+		}
+
+		private static Texture2D[] Textures(IEnumerable<string> names)
+		{
+			List<Texture2D> textures = new List<Texture2D>();
+			foreach (string name in names)
+			{
+				Texture2D texture = new Texture2D(1, 1);
+				texture.name = name;
+				textures.Add(texture);
+			}
+			return textures.ToArray();
+		}
+
+		private static GameObject ChipPrefab(string name)
+		{
+			GameObject chip = Engine.NewPrefab(name);
+			chip.AddComponent<RectTransform>();
+			chip.AddComponent<Image>();
+			return chip;
+		}
+
+		private static void Wire(Dictionary<string, object> parts, Transform canvas, params Component[] scripts)
+		{
+			foreach (Component script in scripts)
+			{
+				RouletteScenes.Wire(script, parts);
+			}
+			SceneKit.Fill(scripts[0], canvas);
+		}
+
+		/// <summary>
+		/// The timer table: the game manager first (its Awake sets the Instance that the card and timer controllers'
+		/// OnEnable read), then the UiManager (its Start shows what the manager's Start read), the Andar (BetPos 0)
+		/// and Bahar (1) spots, chips named by their value, the house card and the two card rows, the clock,
+		/// the past result items and the history window.
+		/// </summary>
+		public static void AndarBaharTimer()
+		{
+			Dictionary<string, object> parts = new Dictionary<string, object>();
+			Transform canvas = SceneKit.Canvas();
+			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
+			GameObject logic = SceneKit.Make("GameManager");
+			logic.tag = "GameController";
+			AndharBaharGameManager manager = logic.AddComponent<AndharBaharGameManager>();
+			UiManager ui = SceneKit.Make<UiManager>("UiManager", canvas);
+			GameObject sprites = SceneKit.Make("SpriteManager");
+			RouletteScenes.Set(sprites.AddComponent<SpriteManager>(), "chipsSprite", Textures(AndarBaharChips));
+			RouletteScenes.Set(sprites.GetComponent<SpriteManager>(), "cardsSprite", Textures(CardNames()));
+
+			Labels(parts, canvas, "playerName", "balance", "playAmount", "winAmount");
+			GameObject alert = SceneKit.Make("AlertBox", canvas);
+			parts["alertBox"] = alert;
+			Labels(parts, alert.transform, "alertMessage");
+			alert.SetActive(false);
+			parts["rebetButton"] = RouletteScenes.Press(canvas, "Rebet", manager, "Rebet").gameObject;
+			Button clear = SceneKit.NewButton("Clear", canvas, null);
+			clear.onClick.AddPersistentListener(manager, "ClearAllBets", true);
+			parts["clearButton"] = clear.gameObject;
+			Button history = SceneKit.NewButton("History", canvas, null);
+			history.onClick.AddPersistentListener(manager, "TurnHistoyWindowOn", true);
+			parts["historyButton"] = parts["Historybutton"] = history.gameObject;
+			parts["exitButton"] = RouletteScenes.Press(canvas, "Exit", manager, "Close").gameObject;
+			parts["RaycastBlocker"] = SceneKit.Make<Image>("RaycastBlocker", canvas).gameObject;
+
+			GameObject andar = AndarBaharSpot(canvas, "Andar", 0);
+			GameObject bahar = AndarBaharSpot(canvas, "Bahar", 1);
+			parts["ActiveChips"] = new List<Transform> { andar.transform, bahar.transform };
+			parts["andarBaharBetregion"] = new List<Transform> { andar.transform, bahar.transform };
+			parts["pfChipPlaced"] = ChipPrefab("pfChipPlaced");
+			parts["SpriteChips"] = Sprites(AndarBaharChips);
+
+			ChipsController chips = SceneKit.Make<ChipsController>("Chips", canvas);
+			Transform[] chipButtons = new Transform[AndarBaharChips.Length];
+			for (int i = 0; i < chipButtons.Length; i++)
+			{
+				Button chip = SceneKit.NewButton(AndarBaharChips[i], chips.transform, null);
+				chip.onClick.AddPersistentListener(chips, "SetChipIndex", i);
+				chip.onClick.AddPersistentListener(chips, "SelectedChip", chip.gameObject);
+				chipButtons[i] = chip.transform;
+			}
+			parts["BetChips"] = chipButtons;
+
+			CardsController cards = SceneKit.Make<CardsController>("Cards", canvas);
+			parts["houseCard"] = SceneKit.Make<Image>("HouseCard", canvas).gameObject;
+			parts["AndarBaharPos"] = new[] { SceneKit.Make("BaharCards", canvas).transform, SceneKit.Make("AndarCards", canvas).transform };
+			GameObject card = ChipPrefab("Card");
+			parts["CardPrefab"] = card;
+			TimerController timer = SceneKit.Make<TimerController>("Timer", canvas);
+			parts["countTxt"] = SceneKit.Make<TMPro.TextMeshProUGUI>("TimerText", canvas).gameObject;
+
+			Text[] results = new Text[PastResults];
+			for (int i = 0; i < PastResults; i++)
+			{
+				AndarBaharResult item = SceneKit.Make<AndarBaharResult>("PastResult" + i, canvas);
+				RouletteScenes.Set(item, "CardImage", SceneKit.Make<Image>("CardImage", item.transform));
+				RouletteScenes.Set(item, "AndarOrBaharTag", SceneKit.Make<Image>("AndarOrBaharTag", item.transform));
+				results[i] = SceneKit.NewText("pastResult" + i, item.transform);
+			}
+			parts["previousResults"] = results;
+
+			GameObject historyWindow = SceneKit.Make("HistoryWindow", canvas);
+			parts["HistoryWindow"] = historyWindow;
+			Labels(parts, historyWindow.transform, "m_Result", "m_lPlayLabel", "m_lWonLabel", "m_lNoLabel", "m_lHandIDLabel");
+			Button close = SceneKit.NewButton("CloseHistory", historyWindow.transform, null);
+			close.onClick.AddPersistentListener(manager, "TurnHistoyWindowOn", false);
+			Wire(parts, canvas, manager, ui, chips, cards, timer);
+		}
+
+		private static GameObject AndarBaharSpot(Transform canvas, string name, int betPos)
+		{
+			AndharBaharBetRegion spot = SceneKit.Make<AndharBaharBetRegion>(name, canvas);
+			spot.gameObject.AddComponent<RectTransform>();
+			RouletteScenes.Set(spot, "BetPos", betPos);
+			spot.gameObject.AddComponent<Image>();
+			spot.gameObject.AddComponent<Button>().onClick.AddPersistentListener(spot, "OnClick");
+			return spot.gameObject;
+		}
+
+		private static void Labels(Dictionary<string, object> parts, Transform parent, params string[] fields)
+		{
+			foreach (string field in fields)
+			{
+				parts[field] = SceneKit.NewText(field, parent).gameObject;
+			}
+		}
+
+		/// <summary>
+		/// The local table: the logic first (the spots, chips and decks look it up in Awake), spots "Bet0".."Bet15"
+		/// (BetPos, a hidden selection marker, a click selects, a right click takes the last chip back) over the
+		/// decks "0".."15" (their chip stack and the total "Total0".."Total15"), and the chips "Chip5".."Chip1000".
+		/// </summary>
+		public static void CasinoWar()
+		{
+			Dictionary<string, object> parts = new Dictionary<string, object>();
+			Transform canvas = SceneKit.Canvas();
+			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
+			GameObject logic = SceneKit.Make("GameLogic");
+			logic.tag = "GameController";
+			CWGameLogic game = logic.AddComponent<CWGameLogic>();
+			parts["pfChipPlaced"] = ChipPrefab("pfChipPlaced");
+			parts["SpriteChips"] = Sprites(CasinoWarChips);
+
+			GameObject region = SceneKit.Make("BetRegion", canvas);
+			region.tag = "BetRegion";
+			Transform decks = SceneKit.Make("Decks", canvas).transform;
+			for (int i = 0; i < CasinoWarDecks; i++)
+			{
+				CWBetRegion spot = SceneKit.Make<CWBetRegion>("Bet" + i, region.transform);
+				spot.BetPos = i;
+				spot.gameObject.AddComponent<Image>();
+				spot.gameObject.AddComponent<Button>().onClick.AddPersistentListener(spot, "OnClicked");
+				spot.gameObject.AddComponent<RightClick>().rightClick.AddPersistentListener(spot, "OnRightClicked");
+				SceneKit.Make<SpriteRenderer>("Selected", spot.transform).enabled = false;
+
+				CWDeckRegion deck = SceneKit.Make<CWDeckRegion>(i.ToString(), decks);
+				deck.chipsPlacement = SceneKit.Make("Stack", deck.transform).transform;
+				deck.chipsInitPos = deck.chipsPlacement;
+				deck.panelChipsTotal = SceneKit.NewText("Total" + i, deck.transform).gameObject;
+				deck.panelChipsTotal.SetActive(false);
+			}
+
+			GameObject chips = SceneKit.Make("Chips", canvas);
+			chips.tag = "Chips";
+			foreach (string value in CasinoWarChips)
+			{
+				CWChip chip = SceneKit.Make<CWChip>("Chip" + value, chips.transform);
+				chip.ChipValue = double.Parse(value);
+				chip.gameObject.AddComponent<Animator>();
+				chip.gameObject.AddComponent<Image>();
+				chip.gameObject.AddComponent<Button>().onClick.AddPersistentListener(chip, "OnClicked");
+			}
+			Wire(parts, canvas, game);
+		}
+	}
+}
