@@ -213,5 +213,163 @@ namespace Host
 			}
 			Wire(parts, canvas, game);
 		}
+		/// <summary>
+		/// The table list (scene "MiniFlush"): MiniFlushLobby with the player's name and chips, the rows' parent
+		/// "Tables" and the row prefab (TableIds; a click lists the table's players), the players list, the
+		/// lobby's hover icon "BtnTop" and "Leave".
+		/// </summary>
+		public static void MiniFlushList()
+		{
+			Dictionary<string, object> parts = new Dictionary<string, object>();
+			Transform canvas = SceneKit.Canvas();
+			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
+			SceneKit.Make<Animator>("BtnTop", canvas);
+			MiniFlushLobby lobby = SceneKit.Make<MiniFlushLobby>("MiniFlushLobby", canvas);
+			Labels(parts, canvas, "playerName", "realChips");
+			parts["content"] = SceneKit.Make("Tables", canvas);
+			parts["playerViewer"] = SceneKit.Make("Players", canvas);
+
+			GameObject row = Engine.NewPrefab("TableRow");
+			TableIds ids = row.AddComponent<TableIds>();
+			Dictionary<string, object> rowParts = new Dictionary<string, object>();
+			Labels(rowParts, row.transform, "tableid", "playerCount", "stake", "minMaxBetAmout");
+			RouletteScenes.Wire(ids, rowParts);
+			row.AddComponent<Image>();
+			row.AddComponent<Button>().onClick.AddPersistentListener(ids, "tableSelected");
+			parts["tableContent"] = row;
+			GameObject player = Engine.NewPrefab("PlayerRow");
+			Labels(parts, player.transform, "playername", "position", "status");
+			parts["playerinfo"] = player;
+			RouletteScenes.Press(canvas, "Leave", lobby, "leaveGameScreen");
+			Wire(parts, canvas, lobby);
+		}
+
+		/// <summary>
+		/// The table (scene "MiniFlushLobby"): the logic, then per seat 0..4 the seat button "Seat0".., the avatar
+		/// (name "pname", worth), the turn timer, the win effect and info, the cards' spot "Deck0".. and the bet area
+		/// "BetArea0".. with the ante, low and high regions "0", "1", "2" (betRegions seat * 3 + type); the dealer's
+		/// spot "delear", the Low and High side bet buttons, the action buttons, chips "Chip2".."Chip5k", the alert
+		/// box, the countdown, the history and rules windows and the card atlas.
+		/// </summary>
+		public static void MiniFlushTable()
+		{
+			Dictionary<string, object> parts = new Dictionary<string, object>();
+			Transform canvas = SceneKit.Canvas();
+			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
+			GameObject logic = SceneKit.Make("GameLogic");
+			logic.tag = "GameController";
+			MiniFlushGameLogic game = logic.AddComponent<MiniFlushGameLogic>();
+			logic.AddComponent<AudioSource>();
+			parts["cardDistributionTime"] = 0.3f;
+			parts["chipDistributionTime"] = 0.3f;
+			parts["totPlayers"] = Seats;
+
+			Labels(parts, canvas, "userid", "pchips", "handid", "winText", "totalBetLabel", "statusMsg");
+			parts["betText"] = SceneKit.NewText("BetText", canvas).gameObject;
+			GameObject table = SceneKit.Make("Table", canvas);
+			SceneKit.Make("CardPlayer", table.transform).tag = "CardPlayer";
+			Transform region = SceneKit.Make("BetRegion", canvas).transform;
+			List<GameObject> seats = new List<GameObject>(), avatars = new List<GameObject>(), areas = new List<GameObject>();
+			List<GameObject> timers = new List<GameObject>(), timerBgs = new List<GameObject>();
+			GameObject[] decks = new GameObject[Seats + 1], effects = new GameObject[Seats], infos = new GameObject[Seats];
+			TMPro.TextMeshProUGUI[] infoTexts = new TMPro.TextMeshProUGUI[Seats];
+			MiniFlushBets[] regions = new MiniFlushBets[Seats * 3];
+			for (int i = 0; i < Seats; i++)
+			{
+				Button seat = SceneKit.NewButton("Seat" + i, canvas, null);
+				seat.onClick.AddPersistentListener(game, "takeSeat", i);
+				SceneKit.NewText("Seat" + i + "Label", seat.transform);
+				seats.Add(seat.gameObject);
+				GameObject avatar = SceneKit.Make<Image>("Avatar" + i, canvas).gameObject;
+				SceneKit.NewText("pname", avatar.transform);
+				SceneKit.NewText("worth", avatar.transform);
+				avatar.SetActive(false);
+				avatars.Add(avatar);
+				GameObject timer = SceneKit.Make("Timer" + i, canvas);
+				SceneKit.NewText("Timer" + i + "Text", timer.transform);
+				timers.Add(timer);
+				timerBgs.Add(SceneKit.Make<Image>("TimerBg" + i, timer.transform).gameObject);
+				effects[i] = SceneKit.Make("WinEffect" + i, canvas);
+				effects[i].SetActive(false);
+				infos[i] = SceneKit.Make("Info" + i, canvas);
+				infoTexts[i] = SceneKit.Make<TMPro.TextMeshProUGUI>("Info" + i + "Text", infos[i].transform);
+				infos[i].SetActive(false);
+				decks[i] = SceneKit.Make<RectTransform>("Deck" + i, table.transform).gameObject;
+				SceneKit.Make("PlayerDeck" + i, table.transform).tag = "PlayerDeck";
+				GameObject area = SceneKit.Make("BetArea" + i, region);
+				areas.Add(area);
+				for (int type = 0; type < 3; type++)
+				{
+					regions[i * 3 + type] = MiniFlushSpot(area.transform, type.ToString(), (MiniFlushBets.BetType)type, type == 0);
+				}
+			}
+			decks[Seats] = SceneKit.Make<RectTransform>("delear", table.transform).gameObject;
+			parts["openSeats"] = seats;
+			parts["avatars"] = avatars;
+			parts["betArea"] = areas;
+			parts["timerOnPosition"] = timers;
+			parts["timerbg"] = timerBgs;
+			parts["availDeckArray"] = decks;
+			parts["winEffect"] = effects;
+			parts["InfoStatus"] = infos;
+			parts["InfoStatusTxt"] = infoTexts;
+			parts["betRegions"] = regions;
+			parts["lowButton"] = MiniFlushSpot(canvas, "Low", MiniFlushBets.BetType.BETLOW, true).gameObject;
+			parts["highButton"] = MiniFlushSpot(canvas, "High", MiniFlushBets.BetType.BETHIGH, true).gameObject;
+			string[] buttons = { "dealButton", "Deal", "dealRequest", "playButton", "Play", "playRequest", "foldButton", "Fold", "foldRequest",
+				"lfButton", "LowFold", "lowNFoldRequest", "clearButton", "Clear", "clearAllBets", "rejoinButton", "Rejoin", "rejoinRequest" };
+			for (int i = 0; i < buttons.Length; i += 3)
+			{
+				parts[buttons[i]] = RouletteScenes.Press(canvas, buttons[i + 1], game, buttons[i + 2]).gameObject;
+			}
+			((GameObject)parts["rejoinButton"]).SetActive(false);
+			RouletteScenes.Press(canvas, "Leave", game, "leaveGameScreen");
+			Button[] chips = new Button[MiniFlushChipButtons.Length];
+			for (int i = 0; i < chips.Length; i++)
+			{
+				chips[i] = RouletteScenes.Press(canvas, "Chip" + MiniFlushChipButtons[i], game, "AddChip" + MiniFlushChipButtons[i]);
+			}
+			parts["betChips"] = chips;
+			parts["SpriteChips"] = Sprites(MiniFlushStacks);
+			parts["pfChipPlaced"] = ChipPrefab("pfChipPlaced");
+			GameObject card = ChipPrefab("Card");
+			card.GetComponent<Image>().sprite = RouletteScenes.Blank("xx");
+			parts["cardPrefab"] = card;
+
+			GameObject alert = SceneKit.Make("AlertBox", canvas);
+			Labels(parts, alert.transform, "alert");
+			SceneKit.NewText("AlertMsg", alert.transform);
+			GameObject announcement = SceneKit.Make("announcementBG", canvas);
+			parts["announcementBG"] = announcement;
+			Labels(parts, announcement.transform, "announcementMsg", "startGameCount");
+			GameObject history = SceneKit.Make("HistoryWindow", canvas);
+			parts["HistoryWindow"] = history;
+			Labels(parts, history.transform, "m_lNoLabel", "m_lHandIDLabel", "m_lPlayLabel", "m_lWonLabel");
+			RouletteScenes.Press(history.transform, "CloseHistory", game, "HideHistory");
+			RouletteScenes.Press(canvas, "History", game, "ShowHistory");
+			GameObject rules = SceneKit.Make("RulesWindow", canvas);
+			parts["RulesWindow"] = rules;
+			RouletteScenes.Press(rules.transform, "CloseRules", game, "HideRules");
+			RouletteScenes.Press(canvas, "Rules", game, "ShowRules");
+			GameObject atlas = SceneKit.Make("otherScript");
+			RouletteScenes.Set(atlas.AddComponent<BingoAtlas>(), "Textures", Sprites(CardNames()).ToArray());
+			parts["otherScript"] = atlas;
+			Wire(parts, canvas, game);
+		}
+
+		/// <summary>A bet region named as its position key, with the table's limits (MiniFlushGameLogic.AnteBetPlacement); a click places the selected chip.</summary>
+		private static MiniFlushBets MiniFlushSpot(Transform parent, string name, MiniFlushBets.BetType type, bool clickable)
+		{
+			MiniFlushBets spot = SceneKit.Make<MiniFlushBets>(name, parent);
+			spot.betType = type;
+			spot.minBetLimit = 20;
+			spot.maxBetLimit = 10000;
+			if (clickable)
+			{
+				spot.gameObject.AddComponent<Image>();
+				spot.gameObject.AddComponent<Button>().onClick.AddPersistentListener(spot, "OnClick");
+			}
+			return spot;
+		}
 	}
 }

@@ -17,6 +17,8 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
 			Engine.RegisterScene("AndarBaharTimer", CardScenes.AndarBaharTimer);
 			Engine.RegisterScene("CasinoWar", CardScenes.CasinoWar);
+			Engine.RegisterScene("MiniFlush", CardScenes.MiniFlushList);
+			Engine.RegisterScene("MiniFlushLobby", CardScenes.MiniFlushTable);
 			LobbyScene.RegisterPictures();
 		}
 	}

@@ -1362,7 +1362,7 @@ public class MiniFlushGameLogic : MiniFlushGameManager
         betAmt = _amt;
         selectedBetAmt = _amt;
 
-        if (lastBetChip != 0)
+        if (lastBetChip != -1)
             betChips[lastBetChip - 1].interactable = true;
 
         lastBetChip = _chip;

@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -120,6 +121,147 @@ namespace Game.Tests
 				Assert.Contains("alertMessage: Max Bet Limit Reached!", run.Show());
 				Assert.Contains("playAmount: 50000", run.Show());
 				Assert.Contains("balance: 11000.00", run.Show());
+			}
+		}
+
+		/// <summary>The operator's table move (E307): a MoveResponse as jmd, for player1 alone at seat 2.</summary>
+		private static string Move(int msgType, bool gameon, JObject user, string dealer = "xx|xx|xx", int nextPos = -1, int nextId = 0,
+			int prevType = 0, string last = "", int timer = 0, int resetTO = 0, string hand = "7001")
+		{
+			JObject table = new JObject { ["id"] = 7, ["msgType"] = msgType, ["gameon"] = gameon, ["users"] = user == null ? new JArray() : new JArray(user), ["mfDealerCards"] = dealer,
+				["timerNG"] = timer, ["timebank"] = -1, ["timePend"] = 0, ["lastMvStr"] = last, ["resetTO"] = resetTO, ["minBet"] = 20, ["maxBet"] = 10000 };
+			JObject move = new JObject { ["handDetails"] = new JObject { ["handId"] = hand, ["gameHandId"] = hand }, ["tableDetails"] = table,
+				["moveInfo"] = new JObject { ["nextMovePos"] = nextPos, ["nextMoveId"] = nextId, ["prevMovePos"] = 2, ["prevMoveType"] = prevType } };
+			return "send E307 " + new JObject { ["jmd"] = move.ToString(Newtonsoft.Json.Formatting.None) }.ToString(Newtonsoft.Json.Formatting.None);
+		}
+
+		private static JObject Player(int state, string cards = "", double worth = 10000, int ante = 0, int low = 0, int play = 0, int playWin = 0, int lowWin = 0)
+		{
+			return new JObject { ["position"] = 2, ["name"] = "player1", ["cards"] = cards, ["playerWorth"] = worth, ["state"] = state, ["mfAnteBet"] = ante,
+				["mfLowBet"] = low, ["mfPlayBet"] = play, ["mfPlayWinAmt"] = playWin, ["mfLowWinAmt"] = lowWin };
+		}
+
+		private static string Tables(int players, string details)
+		{
+			JArray tables = new JArray(new JObject { ["id"] = 7, ["maxPlayers"] = 5, ["currentPlayersCount"] = players, ["currentPlayersDetails"] = details,
+				["minBet"] = 20, ["maxBet"] = 10000, ["ante"] = 500 });
+			return "send E83 " + new JObject { ["rtd"] = tables.ToString(Newtonsoft.Json.Formatting.None) }.ToString(Newtonsoft.Json.Formatting.None);
+		}
+
+		/// <summary>The cards on the table (the dealt clones), by the picture each shows.</summary>
+		private static string[] TableCards()
+		{
+			Transform table = GameObject.Find("Table").transform;
+			return Enumerable.Range(0, table.childCount).Select(i => table.GetChild(i)).Where(card => card.name.StartsWith("Card("))
+				.Select(card => card.GetComponent<Image>().sprite.name).ToArray();
+		}
+
+		/// <summary>From the lobby's Mini Flush room through the operator's table list to the table, seated at seat 2 for a hand whose deal is this player's turn.</summary>
+		private static HostRun SeatedAtMiniFlush()
+		{
+			HostRun run = LoggedIn();
+			run.Do("click miniflush");
+			run.Until(() => run.Scene == "MiniFlush" && run.Received("R83"));
+			run.Do(Tables(0, ""));
+			run.Until(() => run.Scene == "MiniFlushLobby" && run.Received("RC"));
+			run.Do(Move(16, false, null, ""), "click Seat2");
+			run.Until(() => run.Received("R64 {\"md\":\"7,2,64,-1,player1\"}"), 3);
+			run.Do(Move(64, false, Player(1024), "", timer: 2));
+			run.Until(() => run.Show().Contains("statusMsg: Took Seat Done"));
+			run.Do(Move(2048, true, Player(2), nextPos: 2, nextId: 2));
+			run.Until(() => run.Show().Contains("Deal, "));
+			return run;
+		}
+
+		[Fact]
+		public void MiniFlushTableListShowsTheOperatorsTablesAndOpensOne()
+		{
+			using (HostRun run = LoggedIn())
+			{
+				run.Do("click miniflush");
+				run.Until(() => run.Scene == "MiniFlush" && run.Received("R83"));
+				Assert.Contains("realChips: 10000.00", run.Show());
+				run.Do(Tables(1, "player2`2`0"));
+				string listed = null;
+				run.Until(() =>
+				{
+					string screen = run.Show();
+					listed = screen.Contains("tableid: TABLE7") ? screen : listed;
+					return run.Scene == "MiniFlushLobby";
+				});
+				Assert.NotNull(listed);
+				Assert.Contains("playerCount: 1/5", listed);
+				Assert.Contains("stake: 500", listed);
+				Assert.Contains("minMaxBetAmout: 20/10000", listed);
+				run.Until(() => run.Received("RC"));
+				run.Until(() => run.Received("RC {\"md\":\"7,-1,0,-1,player1\"}"), 3);
+				Assert.Contains("userid: player1", run.Show());
+				Assert.Contains("Seat2Label: Take Seat", run.Show());
+			}
+		}
+
+		[Fact]
+		public void MiniFlushPlaysAHandToGameOverAndLeavesWithTheServersBalance()
+		{
+			using (HostRun run = SeatedAtMiniFlush())
+			{
+				run.Do("click Chip500", "click 0", "click Chip100", "click Low");
+				Assert.Contains("pchips: 9400.00", run.Show());
+				Assert.Contains("totalBetLabel: 600", run.Show());
+				run.Do("click Deal");
+				run.Until(() => run.Received("R2 {\"md\":\"7,2,2,0`500-1`100,player1\"}"), 3);
+
+				JObject dealt = Player(2, "HA|HK|HQ", ante: 500, low: 100);
+				run.Do(Move(2, true, dealt, nextPos: 2, nextId: 4, prevType: 2), Move(8, true, dealt, nextPos: 2, nextId: 4, prevType: 2));
+				run.Until(() => run.Show().Contains("Play, Fold, LowFold"), 8);
+				run.Until(() => TableCards().Count(card => card != "xx") == 3, 4);
+				Assert.Equal(new[] { "HA", "HK", "HQ" }, TableCards().Where(card => card != "xx"));
+				Assert.Contains("handid: 7001", run.Show());
+				run.Do("click Play");
+				run.Until(() => run.Received("R4 {\"md\":\"7,2,4,500,player1\"}"), 3);
+				Assert.Contains("pchips: 8900.00", run.Show());
+
+				run.Do(Move(4, true, Player(2, "HA|HK|HQ", ante: 500, low: 100, play: 500), prevType: 4, last: "Play"),
+					Move(0, false, Player(1024, "HA|HK|HQ", 11100, 500, 100, 500, 1000, 700), "S2|D5|C9", prevType: 4, last: "Play", resetTO: 10));
+				run.Until(() => run.Show().Contains("winText: 1700"), 5);
+				string screen = run.Show();
+				Assert.Contains("pchips: 11100.00", screen);
+				Assert.Contains("statusMsg:  Won on Low 700 Won on Play 1000", screen);
+				Assert.Contains("announcementMsg: Game will reset in:", screen);
+				run.Until(() => string.Join(" ", TableCards().OrderBy(card => card)) == "C9 D5 HA HK HQ S2", 3);
+				run.Do("click History");
+				Assert.Contains("m_lHandIDLabel: \n7001", run.Show());
+				Assert.Contains("m_lWonLabel: \n1700", run.Show());
+				run.Do("click CloseHistory", "click Leave");
+				run.Until(() => run.Received("R32 {\"md\":\"7,2,32,-1,player1\"}"), 3);
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+			}
+		}
+
+		[Fact]
+		public void MiniFlushRefundsOnClearAndFoldsAHand()
+		{
+			using (HostRun run = SeatedAtMiniFlush())
+			{
+				run.Do("click Chip100", "click 0");
+				Assert.Contains("pchips: 9900.00", run.Show());
+				run.Do("click Clear");
+				Assert.Contains("pchips: 10000.00", run.Show());
+				Assert.DoesNotContain("totalBetLabel", run.Show());
+
+				run.Do("click Chip500", "click 0", "click Deal");
+				run.Until(() => run.Received("R2 {\"md\":\"7,2,2,0`500,player1\"}"), 3);
+				JObject dealt = Player(2, "C3|D7|S9", ante: 500);
+				run.Do(Move(2, true, dealt, nextPos: 2, nextId: 4, prevType: 2), Move(8, true, dealt, nextPos: 2, nextId: 4, prevType: 2));
+				run.Until(() => TableCards().Count(card => card != "xx") == 3, 8);
+				run.Do("click Fold");
+				run.Until(() => run.Received("R4 {\"md\":\"7,2,3,0,player1\"}"), 3);
+				Assert.DoesNotContain("Play, Fold", run.Show());
+				run.Until(() => TableCards().All(card => card == "xx"), 4);
+
+				run.Do(Move(0, false, Player(1024, "C3|D7|S9", 9500, 500, play: -1), "S2|D5|C9", prevType: 4, last: "Fold", resetTO: 10));
+				run.Until(() => run.Show().Contains("winText: 0"), 5);
+				Assert.Contains("pchips: 9500.00", run.Show());
 			}
 		}
 
