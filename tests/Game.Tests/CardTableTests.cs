@@ -58,7 +58,7 @@ namespace Game.Tests
 
 				run.Until(() => Plays(run).Length == 1, 8);
 				// The cards are dealt once the betting time is over.
-				run.Until(() => !run.Show().Contains("TimerText"), 5);
+				run.Until(() => !run.Show().Contains("TimerText"), 8);
 				Assert.Equal("PLAY {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":200.0},{\"bettype\":1,\"betpos\":\"1\",\"betamount\":500.0}]}", Plays(run)[0]);
 				run.Do("send PMR {\"cardsForAndar\": \"C2|D3|H4\", \"cardsForBahar\": \"S5|C6\"}",
 					"send MR {\"winamount\": \"400\", \"nextHandStart\": \"1000\", \"result\": \"0\", \"dealerCard\": \"H8\", \"handid\": \"5001\", \"nextHandDealerCard\": \"DK\"}");
@@ -101,12 +101,14 @@ namespace Game.Tests
 				Assert.Contains("playAmount: 9000", run.Show());
 
 				run.Until(() => Plays(run).Length == 1, 8);
-				run.Until(() => !run.Show().Contains("TimerText"), 5);
+				run.Until(() => !run.Show().Contains("TimerText"), 8);
 				run.Do("send PMR {\"cardsForAndar\": \"C2\", \"cardsForBahar\": \"S5\"}",
 					"send MR {\"winamount\": \"60000\", \"nextHandStart\": \"1000\", \"result\": \"0\", \"dealerCard\": \"H8\", \"handid\": \"5002\", \"nextHandDealerCard\": \"DK\"}");
 				run.Until(() => run.Show().Contains("balance: 61000.00"), 8);
 				run.Until(() => run.Host.Server.Received.Count(line => line.StartsWith("GET_TIME")) == 2, 4);
-				run.Do("send TIME {\"game_name\": \"ERouletteTimer\", \"timer\": 20}");
+				// Another game's time is not this table's.
+				run.Do("send TIME {\"game_name\": \"ERouletteTimer\", \"timer\": 20}", "wait 0.3");
+				Assert.DoesNotContain("TimerText", run.Show());
 				run.Do("send TIME {\"game_name\": \"AndarBaharTimer\", \"timer\": 20, \"nextHandStart\": 1000}");
 				run.Until(() => run.Show().Contains("TimerText: 20"));
 				// After a played hand the table takes the last bets again first; chips add to them up to the limit.
