@@ -38,6 +38,10 @@ namespace Host
 			Engine.RegisterScene("CardRouletteTimer", WheelScenes.CardRouletteTimer);
 			Engine.RegisterScene("SingleChance", WheelScenes.SingleChance);
 			Engine.RegisterScene("SingleChanceTimer", WheelScenes.SingleChanceTimer);
+			Engine.RegisterScene("AndarBaharTimer", CardScenes.AndarBaharTimer);
+			Engine.RegisterScene("CasinoWar", CardScenes.CasinoWar);
+			Engine.RegisterScene("MiniFlush", CardScenes.MiniFlushList);
+			Engine.RegisterScene("MiniFlushLobby", CardScenes.MiniFlushTable);
 			LobbyScene.RegisterPictures();
 		}
 	}
