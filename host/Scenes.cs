@@ -21,6 +21,8 @@ namespace Host
 			Engine.RegisterScene("SicBoTimer", DiceScenes.SicBoTimer);
 			Engine.RegisterScene("DiceTwister", DiceScenes.DiceTwister);
 			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
+			Engine.RegisterScene("Blackjack", CardScenes.Blackjack);
+			Engine.RegisterScene("JokerPoker", CardScenes.JokerPoker);
 			LobbyScene.RegisterPictures();
 		}
 	}

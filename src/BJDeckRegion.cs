@@ -333,14 +333,7 @@ public class BJDeckRegion : MonoBehaviour {
         }
 
 
-        // Positions 3 and 9 keep their bet total when reset, while every other position starts the
-        // next round at zero.
-        if (deckInfo.deckPos == 3 || deckInfo.deckPos == 9) {
-            deckInfo.ResetDeckWitoutTotalBet();
-        }
-        else {
-            deckInfo.ResetDeck();
-        }
+        deckInfo.ResetDeck();
 
         if (chipsInitPos) {
             chipsPlacement.position = chipsInitPos.position;

@@ -37,8 +37,8 @@ namespace Game.Tests
 				run.Do("unhover androidIcon");
 				Assert.DoesNotContain("appMessage", run.Show());
 
-				run.Do("click BlackJack");
-				run.Until(() => run.Log.ToString().Contains("Blackjack"));
+				run.Do("click LuckyRashiWheelTimer");
+				run.Until(() => run.Log.ToString().Contains("RashiWheelTimer"));
 				run.Do("wait 0.2");
 				Assert.Equal("MainMenu", run.Scene);
 
