@@ -338,6 +338,8 @@ public class BlackjackGameLogic : BJGameLogic {
         foreach (BJDeckRegion deck in DecksInPlay()) {
             deck.OnGameComplete();
         }
+        // The decks reset their stakes once their cards and chips have left.
+        yield return new WaitForSeconds(0.5f);
         totalBetPlaced = 0;
         betsPlaced.Clear();
         IsGameInProgress = false;
