@@ -42,6 +42,8 @@ namespace Host
 			Engine.RegisterScene("CasinoWar", CardScenes.CasinoWar);
 			Engine.RegisterScene("MiniFlush", CardScenes.MiniFlushList);
 			Engine.RegisterScene("MiniFlushLobby", CardScenes.MiniFlushTable);
+			Engine.RegisterScene("Blackjack", BlackjackScenes.Blackjack);
+			Engine.RegisterScene("JokerPoker", BlackjackScenes.JokerPoker);
 			LobbyScene.RegisterPictures();
 		}
 	}
