@@ -21,6 +21,7 @@ namespace Host
 			Engine.RegisterScene("SicBoTimer", DiceScenes.SicBoTimer);
 			Engine.RegisterScene("DiceTwister", DiceScenes.DiceTwister);
 			Engine.RegisterScene("DiceTwisterTimer", DiceScenes.DiceTwisterTimer);
+			Engine.RegisterScene("Bingo", BingoScenes.Bingo);
 			LobbyScene.RegisterPictures();
 		}
 	}
