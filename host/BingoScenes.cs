@@ -85,7 +85,7 @@ namespace Host
 		}
 
 		/// <summary>
-		/// Ticket n: its button (table n), the cells "1".."26" whose number and mark show once drawn, the stake and win labels,
+		/// Ticket n: its button (table n; a right click is a click too, whose stake ClearOneBet has the logic skip), the cells "1".."26" whose number and mark show once drawn, the stake and win labels,
 		/// the amount field ("input" + n, staked when the edit ends) and "Clear" + n, which refunds the ticket.
 		/// </summary>
 		private static void Ticket(Roulette r, Transform parent, int n)
@@ -93,7 +93,9 @@ namespace Host
 			string table = "table" + n;
 			Button ticket = RouletteScenes.Press(parent, "Ticket" + n, r.Scripts[0], "BetOnTable" + Tables[n - 1]);
 			ticket.gameObject.tag = "Ticket";
-			ticket.gameObject.AddComponent<RightClick>().rightClick.AddPersistentListener(r.Scripts[0], "ClearOneBet", table);
+			RightClick right = ticket.gameObject.AddComponent<RightClick>();
+			right.rightClick.AddPersistentListener(r.Scripts[0], "ClearOneBet", table);
+			right.rightClick.AddPersistentListener(r.Scripts[0], "BetOnTable" + Tables[n - 1]);
 			r.Parts[table] = ticket.gameObject;
 			for (int cell = 1; cell <= 26; cell++)
 			{

@@ -107,6 +107,8 @@ namespace Game.Tests
 				run.Do("rclick Ticket2");
 				Assert.Contains("betLableTwo: 1998", run.Show());
 				Assert.Contains("balanceLabel: 8001.00", run.Show());
+				run.Do("click Ticket2");
+				Assert.Contains("betLableTwo: 1999", run.Show());
 				run.Do("key C");
 				Assert.Contains("balanceLabel: 10000.00", run.Show());
 				Assert.DoesNotContain("betLable", run.Show());
