@@ -44,6 +44,7 @@ namespace Host
 			Engine.RegisterScene("MiniFlushLobby", CardScenes.MiniFlushTable);
 			Engine.RegisterScene("Blackjack", BlackjackScenes.Blackjack);
 			Engine.RegisterScene("JokerPoker", BlackjackScenes.JokerPoker);
+			Engine.RegisterScene("Bingo", BingoScenes.Bingo);
 			LobbyScene.RegisterPictures();
 		}
 	}
