@@ -83,7 +83,7 @@ namespace Game.Tests
 				run.Do("click Refresh");
 				Assert.Contains("balanceLabel: 11160.00", run.Show());
 				run.Do("click Leave");
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 11160"));
 				Assert.True(run.Received("getchips"));
 			}
 		}

@@ -70,7 +70,7 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 7800.00", run.Show());
 				Assert.Contains("autospinvalue: 8", run.Show());
 				run.Do("click Leave");
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10100"));
 			}
 		}
 

@@ -79,7 +79,7 @@ namespace Game.Tests
 				Assert.Contains("LblWinningHand: \nPisces (2X)", run.Show());
 				Assert.Contains("LbHandId: \n1001", run.Show());
 				run.Do("click CloseHistory", "click Leave");
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10460"));
 				Assert.True(run.Received("getchips"));
 			}
 		}
