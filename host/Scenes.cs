@@ -15,6 +15,9 @@ namespace Host
 			Engine.RegisterScene("RouletteNeighbours", NeighbourScenes.Plain);
 			Engine.RegisterScene("RouletteNeighboursTimer", NeighbourScenes.Timer);
 			Engine.RegisterScene("RouletteNeighboursMiniTimer", NeighbourScenes.MiniTimer);
+			Engine.RegisterScene("SpecialAmRoulette", SpAmScenes.Plain);
+			Engine.RegisterScene("SpecialAmRouletteTimer", SpAmScenes.Timer);
+			Engine.RegisterScene("SpecialAmRouletteMiniTimer", SpAmScenes.MiniTimer);
 			LobbyScene.RegisterPictures();
 		}
 	}

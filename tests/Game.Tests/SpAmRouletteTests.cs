@@ -1,0 +1,208 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class SpAmRouletteTests
+	{
+		/// <summary>
+		/// Logs in and opens a table from its lobby picture; for a timer table the operator's "LR" then says which second
+		/// of the round it is, and the table opens again there: its countdown (to second countdown) shows the rest.
+		/// </summary>
+		private static HostRun AtTable(string picture, string scene, int second = -1, int countdown = 0)
+		{
+			HostRun run = new HostRun();
+			run.Do("type userName player1", "type password 123456", "click login");
+			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(picture));
+			run.Do("click " + picture);
+			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
+			if (second >= 0)
+			{
+				run.Do("send LR {\"realchips\": 10000.0, \"timer\": " + second + ", \"pastresults\": \"\"}");
+				run.Until(() => TimeLeft(run) <= countdown - second);
+			}
+			Assert.Contains("playerIDLabel: player1", run.Show());
+			return run;
+		}
+
+		private static int TimeLeft(HostRun run)
+		{
+			Match left = Regex.Match(run.Show(), "TimerLabel: Time Left: (\\d+)");
+			return left.Success ? int.Parse(left.Groups[1].Value) : int.MaxValue;
+		}
+
+		private static string[] Moves(HostRun run)
+		{
+			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+		}
+
+		private static void AssertBallIn(string pocket)
+		{
+			Assert.Equal(pocket, GameObject.FindWithTag("Player").transform.parent.name);
+		}
+
+		[Fact]
+		public void PlainTableSpinsToDoubleZeroAndPlaysTheRebetRound()
+		{
+			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			{
+				run.Do("click Chip100", "click 17", "click 00", "click Red", "click 17", "rclick Red");
+				Assert.Contains("balanceLabel: 9700.00", run.Show());
+				Assert.Contains("totalBetLabel: 300", run.Show());
+				run.Do("click Spin");
+				run.Until(() => Moves(run).Length == 1);
+				string bets = "MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":200.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":1,\"betpos\":\"37\",\"betamount\":100.0,\"maxbetlimit\":10000}]}";
+				Assert.Equal(bets, Moves(run)[0]);
+
+				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"37\", \"winamount\": \"3500\", \"handid\": \"1001\", \"realchips\": \"13200\"}");
+				run.Until(() => run.Show().Contains("hid: 1001"), 15);
+				string screen = run.Show();
+				Assert.Contains("resultsLabel: 00\n", screen);
+				Assert.Contains("winLabel: 3500\n", screen);
+				Assert.Contains("balanceLabel: 13200.00", screen);
+				Assert.Contains("previousResultsLabel:         00\n", screen);
+				AssertBallIn("37");
+
+				// The settled chips stay; only Rebet takes them again, charged once more, for the next spin.
+				run.Do("click 5");
+				Assert.Contains("AlertMsg: Please Click on Rebet button", run.Show());
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 12900.00", run.Show());
+				run.Do("click Spin");
+				run.Until(() => Moves(run).Length == 2);
+				Assert.Equal(bets, Moves(run)[1]);
+				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"0\", \"handid\": \"1002\", \"realchips\": \"12900\"}");
+				run.Until(() => run.Show().Contains("hid: 1002"), 15);
+				Assert.Contains("resultsLabel: 17\n", run.Show());
+				Assert.Contains("previousResultsLabel:     17\n        00\n", run.Show());
+				AssertBallIn("17");
+
+				run.Do("click Leave");
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				Assert.True(run.Received("getchips"));
+			}
+		}
+
+		[Fact]
+		public void TimerTableTakesATopUpSendsTheBetsOnTimeAndSettles()
+		{
+			using (HostRun run = AtTable("FunRoulette", "SpecialAmRouletteTimer", 34, 50))
+			{
+				// This logic takes every extension response but "MR" and "refreshChips" for a top-up (README); the
+				// heartbeat would be one, so it is held off for this run.
+				run.Host.Server.HeartbeatInterval = TimeSpan.FromMinutes(10);
+				run.Do("send TOPUP {\"realchips\": 10100.5, \"refreshAmount\": 100.5}");
+				run.Until(() => run.Show().Contains(" Refresh,"));
+				run.Do("click Refresh");
+				Assert.Contains("balanceLabel: 10100.50", run.Show());
+				run.Do("click Chip100", "click 17", "click 00", "click 00");
+				Assert.Contains("balanceLabel: 9800.50", run.Show());
+				Assert.False(run.Received("MD"));
+
+				run.Until(() => Moves(run).Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":100.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":1,\"betpos\":\"37\",\"betamount\":200.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+				run.Do("click 5");
+				Assert.Contains("AlertMsg: No More Play Please", run.Show());
+				run.Do("send MR {\"result\": \"37\", \"winamount\": \"7000\", \"handid\": \"2001\", \"realchips\": \"16800.5\"}");
+				run.Until(() => run.Show().Contains("hid: 2001"), 15);
+				string screen = run.Show();
+				Assert.Contains("resultsLabel: <color=7CFC00>00</color>", screen);
+				Assert.Contains("winLabel: 7000\n", screen);
+				Assert.Contains("balanceLabel: 16800.50", screen);
+				AssertBallIn("37");
+			}
+		}
+
+		[Fact]
+		public void MiniTimerTableSendsTheBetsOnTimeSettlesAndOffersThemInTheNextRound()
+		{
+			using (HostRun run = AtTable("Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 30, 45))
+			{
+				run.Do("send refreshChips {\"realchips\": 10100.5, \"refreshAmount\": 100.5}");
+				run.Until(() => run.Show().Contains(" Refresh,"));
+				run.Do("click 0");
+				Assert.Contains("AlertMsg: Accept Refresh Amount", run.Show());
+				run.Do("click Refresh", "click Chip50", "click 0", "click 1st12", "click 0");
+				Assert.Contains("balanceLabel: 9950.50", run.Show());
+				Assert.False(run.Received("MD"));
+
+				run.Until(() => Moves(run).Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":100.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":7,\"betpos\":\"1\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+				run.Do("send MR {\"result\": \"0\", \"winamount\": \"3600\", \"handid\": \"3001\", \"realchips\": \"13550.5\"}");
+				run.Until(() => run.Show().Contains("hid: 3001"), 15);
+				string screen = run.Show();
+				Assert.Contains("resultsLabel: 0\n", screen);
+				Assert.Contains("winLabel: 3600\n", screen);
+				Assert.Contains("balanceLabel: 13550.50", screen);
+				Assert.Contains("previousResultsLabel:          0\n", screen);
+				AssertBallIn("0");
+
+				// The next round offers the settled chips again, charged once taken.
+				run.Until(() => run.Show().Contains(" Rebet,"), 12);
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 13400.50", run.Show());
+				Assert.Contains("amount: 100\n", run.Show());
+				run.Do("click Leave");
+				run.Until(() => run.Scene == "MainMenu");
+			}
+		}
+
+		[Fact]
+		public void MiniTimerTableWithoutBetsSendsAnEmptyList()
+		{
+			using (HostRun run = AtTable("Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 36, 45))
+			{
+				run.Until(() => Moves(run).Length == 1, 6);
+				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
+			}
+		}
+
+		[Fact]
+		public void AStakeIsCappedOnEveryNumberItCoversAndByTheBalance()
+		{
+			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			{
+				// 17 holds the cap; red leaves it alone, black would add a share to it.
+				run.Do("click Chip5k", "click 17", "click Chip100", "click Red");
+				Assert.Contains("balanceLabel: 4900.00", run.Show());
+				run.Do("click Black");
+				Assert.Contains("AlertMsg: Max straight bet is 5000", run.Show());
+				run.Do("click Chip5k", "click Even");
+				Assert.Contains("AlertMsg: Insufficient Balance To Place Bet\n", run.Show());
+				Assert.Contains("balanceLabel: 4900.00", run.Show());
+				Assert.Contains("totalBetLabel: 5100", run.Show());
+
+				// Taken back, 17's stake is free again.
+				run.Do("rclick 17", "click Chip100", "click Black");
+				Assert.Contains("balanceLabel: 9800.00", run.Show());
+				run.Do("click Clear");
+				Assert.Contains("balanceLabel: 10000.00", run.Show());
+				Assert.DoesNotContain("totalBetLabel", run.Show());
+			}
+		}
+
+		[Fact]
+		public void AResultTheServerRefusesGivesTheStakeBackAndFreesTheTable()
+		{
+			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			{
+				run.Do("click Chip100", "click 17", "click Spin");
+				run.Until(() => run.Received("MD"));
+				run.Do("click 5");
+				Assert.Contains("AlertMsg: Please wait", run.Show());
+				run.Do("send MR {\"comment\": \"1\", \"wheelresult\": \"17\", \"winamount\": \"0\", \"handid\": \"1\", \"realchips\": \"9900\"}");
+				run.Until(() => run.Show().Contains("AlertMsg: Internal server problem occured please try again"));
+				Assert.Contains("balanceLabel: 10000.00", run.Show());
+				run.Do("click 5");
+				Assert.Contains("balanceLabel: 9900.00", run.Show());
+				Assert.Matches("clickable: .*\\bSpin\\b", run.Show());
+			}
+		}
+	}
+}
