@@ -18,6 +18,9 @@ namespace Host
 			Engine.RegisterScene("SpecialAmRoulette", SpAmScenes.Plain);
 			Engine.RegisterScene("SpecialAmRouletteTimer", SpAmScenes.Timer);
 			Engine.RegisterScene("SpecialAmRouletteMiniTimer", SpAmScenes.MiniTimer);
+			Engine.RegisterScene("SpecialAmRoulette18", SpAmScenes.Plain18);
+			Engine.RegisterScene("SpecialAmRoulette18Timer", SpAmScenes.Timer18);
+			Engine.RegisterScene("SpecialAmRoulette18MiniTimer", SpAmScenes.MiniTimer18);
 			LobbyScene.RegisterPictures();
 		}
 	}

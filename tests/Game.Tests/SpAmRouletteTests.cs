@@ -9,15 +9,16 @@ namespace Game.Tests
 	public class SpAmRouletteTests
 	{
 		/// <summary>
-		/// Logs in and opens a table from its lobby picture; for a timer table the operator's "LR" then says which second
-		/// of the round it is, and the table opens again there: its countdown (to second countdown) shows the rest.
+		/// Logs in and opens a table: by its lobby picture, or by join where no picture names it; for a timer table the
+		/// operator's "LR" then says which second of the round it is, and the table opens again there: its countdown (to
+		/// second countdown) shows the rest.
 		/// </summary>
-		private static HostRun AtTable(string picture, string scene, int second = -1, int countdown = 0)
+		private static HostRun AtTable(string enter, string scene, int second = -1, int countdown = 0)
 		{
 			HostRun run = new HostRun();
 			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(picture));
-			run.Do("click " + picture);
+			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains("Lucky36wlg1"));
+			run.Do(enter);
 			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
 			if (second >= 0)
 			{
@@ -47,7 +48,7 @@ namespace Game.Tests
 		[Fact]
 		public void PlainTableSpinsToDoubleZeroAndPlaysTheRebetRound()
 		{
-			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			using (HostRun run = AtTable("click Lucky36wlg1", "SpecialAmRoulette"))
 			{
 				run.Do("click Chip100", "click 17", "click 00", "click Red", "click 17", "rclick Red");
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
@@ -90,7 +91,7 @@ namespace Game.Tests
 		[Fact]
 		public void TimerTableTakesATopUpSendsTheBetsOnTimeAndSettles()
 		{
-			using (HostRun run = AtTable("FunRoulette", "SpecialAmRouletteTimer", 34, 50))
+			using (HostRun run = AtTable("click FunRoulette", "SpecialAmRouletteTimer", 34, 50))
 			{
 				// This logic takes every extension response but "MR" and "refreshChips" for a top-up (README); the
 				// heartbeat would be one, so it is held off for this run.
@@ -121,7 +122,7 @@ namespace Game.Tests
 		[Fact]
 		public void MiniTimerTableSendsTheBetsOnTimeSettlesAndOffersThemInTheNextRound()
 		{
-			using (HostRun run = AtTable("Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 30, 45))
+			using (HostRun run = AtTable("click Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 30, 45))
 			{
 				run.Do("send refreshChips {\"realchips\": 10100.5, \"refreshAmount\": 100.5}");
 				run.Until(() => run.Show().Contains(" Refresh,"));
@@ -156,7 +157,7 @@ namespace Game.Tests
 		[Fact]
 		public void MiniTimerTableWithoutBetsSendsAnEmptyList()
 		{
-			using (HostRun run = AtTable("Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 36, 45))
+			using (HostRun run = AtTable("click Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 36, 45))
 			{
 				run.Until(() => Moves(run).Length == 1, 6);
 				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
@@ -166,7 +167,7 @@ namespace Game.Tests
 		[Fact]
 		public void AStakeIsCappedOnEveryNumberItCoversAndByTheBalance()
 		{
-			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			using (HostRun run = AtTable("click Lucky36wlg1", "SpecialAmRoulette"))
 			{
 				// 17 holds the cap; red leaves it alone, black would add a share to it.
 				run.Do("click Chip5k", "click 17", "click Chip100", "click Red");
@@ -190,7 +191,7 @@ namespace Game.Tests
 		[Fact]
 		public void AResultTheServerRefusesGivesTheStakeBackAndFreesTheTable()
 		{
-			using (HostRun run = AtTable("Lucky36wlg1", "SpecialAmRoulette"))
+			using (HostRun run = AtTable("click Lucky36wlg1", "SpecialAmRoulette"))
 			{
 				run.Do("click Chip100", "click 17", "click Spin");
 				run.Until(() => run.Received("MD"));
@@ -202,6 +203,109 @@ namespace Game.Tests
 				run.Do("click 5");
 				Assert.Contains("balanceLabel: 9900.00", run.Show());
 				Assert.Matches("clickable: .*\\bSpin\\b", run.Show());
+			}
+		}
+
+		[Fact]
+		public void EighteenNumberTableSpinsToDoubleZeroAndPlaysTheRebetRound()
+		{
+			using (HostRun run = AtTable("join SpecialAmRoulette18", "SpecialAmRoulette18"))
+			{
+				run.Do("click Chip100", "click 17", "click 00", "click 10to18", "click Red", "rclick Red");
+				Assert.Contains("balanceLabel: 9700.00", run.Show());
+				run.Do("click Spin");
+				run.Until(() => Moves(run).Length == 1);
+				string bets = "MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":100.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":1,\"betpos\":\"19\",\"betamount\":100.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":0,\"betpos\":\"6\",\"betamount\":100.0,\"maxbetlimit\":50000}]}";
+				Assert.Equal(bets, Moves(run)[0]);
+
+				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"19\", \"winamount\": \"1700\", \"handid\": \"1001\", \"realchips\": \"11400\"}");
+				run.Until(() => run.Show().Contains("hid: 1001"), 15);
+				run.Until(() => run.Show().Contains("resultsLabel:  00\n"));
+				Assert.Contains("winLabel: 1700\n", run.Show());
+				Assert.Contains("balanceLabel: 11400.00", run.Show());
+				AssertBallIn("19");
+
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 11100.00", run.Show());
+				Assert.Contains("previousResultsLabel:          00\n", run.Show());
+				run.Do("click Spin");
+				run.Until(() => Moves(run).Length == 2);
+				Assert.Equal(bets, Moves(run)[1]);
+				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"0\", \"handid\": \"1002\", \"realchips\": \"11100\"}");
+				run.Until(() => run.Show().Contains("hid: 1002") && run.Show().Contains("resultsLabel:  17\n"), 15);
+				AssertBallIn("17");
+
+				run.Do("click Leave");
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				Assert.True(run.Received("getchips"));
+			}
+		}
+
+		[Fact]
+		public void EighteenNumberTimerTableSendsTheBetsOnTimeAndSettles()
+		{
+			using (HostRun run = AtTable("join SpecialAmRoulette18Timer", "SpecialAmRoulette18Timer", 45, 60))
+			{
+				run.Do("send refreshChips {\"realchips\": 10100.5, \"refreshAmount\": 100.5}");
+				run.Until(() => run.Show().Contains(" Refresh,"));
+				run.Do("click Refresh", "click Chip50", "click 00", "click Column2", "click 00", "rclick Column2");
+				Assert.Contains("balanceLabel: 10000.50", run.Show());
+				Assert.False(run.Received("MD"));
+
+				run.Until(() => Moves(run).Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"19\",\"betamount\":100.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+				run.Do("click 5");
+				Assert.Contains("AlertMsg: No More Play Please", run.Show());
+				run.Do("send MR {\"result\": \"19\", \"winamount\": \"3500\", \"handid\": \"4001\", \"realchips\": \"13500.5\"}");
+				run.Until(() => run.Show().Contains("hid: 4001"), 15);
+				string screen = run.Show();
+				Assert.Contains("resultsLabel:  00\n", screen);
+				Assert.Contains("winLabel: 3500\n", screen);
+				Assert.Contains("balanceLabel: 13500.50", screen);
+				AssertBallIn("19");
+			}
+		}
+
+		[Fact]
+		public void EighteenNumberMiniTimerTableSettlesAndOffersTheBetsInTheNextRound()
+		{
+			using (HostRun run = AtTable("join SpecialAmRoulette18MiniTimer", "SpecialAmRoulette18MiniTimer", 40, 55))
+			{
+				run.Do("click Chip10", "click 7", "click Even");
+				Assert.Contains("balanceLabel: 9980.00", run.Show());
+				run.Until(() => Moves(run).Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"7\",\"betamount\":10.0,\"maxbetlimit\":10000},"
+					+ "{\"bettype\":0,\"betpos\":\"3\",\"betamount\":10.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+				run.Do("send MR {\"result\": \"7\", \"winamount\": \"180\", \"handid\": \"5001\", \"realchips\": \"10160\"}");
+				run.Until(() => run.Show().Contains("hid: 5001"), 15);
+				Assert.Contains("resultsLabel:  7\n", run.Show());
+				Assert.Contains("balanceLabel: 10160.00", run.Show());
+				AssertBallIn("7");
+
+				run.Until(() => run.Show().Contains(" Rebet,"), 12);
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 10140.00", run.Show());
+			}
+		}
+
+		[Fact]
+		public void EighteenNumberBetsShareTheirStakeOverTheNumbersTheyCover()
+		{
+			using (HostRun run = AtTable("join SpecialAmRoulette18", "SpecialAmRoulette18"))
+			{
+				// 17 (black, high, third six, second column) holds the cap: each bet that covers it is refused.
+				run.Do("click Chip5k", "click 17", "click Chip100", "click Black");
+				Assert.Contains("AlertMsg: Max straight bet is 5000", run.Show());
+				foreach (string covering in new[] { "10to18", "3rd6", "Column2" })
+				{
+					run.Do("click " + covering);
+					Assert.Contains("balanceLabel: 5000.00", run.Show());
+				}
+				run.Do("click Red", "click 1to9", "click 1st6", "click 2nd6", "click Column1", "click 00");
+				Assert.Contains("balanceLabel: 4400.00", run.Show());
+				Assert.Contains("totalBetLabel: 5600", run.Show());
 			}
 		}
 	}
