@@ -95,7 +95,7 @@ public class SpAmBets
 		return -1;
 	}
 
-	public double getBetAmtOnPos(int bettype, string betpos)
+	private double getBetAmtOnPos(int bettype, string betpos)
 	{
 		int i = IndexOf(bettype, betpos);
 		return i < 0 ? 0 : allBets.GetSFSObject(i).GetDouble(betAmount);
