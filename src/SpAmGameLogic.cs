@@ -1,0 +1,215 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Sfs2X.Core;
+
+/// <summary>
+/// Table logic of the plain double-zero roulette (pocket 37 is "00"): the table, spin and round are SpAmTable's; this
+/// class holds the scene's parts and drives its wheel.
+/// </summary>
+public class SpAmGameLogic : SpAmGameManager, ISpAmWheel
+{
+	public SpAmBaseRotation innerWheel;
+	public SpAmBaseRotation baseWheel;
+	private SpAmShowResults results;
+	private SpAmBallSpeedManager ballManager;
+	private Vector3 baseBallPosition;
+
+	public GameObject spinButton;
+	public GameObject clearButton;
+	public GameObject rebetButton;
+	public GameObject RefreshButton;
+	public GameObject otherScript;
+	public Text winLabel;
+	public Text previousResultsLabel;
+	public Text balanceLabel;
+	public Text playerIDLabel;
+	public Text hid;
+	public Text alert;
+	public Transform ballPosition;
+	public Transform ChipObj;
+	public AudioClip clipSound;
+	public AudioClip SpinSounds;
+	public bool bIsSpAmRoulette;
+
+	private SpAmTable table;
+
+	public bool isWheelRotating
+	{
+		get { return table.isWheelRotating; }
+	}
+
+	public bool isRefreshChips
+	{
+		get { return table.isRefreshChips; }
+	}
+
+	protected override void Start()
+	{
+		results = (SpAmShowResults)FindObjectOfType(typeof(SpAmShowResults));
+		baseBallPosition = ballPosition.position;
+		ballManager = ballPosition.parent.GetComponent<SpAmBallSpeedManager>();
+		bIsSpAmRoulette = true;
+		table = new SpAmTable(this, this, 36, "SpecialAmRoulette")
+		{
+			balanceLabel = balanceLabel, totalBetLabel = totalBetLabel, winLabel = winLabel, previousResultsLabel = previousResultsLabel,
+			playerIDLabel = playerIDLabel, hid = hid, alert = alert, spinButton = spinButton, clearButton = clearButton, rebetButton = rebetButton,
+			RefreshButton = RefreshButton, betChips = betChips, ChipObj = ChipObj, clipSound = clipSound, SpinSounds = SpinSounds,
+			bingoAtlas = otherScript.GetComponent<BingoAtlas>()
+		};
+		table.Start(OnGameMoveResponse);
+	}
+
+	public void AddChip2()
+	{
+		table.AddChip(2, 1);
+	}
+
+	public void AddChip5()
+	{
+		table.AddChip(5, 2);
+	}
+
+	public void AddChip10()
+	{
+		table.AddChip(10, 3);
+	}
+
+	public void AddChip50()
+	{
+		table.AddChip(50, 4);
+	}
+
+	public void AddChip100()
+	{
+		table.AddChip(100, 5);
+	}
+
+	public void AddChip500()
+	{
+		table.AddChip(500, 6);
+	}
+
+	public void AddChip1k()
+	{
+		table.AddChip(1000, 7);
+	}
+
+	public void AddChip5k()
+	{
+		table.AddChip(5000, 8);
+	}
+
+	public override void AddSFSBetObject(int _betType, string _betPos, Vector3 _betPosition, ref Collider _betCollider, int _minBet, int _maxBet)
+	{
+		table.AddSFSBetObject(_betType, _betPos, ref _betCollider, _minBet, _maxBet);
+	}
+
+	public void RemoveBet(int _betType, string _betPos)
+	{
+		table.RemoveBet(_betType, _betPos);
+	}
+
+	public void sendBetsInfo()
+	{
+		table.sendBetsInfo();
+	}
+
+	public override void SendBetDetails()
+	{
+		table.SendBetDetails();
+	}
+
+	protected override void OnGameMoveResponse(BaseEvent evt)
+	{
+		table.OnGameMoveResponse(evt);
+	}
+
+	/// <summary>
+	/// Called by the wheel once it has stopped and shown the number.
+	/// </summary>
+	public override void CheckIfWheelHasStop()
+	{
+		table.CheckIfWheelHasStop(true);
+	}
+
+	public void Rebet()
+	{
+		table.Rebet();
+	}
+
+	public void ClearAllBet()
+	{
+		table.ClearAllBet();
+	}
+
+	protected override void ClearAllBetOnTable()
+	{
+		table.ClearAllBetOnTable();
+	}
+
+	public void RefreshChips()
+	{
+		table.RefreshChips();
+	}
+
+	public void LevelSelect()
+	{
+		table.LevelSelect(OnGameMoveResponse);
+	}
+
+	public void ShowTweenLabel(string label)
+	{
+		table.ShowTweenLabel(label);
+	}
+
+	public double getDBalance()
+	{
+		return table.getDBalance();
+	}
+
+	public override double BetAmt()
+	{
+		return table.betAmt;
+	}
+
+	public override bool BIsTableMaxBetLimit()
+	{
+		return bIsTableMaxBetLimit;
+	}
+
+	public override bool BIsWheelRotating()
+	{
+		return table.BIsWheelRotating();
+	}
+
+	public override void StartWheelRotation()
+	{
+		GetComponent<SpAmCloseCam>().m_bGetBallPos = false;
+		SpAmBaseRotation.m_bkeepRotating = false;
+		ballPosition.position = baseBallPosition;
+		ballPosition.rotation = Quaternion.identity;
+		ballManager.OnBallAddVelocity();
+		baseWheel.StartRotating();
+	}
+
+	public void DestFinalWheelPosition(int result)
+	{
+		innerWheel.SetResult(result);
+		ballManager.SetPosition(result);
+	}
+
+	public void LookAtBall()
+	{
+		GetComponent<SpAmCloseCam>().SetCamPosition();
+	}
+
+	public void ClearResult()
+	{
+		results.ClearBet();
+	}
+
+	public string ShownResult
+	{
+		get { return results.presultsLabel; }
+	}
+}
