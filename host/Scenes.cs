@@ -42,6 +42,7 @@ namespace Host
 			Engine.RegisterScene("CasinoWar", CardScenes.CasinoWar);
 			Engine.RegisterScene("MiniFlush", CardScenes.MiniFlushList);
 			Engine.RegisterScene("MiniFlushLobby", CardScenes.MiniFlushTable);
+			Engine.RegisterScene("RashiBday", RashiBdayScenes.RashiBday);
 			LobbyScene.RegisterPictures();
 		}
 	}
