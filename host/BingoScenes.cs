@@ -1,4 +1,5 @@
 // The host's bingo family scenes: RashiBday (chips on the rashis, the birthday numbers and a tabbed combo board; two result reels that fall onto their stops).
+using System;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -30,10 +31,10 @@ namespace Host
 			RBGameLogic logic = r.Logic.AddComponent<RBGameLogic>();
 			r.Scripts.Add(logic);
 			r.Logic.AddComponent<AudioSource>();
-			r.Parts["clipSound"] = AudioClip.Create("clipSound", 0, 1, 44100, false);
+			r.Parts["_clipSound"] = AudioClip.Create("clipSound", 0, 1, 44100, false);
 			GameObject atlas = SceneKit.Make("otherScript");
-			r.Parts["otherScript"] = atlas;
-			r.Parts["Textures"] = System.Array.ConvertAll(Rashis, RouletteScenes.Blank);
+			r.Parts["_otherScript"] = atlas;
+			r.Parts["Textures"] = Array.ConvertAll(Rashis, RouletteScenes.Blank);
 			r.Scripts.Add(atlas.AddComponent<BingoAtlas>());
 
 			GameObject region = SceneKit.Make("BetRegion", r.Canvas);
@@ -57,7 +58,7 @@ namespace Host
 			RBChangeBetPositions changer = SceneKit.Make<RBChangeBetPositions>("BetPositions");
 			changer.otherScript = atlas;
 			changer.lblContents = new Text[0];
-			changer.numberbg = System.Array.ConvertAll(combo, cell => cell.gameObject);
+			changer.numberbg = Array.ConvertAll(combo, cell => cell.gameObject);
 			Transform[] tabs = new Transform[12];
 			for (int month = 1; month <= tabs.Length; month++)
 			{

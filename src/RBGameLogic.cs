@@ -39,8 +39,8 @@ public class RBGameLogic : RBGameManager
     [SerializeField] private Image _numberBackground;
     [SerializeField] private RBResultPlaneAnimation _resultPlane;
     [SerializeField] private RBResults _lastResults;
-    [SerializeField] private GameObject otherScript;
-    [SerializeField] private AudioClip clipSound;
+    [SerializeField] private GameObject _otherScript;
+    [SerializeField] private AudioClip _clipSound;
 
     private BingoAtlas bingoAtlas;
     private RBHistoryWindow historyWindow;
@@ -50,7 +50,7 @@ public class RBGameLogic : RBGameManager
 
     private string rashiResult = "";
     private string winAmt = "0";
-    private string m_sHandID = "";
+    private string handId = "";
     private double dBalance;
     private double fractdBalance;
     private double arrivedBalance;
@@ -78,7 +78,7 @@ public class RBGameLogic : RBGameManager
         allBets = new SFSArray();
         allBetsInfo = new List<betInfo>();
         maxTotalBetLimit = 300000;
-        bingoAtlas = otherScript.GetComponent<BingoAtlas>();
+        bingoAtlas = _otherScript.GetComponent<BingoAtlas>();
         historyWindow = _historyWindow.GetComponent<RBHistoryWindow>();
         networkManager = GameObject.FindGameObjectWithTag("NetworkManager").GetComponent<NetworkManager>();
         sfxServer = networkManager.SfxServer;
@@ -89,7 +89,7 @@ public class RBGameLogic : RBGameManager
         _clearButton.SetActive(false);
         _rebetButton.SetActive(false);
         _refreshButton.SetActive(false);
-        GetComponent<AudioSource>().clip = clipSound;
+        GetComponent<AudioSource>().clip = _clipSound;
         _playerIdLabel.text = networkManager.userID;
         HashId = this.GetHashCode();
         foreach (RectTransform t in _birthdayBets)
@@ -219,10 +219,10 @@ public class RBGameLogic : RBGameManager
             BirthdayResult = data.GetInt("birthdayresult");
             winAmt = data.GetUtfString("winamount");
             arrivedBalance = double.Parse(data.GetUtfString("realchips"));
-            m_sHandID = data.GetUtfString("handid").Trim();
-            if (m_sHandID == "0")
+            handId = data.GetUtfString("handid").Trim();
+            if (handId == "0")
             {
-                m_sHandID = "-----";
+                handId = "-----";
             }
             StartWheelRotation();
         }
@@ -291,8 +291,8 @@ public class RBGameLogic : RBGameManager
         numSlotLanded = 0;
         winAmt = Math.Round(double.Parse(winAmt), 2) + "";
         _winLabel.text = winAmt;
-        _handIdLabel.text = m_sHandID;
-        historyWindow.HistoryContent(m_sHandID, totalBet, winAmt, GetRashiImage(), BirthdayResult.ToString());
+        _handIdLabel.text = handId;
+        historyWindow.HistoryContent(handId, totalBet, winAmt, GetRashiImage(), BirthdayResult.ToString());
         _lastResults.AddResult(GetRashiImage(), BirthdayResult.ToString());
         if (!IsRefreshChips)
         {
@@ -443,7 +443,7 @@ public class RBGameLogic : RBGameManager
         dBalance -= amt;
         showBalance();
         _winLabel.text = "";
-        GetComponent<AudioSource>().clip = clipSound;
+        GetComponent<AudioSource>().clip = _clipSound;
         GetComponent<AudioSource>().Play();
         if (entry != -1)
         {
