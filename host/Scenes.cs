@@ -51,6 +51,7 @@ namespace Host
 			Engine.RegisterScene("SpecialAmRoulette18", SpAmScenes.Plain18);
 			Engine.RegisterScene("SpecialAmRoulette18Timer", SpAmScenes.Timer18);
 			Engine.RegisterScene("SpecialAmRoulette18MiniTimer", SpAmScenes.MiniTimer18);
+			Engine.RegisterScene("RashiBday", RashiBdayScenes.RashiBday);
 			LobbyScene.RegisterPictures();
 		}
 	}
