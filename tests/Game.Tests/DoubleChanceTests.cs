@@ -188,8 +188,10 @@ namespace Game.Tests
 		{
 			using (HostRun run = AtTable("LuckyDoubleChanceTimer", "DoubleChanceTimer"))
 			{
-				// The round's first second reminds the player to pick a chip; one message shows at a time.
-				run.Until(() => !run.Show().Contains("AlertMsg"));
+				// The round's first second reminds the player to pick a chip and one message shows at a time: the operator's
+				// LR puts the table past it.
+				run.Do("send LR {\"realchips\": 10000.0, \"timer\": 10}");
+				run.Until(() => run.Show().Contains("TimerLabel: 50") && !run.Show().Contains("AlertMsg"));
 				run.Do("click Chip3k", "click 17");
 				Assert.Contains("balanceLabel: 9000.00", run.Show());
 				run.Do("click 17");
