@@ -61,15 +61,6 @@ namespace Host
 			return chip;
 		}
 
-		private static void Wire(Dictionary<string, object> parts, Transform canvas, params Component[] scripts)
-		{
-			foreach (Component script in scripts)
-			{
-				RouletteScenes.Wire(script, parts);
-			}
-			SceneKit.Fill(scripts[0], canvas);
-		}
-
 		/// <summary>
 		/// The timer table: the game manager first (its Awake sets the Instance that the card and timer controllers'
 		/// OnEnable read), then the UiManager (its Start shows what the manager's Start read), the Andar (BetPos 0)
@@ -78,8 +69,9 @@ namespace Host
 		/// </summary>
 		public static void AndarBaharTimer()
 		{
-			Dictionary<string, object> parts = new Dictionary<string, object>();
-			Transform canvas = SceneKit.Canvas();
+			Roulette r = new Roulette();
+			Transform canvas = r.Canvas = SceneKit.Canvas();
+			Dictionary<string, object> parts = r.Parts;
 			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
 			GameObject logic = SceneKit.Make("GameManager");
 			logic.tag = "GameController";
@@ -89,10 +81,10 @@ namespace Host
 			RouletteScenes.Set(sprites.AddComponent<SpriteManager>(), "chipsSprite", Textures(AndarBaharChips));
 			RouletteScenes.Set(sprites.GetComponent<SpriteManager>(), "cardsSprite", Textures(CardNames()));
 
-			Labels(parts, canvas, "playerName", "balance", "playAmount", "winAmount");
+			RouletteScenes.Labels(r, canvas, "playerName", "balance", "playAmount", "winAmount");
 			GameObject alert = SceneKit.Make("AlertBox", canvas);
 			parts["alertBox"] = alert;
-			Labels(parts, alert.transform, "alertMessage");
+			RouletteScenes.Labels(r, alert.transform, "alertMessage");
 			alert.SetActive(false);
 			parts["rebetButton"] = RouletteScenes.Press(canvas, "Rebet", manager, "Rebet").gameObject;
 			Button clear = SceneKit.NewButton("Clear", canvas, null);
@@ -142,10 +134,11 @@ namespace Host
 
 			GameObject historyWindow = SceneKit.Make("HistoryWindow", canvas);
 			parts["HistoryWindow"] = historyWindow;
-			Labels(parts, historyWindow.transform, "m_Result", "m_lPlayLabel", "m_lWonLabel", "m_lNoLabel", "m_lHandIDLabel");
+			RouletteScenes.Labels(r, historyWindow.transform, "m_Result", "m_lPlayLabel", "m_lWonLabel", "m_lNoLabel", "m_lHandIDLabel");
 			Button close = SceneKit.NewButton("CloseHistory", historyWindow.transform, null);
 			close.onClick.AddPersistentListener(manager, "TurnHistoyWindowOn", false);
-			Wire(parts, canvas, manager, ui, chips, cards, timer);
+			r.Scripts.AddRange(new Component[] { manager, ui, chips, cards, timer });
+			r.Wire();
 		}
 
 		private static GameObject AndarBaharSpot(Transform canvas, string name, int betPos)
@@ -158,14 +151,6 @@ namespace Host
 			return spot.gameObject;
 		}
 
-		private static void Labels(Dictionary<string, object> parts, Transform parent, params string[] fields)
-		{
-			foreach (string field in fields)
-			{
-				parts[field] = SceneKit.NewText(field, parent).gameObject;
-			}
-		}
-
 		/// <summary>
 		/// The local table: the logic first (the spots, chips and decks look it up in Awake), spots "Bet0".."Bet15"
 		/// (BetPos, a hidden selection marker, a click selects, a right click takes the last chip back) over the
@@ -173,8 +158,9 @@ namespace Host
 		/// </summary>
 		public static void CasinoWar()
 		{
-			Dictionary<string, object> parts = new Dictionary<string, object>();
-			Transform canvas = SceneKit.Canvas();
+			Roulette r = new Roulette();
+			Transform canvas = r.Canvas = SceneKit.Canvas();
+			Dictionary<string, object> parts = r.Parts;
 			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
 			GameObject logic = SceneKit.Make("GameLogic");
 			logic.tag = "GameController";
@@ -211,7 +197,8 @@ namespace Host
 				chip.gameObject.AddComponent<Image>();
 				chip.gameObject.AddComponent<Button>().onClick.AddPersistentListener(chip, "OnClicked");
 			}
-			Wire(parts, canvas, game);
+			r.Scripts.Add(game);
+			r.Wire();
 		}
 		/// <summary>
 		/// The table list (scene "MiniFlush"): MiniFlushLobby with the player's name and chips, the rows' parent
@@ -220,28 +207,30 @@ namespace Host
 		/// </summary>
 		public static void MiniFlushList()
 		{
-			Dictionary<string, object> parts = new Dictionary<string, object>();
-			Transform canvas = SceneKit.Canvas();
+			Roulette r = new Roulette();
+			Transform canvas = r.Canvas = SceneKit.Canvas();
+			Dictionary<string, object> parts = r.Parts;
 			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
 			SceneKit.Make<Animator>("BtnTop", canvas);
 			MiniFlushLobby lobby = SceneKit.Make<MiniFlushLobby>("MiniFlushLobby", canvas);
-			Labels(parts, canvas, "playerName", "realChips");
+			RouletteScenes.Labels(r, canvas, "playerName", "realChips");
 			parts["content"] = SceneKit.Make("Tables", canvas);
 			parts["playerViewer"] = SceneKit.Make("Players", canvas);
 
 			GameObject row = Engine.NewPrefab("TableRow");
 			TableIds ids = row.AddComponent<TableIds>();
-			Dictionary<string, object> rowParts = new Dictionary<string, object>();
-			Labels(rowParts, row.transform, "tableid", "playerCount", "stake", "minMaxBetAmout");
-			RouletteScenes.Wire(ids, rowParts);
+			Roulette tableRow = new Roulette();
+			RouletteScenes.Labels(tableRow, row.transform, "tableid", "playerCount", "stake", "minMaxBetAmout");
+			RouletteScenes.Wire(ids, tableRow.Parts);
 			row.AddComponent<Image>();
 			row.AddComponent<Button>().onClick.AddPersistentListener(ids, "tableSelected");
 			parts["tableContent"] = row;
 			GameObject player = Engine.NewPrefab("PlayerRow");
-			Labels(parts, player.transform, "playername", "position", "status");
+			RouletteScenes.Labels(r, player.transform, "playername", "position", "status");
 			parts["playerinfo"] = player;
 			RouletteScenes.Press(canvas, "Leave", lobby, "leaveGameScreen");
-			Wire(parts, canvas, lobby);
+			r.Scripts.Add(lobby);
+			r.Wire();
 		}
 
 		/// <summary>
@@ -253,8 +242,9 @@ namespace Host
 		/// </summary>
 		public static void MiniFlushTable()
 		{
-			Dictionary<string, object> parts = new Dictionary<string, object>();
-			Transform canvas = SceneKit.Canvas();
+			Roulette r = new Roulette();
+			Transform canvas = r.Canvas = SceneKit.Canvas();
+			Dictionary<string, object> parts = r.Parts;
 			SceneKit.Make<Camera>("Main Camera").tag = "MainCamera";
 			GameObject logic = SceneKit.Make("GameLogic");
 			logic.tag = "GameController";
@@ -264,7 +254,7 @@ namespace Host
 			parts["chipDistributionTime"] = 0.3f;
 			parts["totPlayers"] = Seats;
 
-			Labels(parts, canvas, "userid", "pchips", "handid", "winText", "totalBetLabel", "statusMsg");
+			RouletteScenes.Labels(r, canvas, "userid", "pchips", "handid", "winText", "totalBetLabel", "statusMsg");
 			parts["betText"] = SceneKit.NewText("BetText", canvas).gameObject;
 			GameObject table = SceneKit.Make("Table", canvas);
 			SceneKit.Make("CardPlayer", table.transform).tag = "CardPlayer";
@@ -337,14 +327,14 @@ namespace Host
 			parts["cardPrefab"] = card;
 
 			GameObject alert = SceneKit.Make("AlertBox", canvas);
-			Labels(parts, alert.transform, "alert");
+			RouletteScenes.Labels(r, alert.transform, "alert");
 			SceneKit.NewText("AlertMsg", alert.transform);
 			GameObject announcement = SceneKit.Make("announcementBG", canvas);
 			parts["announcementBG"] = announcement;
-			Labels(parts, announcement.transform, "announcementMsg", "startGameCount");
+			RouletteScenes.Labels(r, announcement.transform, "announcementMsg", "startGameCount");
 			GameObject history = SceneKit.Make("HistoryWindow", canvas);
 			parts["HistoryWindow"] = history;
-			Labels(parts, history.transform, "m_lNoLabel", "m_lHandIDLabel", "m_lPlayLabel", "m_lWonLabel");
+			RouletteScenes.Labels(r, history.transform, "m_lNoLabel", "m_lHandIDLabel", "m_lPlayLabel", "m_lWonLabel");
 			RouletteScenes.Press(history.transform, "CloseHistory", game, "HideHistory");
 			RouletteScenes.Press(canvas, "History", game, "ShowHistory");
 			GameObject rules = SceneKit.Make("RulesWindow", canvas);
@@ -354,7 +344,8 @@ namespace Host
 			GameObject atlas = SceneKit.Make("otherScript");
 			RouletteScenes.Set(atlas.AddComponent<BingoAtlas>(), "Textures", Sprites(CardNames()).ToArray());
 			parts["otherScript"] = atlas;
-			Wire(parts, canvas, game);
+			r.Scripts.Add(game);
+			r.Wire();
 		}
 
 		/// <summary>A bet region named as its position key, with the table's limits (MiniFlushGameLogic.AnteBetPlacement); a click places the selected chip.</summary>

@@ -50,7 +50,6 @@ public class JokerPokerLogic : JokerPokerManager
         sfxServer.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
 
         result = GetComponent<JokerResult>();
-        allBets = new SFSArray();
         maxTotalBetLimit = 1000;
 
         dictCards = new Dictionary<string, Sprite>();
@@ -130,7 +129,6 @@ public class JokerPokerLogic : JokerPokerManager
         bet.PutInt(betPosition, 0);
         bet.PutDouble(betAmount, totalBet);
         allBets.AddSFSObject(bet);
-        prevBetTotal = totalBet;
 
         networkManager.SendBetDetails(allBets);
     }
