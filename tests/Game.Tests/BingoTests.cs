@@ -11,17 +11,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens the room that no lobby picture names.</summary>
 		private static HostRun AtTable()
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1") && run.Show().Contains("SicBoTimer"));
-			run.Do("join Bingo");
-			run.Until(() => run.Scene == "Bingo" && run.Show().Contains("balanceLabel: 10000.00"));
-			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+			return HostRun.AtTable("join Bingo", "Bingo");
 		}
 
 		/// <summary>The operator's MR: the fields every answer has, then those of the move it answers.</summary>
@@ -55,8 +45,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9987.00", run.Show());
 				Assert.Contains("paidAmt: 13", run.Show());
 				run.Do("click Start");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"state\":0},{\"bettype\":0,\"betamount\":3.0},{\"bettype\":2,\"betamount\":10.0}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"state\":0},{\"bettype\":0,\"betamount\":3.0},{\"bettype\":2,\"betamount\":10.0}]}", run.Sent("MD")[0]);
 
 				run.Do(Draw(20, 9987, "0:20'1:0'2:0'3:0'4:0'5:0", "0:5'7'12"));
 				run.Until(() => run.Show().Contains("Reel4Shown: G") && run.Show().Contains("Reel6Shown: NORMAL"), 5);
@@ -68,8 +58,8 @@ namespace Game.Tests
 				Assert.DoesNotContain(" Start,", run.Show());
 
 				run.Do("click Take");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal("MD {\"MDOS\":[{\"state\":1}]}", Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal("MD {\"MDOS\":[{\"state\":1}]}", run.Sent("MD")[1]);
 				run.Do(Result(1, 0, true, 0, 10007, ""));
 				run.Until(() => run.Show().Contains("balanceLabel: 10007.00"));
 				Assert.Contains("winLabel: 0", run.Show());
@@ -122,12 +112,12 @@ namespace Game.Tests
 			using (HostRun run = AtTable())
 			{
 				run.Do("click Ticket1", "click Start");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				run.Do(Draw(20, 9998, "0:20'1:0'2:0'3:0'4:0'5:0", "0:5'7'12", 1));
 				run.Until(() => run.Show().Contains(" Small,"), 6);
 				run.Do("key S");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal("MD {\"MDOS\":[{\"state\":2},{\"bettype\":10}]}", Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal("MD {\"MDOS\":[{\"state\":2},{\"bettype\":10}]}", run.Sent("MD")[1]);
 				run.Do(Result(2, 1, true, 0, 9998, ", \"doubleupcard\": \"SQ\", \"jackpotwinamount\": 0.0"));
 				run.Until(() => run.Show().Contains(" Start,"), 4);
 				Assert.Equal("QS", GameObject.Find("Card").GetComponent<Image>().sprite.name);
@@ -135,8 +125,8 @@ namespace Game.Tests
 				Assert.DoesNotContain(" Take,", run.Show());
 
 				run.Do("click Start");
-				run.Until(() => Moves(run).Length == 3);
-				Assert.Equal("MD {\"MDOS\":[{\"state\":0},{\"bettype\":0,\"betamount\":2.0}]}", Moves(run)[2]);
+				run.Until(() => run.Sent("MD").Length == 3);
+				Assert.Equal("MD {\"MDOS\":[{\"state\":0},{\"bettype\":0,\"betamount\":2.0}]}", run.Sent("MD")[2]);
 				Assert.Contains("balanceLabel: 9996.00", run.Show());
 				Assert.Equal("--", GameObject.Find("Card").GetComponent<Image>().sprite.name);
 				run.Do(Draw(0, 9996, "0:0'1:0'2:0'3:0'4:0'5:0", "", 3, 30));
@@ -146,8 +136,8 @@ namespace Game.Tests
 				Assert.Equal("Red_Star", GameObject.FindWithTag("2").GetComponent<Image>().sprite.name);
 				Assert.Equal("Star_Enable", GameObject.FindWithTag("3").GetComponent<Image>().sprite.name);
 				run.Do("click Jackpot");
-				run.Until(() => Moves(run).Length == 4);
-				Assert.Equal("MD {\"MDOS\":[{\"state\":3}]}", Moves(run)[3]);
+				run.Until(() => run.Sent("MD").Length == 4);
+				Assert.Equal("MD {\"MDOS\":[{\"state\":3}]}", run.Sent("MD")[3]);
 				run.Do(Result(3, 0, true, 0, 10026, ""));
 				run.Until(() => run.Show().Contains("balanceLabel: 10026.00"));
 				Assert.Contains("Ticket1,", run.Show());
@@ -176,17 +166,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens the table, which no lobby picture names, as the host's join does.</summary>
 		private static HostRun AtTable()
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1"));
-			run.Do("join RashiBday");
-			run.Until(() => run.Scene == "RashiBday" && run.Show().Contains("balanceLabel: 10000.00"));
-			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+			return HostRun.AtTable("join RashiBday", "RashiBday");
 		}
 
 		private static string MR(string rashi, int birthday, string win, string hand, string chips)
@@ -205,9 +185,9 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
 				Assert.Contains("totalBetLabel: 300", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":2,\"betpos\":\"Singh\",\"betamount\":100.0},{\"bettype\":1,\"betpos\":\"25\",\"betamount\":100.0},"
-					+ "{\"bettype\":0,\"betpos\":\"1225\",\"betamount\":100.0}]}", Moves(run)[0]);
+					+ "{\"bettype\":0,\"betpos\":\"1225\",\"betamount\":100.0}]}", run.Sent("MD")[0]);
 
 				run.Do(MR("Singh", 1225, "1500", "7001", "11200"));
 				run.Until(() => run.Show().Contains("hid: 7001"));
@@ -264,8 +244,8 @@ namespace Game.Tests
 				run.Do("rclick Combo/5", "click LuckyCombo");
 				Assert.Contains("balanceLabel: 9940.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				string[] positions = Regex.Matches(Moves(run)[0], "\"bettype\":0,\"betpos\":\"(\\d+)\"").Select(m => m.Groups[1].Value).ToArray();
+				run.Until(() => run.Sent("MD").Length == 1);
+				string[] positions = Regex.Matches(run.Sent("MD")[0], "\"bettype\":0,\"betpos\":\"(\\d+)\"").Select(m => m.Groups[1].Value).ToArray();
 				Assert.Equal(6, positions.Length);
 				Assert.Equal("105", positions[0]);
 				Assert.All(positions.Skip(1), pos => Assert.Matches("^3\\d\\d$", pos));
@@ -276,8 +256,8 @@ namespace Game.Tests
 				run.Do("click Combo/5");
 				Assert.Contains("AlertMsg: Please Click on Rebet button", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal(Moves(run)[0], Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal(run.Sent("MD")[0], run.Sent("MD")[1]);
 				Assert.Contains("balanceLabel: 9880.00", run.Show());
 			}
 		}

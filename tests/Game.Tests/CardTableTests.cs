@@ -8,18 +8,10 @@ namespace Game.Tests
 {
 	public class CardTableTests
 	{
-		private static HostRun LoggedIn()
-		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("AndarBaharNew"));
-			return run;
-		}
-
 		/// <summary>Opens the Andar Bahar table from the lobby; it joins mid-hand, asks the time and the operator starts the betting at the given second.</summary>
 		private static HostRun AtAndarBahar(int timer)
 		{
-			HostRun run = LoggedIn();
+			HostRun run = HostRun.LoggedIn("AndarBaharNew");
 			run.Do("click AndarBaharNew");
 			run.Until(() => run.Scene == "AndarBaharTimer" && run.Show().Contains("balance: 10000.00"));
 			Assert.Contains("alertMessage: Please Wait!", run.Show());
@@ -29,11 +21,6 @@ namespace Game.Tests
 			// The house card is shown and the table takes bets.
 			run.Until(() => GameObject.Find("RaycastBlocker") == null, 3);
 			return run;
-		}
-
-		private static string[] Plays(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("PLAY ")).ToArray();
 		}
 
 		private static string[] Dealt()
@@ -54,12 +41,12 @@ namespace Game.Tests
 				run.Do("click 100", "click Andar", "click 500", "click Bahar", "click 100", "click Andar");
 				Assert.Contains("balance: 9300.00", run.Show());
 				Assert.Contains("playAmount: 700", run.Show());
-				Assert.Empty(Plays(run));
+				Assert.Empty(run.Sent("PLAY"));
 
-				run.Until(() => Plays(run).Length == 1, 8);
+				run.Until(() => run.Sent("PLAY").Length == 1, 8);
 				// The cards are dealt once the betting time is over.
 				run.Until(() => !run.Show().Contains("TimerText"), 8);
-				Assert.Equal("PLAY {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":200.0},{\"bettype\":1,\"betpos\":\"1\",\"betamount\":500.0}]}", Plays(run)[0]);
+				Assert.Equal("PLAY {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":200.0},{\"bettype\":1,\"betpos\":\"1\",\"betamount\":500.0}]}", run.Sent("PLAY")[0]);
 				run.Do("send PMR {\"cardsForAndar\": \"C2|D3|H4\", \"cardsForBahar\": \"S5|C6\"}",
 					"send MR {\"winamount\": \"400\", \"nextHandStart\": \"1000\", \"result\": \"0\", \"dealerCard\": \"H8\", \"handid\": \"5001\", \"nextHandDealerCard\": \"DK\"}");
 				run.Until(() => run.Show().Contains("balance: 9700.00"), 8);
@@ -100,7 +87,7 @@ namespace Game.Tests
 				Assert.Contains("balance: 1000.00", run.Show());
 				Assert.Contains("playAmount: 9000", run.Show());
 
-				run.Until(() => Plays(run).Length == 1, 8);
+				run.Until(() => run.Sent("PLAY").Length == 1, 8);
 				run.Until(() => !run.Show().Contains("TimerText"), 8);
 				run.Do("send PMR {\"cardsForAndar\": \"C2\", \"cardsForBahar\": \"S5\"}",
 					"send MR {\"winamount\": \"60000\", \"nextHandStart\": \"1000\", \"result\": \"0\", \"dealerCard\": \"H8\", \"handid\": \"5002\", \"nextHandDealerCard\": \"DK\"}");
@@ -161,7 +148,7 @@ namespace Game.Tests
 		/// <summary>From the lobby's Mini Flush room through the operator's table list to the table, seated at seat 2 for a hand whose deal is this player's turn.</summary>
 		private static HostRun SeatedAtMiniFlush()
 		{
-			HostRun run = LoggedIn();
+			HostRun run = HostRun.LoggedIn("AndarBaharNew");
 			run.Do("click miniflush");
 			run.Until(() => run.Scene == "MiniFlush" && run.Received("R83"));
 			run.Do(Tables(0, ""));
@@ -178,7 +165,7 @@ namespace Game.Tests
 		[Fact]
 		public void MiniFlushTableListShowsTheOperatorsTablesAndOpensOne()
 		{
-			using (HostRun run = LoggedIn())
+			using (HostRun run = HostRun.LoggedIn("AndarBaharNew"))
 			{
 				run.Do("click miniflush");
 				run.Until(() => run.Scene == "MiniFlush" && run.Received("R83"));
@@ -270,7 +257,7 @@ namespace Game.Tests
 		[Fact]
 		public void CasinoWarPlacesChipsOnTheSelectedDeckAndTakesTheLastOneBack()
 		{
-			using (HostRun run = LoggedIn())
+			using (HostRun run = HostRun.LoggedIn("AndarBaharNew"))
 			{
 				run.Do("join CasinoWar");
 				run.Until(() => run.Scene == "CasinoWar" && run.Show().Contains("Chip25"));

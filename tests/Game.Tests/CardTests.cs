@@ -10,9 +10,7 @@ namespace Game.Tests
 		/// <summary>Logs in, gives the account the balance (the server keeps the last realchips it sent) and opens a card table.</summary>
 		private static HostRun AtTable(string enter, string scene, string balance = "10000")
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1") && run.Show().Contains("BlackJack"));
+			HostRun run = HostRun.LoggedIn("BlackJack");
 			run.Do("send refreshChips {\"realchips\": " + balance + ".0}", enter);
 			run.Until(() => run.Scene == scene && run.Show().Contains("alance: " + balance + ".00"));
 			return run;

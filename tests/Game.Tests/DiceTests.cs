@@ -17,11 +17,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a dice table (a lobby picture, or join); a timer table is told by a new LR where its round stands.</summary>
 		private static HostRun AtTable(string enter, string scene, string timer = null)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1") && run.Show().Contains("SicBoTimer"));
-			run.Do(enter);
-			run.Until(() => run.Scene == scene && run.Show().Contains("Lbl_Balance: 10000"));
+			HostRun run = HostRun.AtTable(enter, scene, "SicBoTimer", "Lbl_Balance: 10000");
 			Assert.Contains("Lbl_PlayerName: player1", run.Show());
 			run.Until(() => run.Received("BETDETAILS_REQ") && run.Received("PAYOUTDETAILS_REQ"));
 			if (timer != null)
@@ -31,11 +27,6 @@ namespace Game.Tests
 				run.Until(() => run.Show().Contains("Lbl_Balance: 10000"));
 			}
 			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
 		}
 
 		/// <summary>Waits until the alert box has hidden itself, so that the next alert shows.</summary>
@@ -57,8 +48,8 @@ namespace Game.Tests
 				Assert.Contains("Lbl_Balance: 9980", run.Show());
 				Assert.Contains("Lbl_BetAmt: 20", run.Show());
 				run.Do("click Btn_PlayGame");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betpos\":\"3\",\"betamount\":10.0},{\"bettype\":5,\"betpos\":\"0\",\"betamount\":10.0}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betpos\":\"3\",\"betamount\":10.0},{\"bettype\":5,\"betpos\":\"0\",\"betamount\":10.0}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"result1\": 3, \"result2\": 4, \"result3\": 3, \"smallbigpos\": 0, \"pairwinpositions\": 3,"
 					+ " \"tripletpositions\": 0, \"totalwinpositions\": 6, \"winamount\": 50.0, \"realchips\": 10030.0, \"handid\": \"5001\"}");
@@ -76,8 +67,8 @@ namespace Game.Tests
 				Assert.Contains("Lbl_AlertMsg: Please click on Rebet button", run.Show());
 				run.Do("click Btn_Rebet", "click Btn_PlayGame");
 				Assert.Contains("Lbl_Balance: 10010", run.Show());
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal(Moves(run)[0], Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal(run.Sent("MD")[0], run.Sent("MD")[1]);
 				run.Do("send MR {\"comment\": \"0\", \"result1\": 6, \"result2\": 6, \"result3\": 5, \"smallbigpos\": 1, \"winamount\": 0.0, \"handid\": \"5002\"}");
 				run.Until(() => run.Show().Contains("Lbl_HandId: 5002"), 5);
 				Assert.Contains("Lbl_Score: 17\n", run.Show());
@@ -105,8 +96,8 @@ namespace Game.Tests
 				Assert.Contains("Lbl_Balance: 10000", run.Show());
 				Assert.False(run.Received("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 6);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":5,\"betpos\":\"1\",\"betamount\":100.0}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 6);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":5,\"betpos\":\"1\",\"betamount\":100.0}]}", run.Sent("MD")[0]);
 				run.Do("click Big");
 				Assert.Contains("Lbl_AlertMsg: Please wait", run.Show());
 				run.Do("send MR {\"comment\": \"0\", \"result1\": 6, \"result2\": 5, \"result3\": 6, \"smallbigpos\": 1, \"totalwinpositions\": 13, \"paircombinationwinpositions\": [-1],"
@@ -136,8 +127,8 @@ namespace Game.Tests
 				run.Do("hover Face2");
 				Assert.Contains("tooltipText: 20", run.Show());
 				run.Do("unhover Face2", "click Btn_PlayGame");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"2\",\"betamount\":20.0},{\"bettype\":3,\"betpos\":\"2\",\"betamount\":20.0}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"2\",\"betamount\":20.0},{\"bettype\":3,\"betpos\":\"2\",\"betamount\":20.0}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"dice1result\": \"2\", \"dice2result\": \"5\", \"dice3result\": \"6\", \"dicestotal\": \"13\","
 					+ " \"totalflag\": \"10\", \"hmlflag\": \"mid\", \"eomflag\": \"mix\", \"facesflag\": \"face2,none,none\", \"winamount\": \"60\","
@@ -151,7 +142,7 @@ namespace Game.Tests
 
 				run.Until(() => run.Show().Contains("Btn_Rebet"), 3);
 				run.Do("click Btn_Rebet", "click Btn_PlayGame");
-				run.Until(() => Moves(run).Length == 2);
+				run.Until(() => run.Sent("MD").Length == 2);
 				run.Do("send MR {\"comment\": \"Bet not accepted\"}");
 				run.Until(() => run.Show().Contains("Lbl_AlertMsg: Bet not accepted"));
 				run.Do("click Btn_History");
@@ -165,8 +156,8 @@ namespace Game.Tests
 			using (HostRun run = AtTable("join DiceTwisterTimer", "DiceTwisterTimer", "\"timer\": 22, \"gametime\": 30, \"effectstime\": 15"))
 			{
 				Assert.Matches("TimeLeft: 0[78]\n", run.Show());
-				run.Until(() => Moves(run).Length == 1, 5);
-				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 5);
+				Assert.Equal("MD {\"MDOS\":[]}", run.Sent("MD")[0]);
 				run.Do("send PMR {\"dice1result\": \"6\", \"dice2result\": \"6\", \"dice3result\": \"4\"}",
 					"send MR {\"dicestotal\": \"16\", \"totalflag\": \"13\", \"hmlflag\": \"hi\", \"eomflag\": \"even\", \"facesflag\": \"face6,face6,none\","
 					+ " \"winamount\": \"0\", \"realchips\": \"10000\", \"handid\": \"8001\"}");

@@ -12,17 +12,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a table from its lobby picture.</summary>
 		private static HostRun AtTable(string picture, string scene)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(picture));
-			run.Do("click " + picture);
-			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
-			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+			return HostRun.AtTable("click " + picture, scene, picture);
 		}
 
 		/// <summary>The wheel's digit points at the stop mark.</summary>
@@ -46,8 +36,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9970.00", run.Show());
 				Assert.Contains("totalBetLabel: 30", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal(Bets17And5AndAndar4, Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal(Bets17And5AndAndar4, run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"outerwheelresult\": \"1\", \"innerwheelresult\": \"7\", \"winamount\": \"720\", \"realchips\": \"10690\", \"handid\": \"5001\"}");
 				run.Until(() => run.Show().Contains("hid: 5001"), 15);
@@ -64,8 +54,8 @@ namespace Game.Tests
 				run.Do("click Rebet");
 				Assert.Contains("balanceLabel: 10660.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal(Bets17And5AndAndar4, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal(Bets17And5AndAndar4, run.Sent("MD")[1]);
 				run.Do("send MR {\"comment\": \"0\", \"outerwheelresult\": \"4\", \"innerwheelresult\": \"2\", \"winamount\": \"0\", \"realchips\": \"10660\", \"handid\": \"5002\"}");
 				run.Until(() => run.Show().Contains("hid: 5002"), 15);
 				Assert.Contains("resultlabel: 42", run.Show());
@@ -99,8 +89,8 @@ namespace Game.Tests
 
 				// The operator's LR says where the round stands: with no bet the client sends an empty move.
 				run.Do("send LR {\"realchips\": 10000.0, \"timer\": 49}");
-				run.Until(() => Moves(run).Length == 1, 8);
-				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 8);
+				Assert.Equal("MD {\"MDOS\":[]}", run.Sent("MD")[0]);
 
 				run.Do("send LR {\"realchips\": 10000.0, \"timer\": 45}");
 				run.Until(() => run.Show().Contains("TimerLabel: 15"));
@@ -110,9 +100,9 @@ namespace Game.Tests
 				run.Do("click 55");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				Assert.Contains("balanceLabel: 9400.00", run.Show());
-				run.Until(() => Moves(run).Length == 2, 8);
+				run.Until(() => run.Sent("MD").Length == 2, 8);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":5,\"betpos\":\"2\",\"betamount\":50.0},{\"bettype\":1,\"betpos\":\"37\",\"betamount\":100.0},"
-					+ string.Join(",", new[] { 7, 17, 27, 47, 57, 67, 77, 87, 97 }.Select(n => "{\"bettype\":1,\"betpos\":\"" + n + "\",\"betamount\":50.0}")) + "]}", Moves(run)[1]);
+					+ string.Join(",", new[] { 7, 17, 27, 47, 57, 67, 77, 87, 97 }.Select(n => "{\"bettype\":1,\"betpos\":\"" + n + "\",\"betamount\":50.0}")) + "]}", run.Sent("MD")[1]);
 
 				run.Do("send MR {\"comment\": \"0\", \"outerwheelresult\": \"3\", \"innerwheelresult\": \"7\", \"winamount\": \"4500\", \"realchips\": \"13900\", \"handid\": \"6001\"}");
 				run.Until(() => run.Show().Contains("hid: 6001"), 15);
@@ -141,10 +131,10 @@ namespace Game.Tests
 				Assert.Contains("LblWinScreen: Max Bet Limit Will Reach!", run.Show());
 				Assert.Contains("balanceLabel: 8910.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Contains("{\"bettype\":1,\"betpos\":\"18\",\"betamount\":1000.0}", Moves(run)[0]);
-				Assert.Contains("{\"bettype\":1,\"betpos\":\"19\",\"betamount\":10.0}", Moves(run)[0]);
-				Assert.Equal(10, Moves(run)[0].Split("bettype").Length - 1);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Contains("{\"bettype\":1,\"betpos\":\"18\",\"betamount\":1000.0}", run.Sent("MD")[0]);
+				Assert.Contains("{\"bettype\":1,\"betpos\":\"19\",\"betamount\":10.0}", run.Sent("MD")[0]);
+				Assert.Equal(10, run.Sent("MD")[0].Split("bettype").Length - 1);
 			}
 		}
 

@@ -53,6 +53,30 @@ namespace Game.Tests
 			return Host.Server.Received.Any(line => line.StartsWith(command + " ") || line == command);
 		}
 
+		/// <summary>The lines of the command the server received, in order.</summary>
+		public string[] Sent(string command)
+		{
+			return Host.Server.Received.Where(line => line.StartsWith(command + " ")).ToArray();
+		}
+
+		/// <summary>Logs the user in (password 123456) and runs until the lobby shows a player name and the text.</summary>
+		public static HostRun LoggedIn(string lobby = "", string user = "player1")
+		{
+			HostRun run = new HostRun();
+			run.Do("type userName " + user, "type password 123456", "click login");
+			run.Until(() => run.Show().Contains("playerName: ") && run.Show().Contains(lobby));
+			return run;
+		}
+
+		/// <summary>Logs player1 in, opens a table with the lobby command (click or join) and runs until it shows the balance.</summary>
+		public static HostRun AtTable(string enter, string scene, string lobby = "", string balance = "balanceLabel: 10000.00")
+		{
+			HostRun run = LoggedIn(lobby);
+			run.Do(enter);
+			run.Until(() => run.Scene == scene && run.Show().Contains(balance));
+			return run;
+		}
+
 		public string Scene
 		{
 			get { return SceneManager.GetActiveScene().name; }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,18 +5,10 @@ namespace Game.Tests
 {
 	public class LobbyTests
 	{
-		private static HostRun LoggedIn(string user = "player1", string password = "123456")
-		{
-			HostRun run = new HostRun();
-			run.Do("type userName " + user, "type password " + password, "click login");
-			run.Until(() => run.Show().Contains("playerName: "));
-			return run;
-		}
-
 		[Fact]
 		public void LobbyListsTheServersRoomsJoinsOneAndFollowsTheBalance()
 		{
-			using (HostRun run = LoggedIn("3"))
+			using (HostRun run = HostRun.LoggedIn(user: "3"))
 			{
 				string screen = run.Show();
 				Assert.Contains("playerName: player3", screen);
@@ -64,7 +55,7 @@ namespace Game.Tests
 		[InlineData("123456", "abcdef", "abcdeg", "New Password and Confirm Password Need to be Same")]
 		public void PasswordRulesRefuseBeforeSending(string current, string fresh, string confirm, string message)
 		{
-			using (HostRun run = LoggedIn())
+			using (HostRun run = HostRun.LoggedIn())
 			{
 				run.Do("click changePassword", "type currentpassword " + current, "type newpassword " + fresh,
 					"type confirmnewpassword " + confirm, "click submitpass");
@@ -76,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void PasswordChangeNeedsTheOldPasswordAndTakesEffect()
 		{
-			using (HostRun run = LoggedIn("player4"))
+			using (HostRun run = HostRun.LoggedIn(user: "player4"))
 			{
 				run.Do("click changePassword", "type currentpassword 654321", "type newpassword secret7",
 					"type confirmnewpassword secret7", "click submitpass");

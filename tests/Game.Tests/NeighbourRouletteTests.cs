@@ -9,9 +9,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a neighbours table: by the lobby's picture, or by join for the plain game.</summary>
 		private static HostRun Table(string user, string enter, string scene, string clock = null)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName " + user, "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: " + user));
+			HostRun run = HostRun.LoggedIn(user: user);
 			if (clock != null)
 			{
 				run.Do("on GET_TIME send TIME {\"timer\":" + clock + ",\"game_name\":\"" + scene + "\"}");
@@ -20,11 +18,6 @@ namespace Game.Tests
 			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
 			Assert.Contains("playerIDLabel: " + user, run.Show());
 			return run;
-		}
-
-		private static string Bets(HostRun run)
-		{
-			return run.Host.Server.Received.Last(line => line.StartsWith("MD "));
 		}
 
 		/// <summary>The ball (tagged Player) rests in the pocket of the number.</summary>
@@ -45,7 +38,7 @@ namespace Game.Tests
 				run.Do("click Spin");
 				run.Until(() => run.Received("MD"));
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":10.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":0,\"betpos\":\"1\",\"betamount\":10.0,\"maxbetlimit\":50000}]}", Bets(run));
+					+ "{\"bettype\":0,\"betpos\":\"1\",\"betamount\":10.0,\"maxbetlimit\":50000}]}", run.Sent("MD").Last());
 
 				run.Do("send MR {\"comment\":\"0\",\"wheelresult\":\"17\",\"winamount\":\"360\",\"handid\":\"1001\",\"realchips\":\"10340\"}");
 				run.Until(() => run.Show().Contains("resultsLabel: 17"), 15);
@@ -69,7 +62,7 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9900.00", run.Show());
 				run.Until(() => run.Received("MD"));
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"8\",\"betamount\":50.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":8,\"betpos\":\"3\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", Bets(run));
+					+ "{\"bettype\":8,\"betpos\":\"3\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", run.Sent("MD").Last());
 
 				run.Do("send PMR {\"result\":\"8\"}", "send MR {\"comment\":\"0\",\"winamount\":\"1800\",\"handid\":\"2001\",\"realchips\":\"11800\"}");
 				run.Until(() => run.Show().Contains("resultsLabel: 8"), 15);
@@ -89,7 +82,7 @@ namespace Game.Tests
 				run.Until(() => run.Show().Contains("TimerLabel: Time Left: 7"));
 				run.Do("click Chip5", "click Even");
 				run.Until(() => run.Received("MD"));
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betpos\":\"3\",\"betamount\":5.0,\"maxbetlimit\":50000}]}", Bets(run));
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betpos\":\"3\",\"betamount\":5.0,\"maxbetlimit\":50000}]}", run.Sent("MD").Last());
 
 				run.Do("send PMR {\"result\":\"0\"}", "send MR {\"comment\":\"0\",\"winamount\":\"0\",\"handid\":\"3001\",\"realchips\":\"9995\"}");
 				run.Until(() => run.Show().Contains("resultsLabel: <color=#11F02EFF>0</color>"), 15);
@@ -111,7 +104,7 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9940.00", run.Show());
 				run.Do("click Spin");
 				run.Until(() => run.Received("MD"));
-				string bets = Bets(run);
+				string bets = run.Sent("MD").Last();
 				foreach (string number in new[] { "0", "3", "15", "26" })
 				{
 					Assert.Contains("{\"bettype\":1,\"betpos\":\"" + number + "\",\"betamount\":10.0,", bets);

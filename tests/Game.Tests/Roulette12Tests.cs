@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,11 +8,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a room that no lobby picture names; a timer table is told by the operator's LR where its round stands.</summary>
 		private static HostRun Table(string room, int timer = -1)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1"));
-			run.Do("join " + room);
-			run.Until(() => run.Scene == room && run.Show().Contains("balanceLabel: 10000.00"));
+			HostRun run = HostRun.AtTable("join " + room, room);
 			if (timer >= 0)
 			{
 				run.Do("send LR {\"realchips\": 10000.0, \"timer\": " + timer + "}");
@@ -21,11 +16,6 @@ namespace Game.Tests
 			}
 			Assert.Contains("playerIDLabel: player1", run.Show());
 			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
 		}
 
 		/// <summary>The ball (tagged Player) rests in the pocket of the number.</summary>
@@ -42,9 +32,9 @@ namespace Game.Tests
 				run.Do("click Chip100", "click 5", "click Red", "click 5", "click Chip10", "click 4to9", "rclick 4to9");
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"5\",\"betamount\":200.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":0,\"betpos\":\"1\",\"betamount\":100.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+					+ "{\"bettype\":0,\"betpos\":\"1\",\"betamount\":100.0,\"maxbetlimit\":50000}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"5\", \"winamount\": \"2600\", \"handid\": \"1001\", \"realchips\": \"12300.5\"}");
 				run.Until(() => run.Show().Contains("hid: 1001"), 15);
@@ -80,10 +70,10 @@ namespace Game.Tests
 				run.Do("click Refresh", "click 7", "click Even", "click Double", "rclick Even");
 				Assert.Contains("balanceLabel: 9900.50", run.Show());
 				Assert.Contains("totalBetLabel: 200", run.Show());
-				Assert.Empty(Moves(run));
+				Assert.Empty(run.Sent("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 8);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"7\",\"betamount\":200.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 8);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"7\",\"betamount\":200.0,\"maxbetlimit\":10000}]}", run.Sent("MD")[0]);
 				run.Do("click 3");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Do("send MR {\"result\": \"7\", \"winamount\": \"2400\", \"handid\": \"2001\", \"realchips\": \"12300.5\"}");
@@ -109,8 +99,8 @@ namespace Game.Tests
 		{
 			using (HostRun run = Table("SpecialRoulette12Timer", 27))
 			{
-				run.Until(() => Moves(run).Length == 1, 5);
-				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 5);
+				Assert.Equal("MD {\"MDOS\":[]}", run.Sent("MD")[0]);
 			}
 		}
 
@@ -121,10 +111,10 @@ namespace Game.Tests
 			{
 				run.Do("click Chip100", "click 17", "click Red", "click Toggle", "click Spin");
 				Assert.Contains("balanceLabel: 9800.00", run.Show());
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				string bets = "MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":100.0,\"maxbetlimit\":10000},"
 					+ "{\"bettype\":0,\"betpos\":\"1\",\"betamount\":100.0,\"maxbetlimit\":50000}]}";
-				Assert.Equal(bets, Moves(run)[0]);
+				Assert.Equal(bets, run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"3700\", \"handid\": \"3001\", \"realchips\": \"13500\"}");
 				run.Until(() => run.Show().Contains("hid: 3001"), 15);
@@ -135,8 +125,8 @@ namespace Game.Tests
 				AssertBallIn("17");
 
 				// Auto-play sends the same bets again by itself, charged again.
-				run.Until(() => Moves(run).Length == 2, 6);
-				Assert.Equal(bets, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2, 6);
+				Assert.Equal(bets, run.Sent("MD")[1]);
 				Assert.Contains("balanceLabel: 13300.00", run.Show());
 				Assert.Contains("previousResultsLabel:      17\n", run.Show());
 				run.Do("click Toggle");

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,11 +11,7 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a table from its lobby room button; a timer table is told by the operator where its round stands.</summary>
 		private static HostRun AtTable(string room, string scene, int timer = -1)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(room));
-			run.Do("click " + room);
-			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
+			HostRun run = HostRun.AtTable("click " + room, scene, room);
 			if (timer >= 0)
 			{
 				run.Until(() => run.Received("GET_TIME"));
@@ -24,11 +19,6 @@ namespace Game.Tests
 				run.Until(() => run.Show().Contains("TimerLabel: Time Left: "));
 			}
 			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
 		}
 
 		[Fact]
@@ -41,8 +31,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
 				Assert.Contains("totalBetLabel: 300", run.Show());
 				run.Do("click Toggle", "click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal(Bets17AndRed, Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal(Bets17AndRed, run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"3600\", \"handid\": \"1001\", \"realchips\": \"13300\"}");
 				run.Until(() => run.Show().Contains("hid: 1001"), 15);
@@ -54,8 +44,8 @@ namespace Game.Tests
 				Assert.Equal("17", GameObject.FindWithTag("Player").transform.parent.name);
 
 				// Auto-play replays the same bets by itself, charged again, and the new hand settles as the first.
-				run.Until(() => Moves(run).Length == 2, 6);
-				Assert.Equal(Bets17AndRed, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2, 6);
+				Assert.Equal(Bets17AndRed, run.Sent("MD")[1]);
 				Assert.Contains("balanceLabel: 13000.00", run.Show());
 				Assert.Contains("autospinvalue: 8", run.Show());
 				run.Do("click Toggle");
@@ -88,8 +78,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9800.50", run.Show());
 				Assert.False(run.Received("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 8);
-				Assert.Equal(Bets17AndRed, Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 8);
+				Assert.Equal(Bets17AndRed, run.Sent("MD")[0]);
 				run.Do("click 5");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Do("send PMR {\"result\": \"17\"}",
@@ -111,9 +101,9 @@ namespace Game.Tests
 			{
 				run.Do("click Chip50", "click 0", "click 1st12", "click 0");
 				Assert.Contains("balanceLabel: 9850.00", run.Show());
-				run.Until(() => Moves(run).Length == 1, 8);
+				run.Until(() => run.Sent("MD").Length == 1, 8);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":100.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":7,\"betpos\":\"1\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+					+ "{\"bettype\":7,\"betpos\":\"1\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", run.Sent("MD")[0]);
 				run.Do("send PMR {\"result\": \"0\"}",
 					"send MR {\"comment\": \"0\", \"winamount\": \"3600\", \"handid\": \"3001\", \"realchips\": \"13450\"}");
 				run.Until(() => run.Show().Contains("hid: 3001"), 15);
@@ -148,8 +138,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 1000.00", run.Show());
 				Assert.Contains("totalBetLabel: 9000", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":9000.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":9000.0,\"maxbetlimit\":10000}]}", run.Sent("MD")[0]);
 			}
 		}
 

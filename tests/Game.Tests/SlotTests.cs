@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,17 +11,7 @@ namespace Game.Tests
 
 		private static HostRun AtMachine(string picture, string scene)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(picture));
-			run.Do("click " + picture);
-			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
-			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+			return HostRun.AtTable("click " + picture, scene, picture);
 		}
 
 		/// <summary>The symbol on a reel's row once it has stopped: the strip ends with the top row.</summary>
@@ -41,8 +30,8 @@ namespace Game.Tests
 				Assert.Contains("betLabel: 20", run.Show());
 				run.Do("click Spin");
 				Assert.Contains("balanceLabel: 9980.00", run.Show());
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betamount\":20.0}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":0,\"betamount\":20.0}]}", run.Sent("MD")[0]);
 
 				run.Do(JungleResult);
 				run.Until(() => run.Show().Contains("lblHandId: 7001"), 8);
@@ -59,8 +48,8 @@ namespace Game.Tests
 				Assert.Contains("WinLine: Won on Line 2 :50.00", run.Show());
 
 				run.Do("click Double");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betamount\":50.0}]}", Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betamount\":50.0}]}", run.Sent("MD")[1]);
 				run.Do("send MR {\"handid\": \"7002\", \"winamount\": \"100\", \"realchips\": \"10080\", \"doubleupcard\": \"card='KH'\"}");
 				run.Until(() => run.Show().Contains("lblHandId: 7002"));
 				Assert.Equal("KH", GameObject.Find("doubleUpCard").GetComponent<Image>().sprite.name);
@@ -88,7 +77,7 @@ namespace Game.Tests
 				run.Do("click BetUp", "click Spin");
 				Assert.Contains("alertLabel: Insufficient Balance", run.Show());
 				run.Do("wait 0.2");
-				Assert.Single(Moves(run));
+				Assert.Single(run.Sent("MD"));
 			}
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -15,11 +14,7 @@ namespace Game.Tests
 		/// </summary>
 		private static HostRun AtTable(string enter, string scene, int second = -1, int countdown = 0)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains("Lucky36wlg1"));
-			run.Do(enter);
-			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
+			HostRun run = HostRun.AtTable(enter, scene, "Lucky36wlg1");
 			if (second >= 0)
 			{
 				run.Do("send LR {\"realchips\": 10000.0, \"timer\": " + second + ", \"pastresults\": \"\"}");
@@ -33,11 +28,6 @@ namespace Game.Tests
 		{
 			Match left = Regex.Match(run.Show(), "TimerLabel: Time Left: (\\d+)");
 			return left.Success ? int.Parse(left.Groups[1].Value) : int.MaxValue;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
 		}
 
 		private static void AssertBallIn(string pocket)
@@ -54,10 +44,10 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
 				Assert.Contains("totalBetLabel: 300", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				string bets = "MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":200.0,\"maxbetlimit\":10000},"
 					+ "{\"bettype\":1,\"betpos\":\"37\",\"betamount\":100.0,\"maxbetlimit\":10000}]}";
-				Assert.Equal(bets, Moves(run)[0]);
+				Assert.Equal(bets, run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"37\", \"winamount\": \"3500\", \"handid\": \"1001\", \"realchips\": \"13200\"}");
 				run.Until(() => run.Show().Contains("hid: 1001"), 15);
@@ -74,8 +64,8 @@ namespace Game.Tests
 				run.Do("click Rebet");
 				Assert.Contains("balanceLabel: 12900.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal(bets, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal(bets, run.Sent("MD")[1]);
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"0\", \"handid\": \"1002\", \"realchips\": \"12900\"}");
 				run.Until(() => run.Show().Contains("hid: 1002"), 15);
 				Assert.Contains("resultsLabel: 17\n", run.Show());
@@ -104,9 +94,9 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9800.50", run.Show());
 				Assert.False(run.Received("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 12);
+				run.Until(() => run.Sent("MD").Length == 1, 12);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":100.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":1,\"betpos\":\"37\",\"betamount\":200.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+					+ "{\"bettype\":1,\"betpos\":\"37\",\"betamount\":200.0,\"maxbetlimit\":10000}]}", run.Sent("MD")[0]);
 				run.Do("click 5");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Do("send MR {\"result\": \"37\", \"winamount\": \"7000\", \"handid\": \"2001\", \"realchips\": \"16800.5\"}");
@@ -132,9 +122,9 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9950.50", run.Show());
 				Assert.False(run.Received("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 12);
+				run.Until(() => run.Sent("MD").Length == 1, 12);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"0\",\"betamount\":100.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":7,\"betpos\":\"1\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+					+ "{\"bettype\":7,\"betpos\":\"1\",\"betamount\":50.0,\"maxbetlimit\":50000}]}", run.Sent("MD")[0]);
 				run.Do("send MR {\"result\": \"0\", \"winamount\": \"3600\", \"handid\": \"3001\", \"realchips\": \"13550.5\"}");
 				run.Until(() => run.Show().Contains("hid: 3001"), 15);
 				string screen = run.Show();
@@ -159,8 +149,8 @@ namespace Game.Tests
 		{
 			using (HostRun run = AtTable("click Lucky36miniTimerwlg1", "SpecialAmRouletteMiniTimer", 36, 45))
 			{
-				run.Until(() => Moves(run).Length == 1, 6);
-				Assert.Equal("MD {\"MDOS\":[]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 6);
+				Assert.Equal("MD {\"MDOS\":[]}", run.Sent("MD")[0]);
 			}
 		}
 
@@ -214,11 +204,11 @@ namespace Game.Tests
 				run.Do("click Chip100", "click 17", "click 00", "click 10to18", "click Red", "rclick Red");
 				Assert.Contains("balanceLabel: 9700.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				string bets = "MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":100.0,\"maxbetlimit\":10000},"
 					+ "{\"bettype\":1,\"betpos\":\"19\",\"betamount\":100.0,\"maxbetlimit\":10000},"
 					+ "{\"bettype\":0,\"betpos\":\"6\",\"betamount\":100.0,\"maxbetlimit\":50000}]}";
-				Assert.Equal(bets, Moves(run)[0]);
+				Assert.Equal(bets, run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"19\", \"winamount\": \"1700\", \"handid\": \"1001\", \"realchips\": \"11400\"}");
 				run.Until(() => run.Show().Contains("hid: 1001"), 15);
@@ -231,8 +221,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 11100.00", run.Show());
 				Assert.Contains("previousResultsLabel:          00\n", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 2);
-				Assert.Equal(bets, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Equal(bets, run.Sent("MD")[1]);
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"0\", \"handid\": \"1002\", \"realchips\": \"11100\"}");
 				run.Until(() => run.Show().Contains("hid: 1002") && run.Show().Contains("resultsLabel:  17\n"), 15);
 				AssertBallIn("17");
@@ -254,8 +244,8 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 10000.50", run.Show());
 				Assert.False(run.Received("MD"));
 
-				run.Until(() => Moves(run).Length == 1, 12);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"19\",\"betamount\":100.0,\"maxbetlimit\":10000}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"19\",\"betamount\":100.0,\"maxbetlimit\":10000}]}", run.Sent("MD")[0]);
 				run.Do("click 5");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Do("send MR {\"result\": \"19\", \"winamount\": \"3500\", \"handid\": \"4001\", \"realchips\": \"13500.5\"}");
@@ -275,9 +265,9 @@ namespace Game.Tests
 			{
 				run.Do("click Chip10", "click 7", "click Even");
 				Assert.Contains("balanceLabel: 9980.00", run.Show());
-				run.Until(() => Moves(run).Length == 1, 12);
+				run.Until(() => run.Sent("MD").Length == 1, 12);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"7\",\"betamount\":10.0,\"maxbetlimit\":10000},"
-					+ "{\"bettype\":0,\"betpos\":\"3\",\"betamount\":10.0,\"maxbetlimit\":50000}]}", Moves(run)[0]);
+					+ "{\"bettype\":0,\"betpos\":\"3\",\"betamount\":10.0,\"maxbetlimit\":50000}]}", run.Sent("MD")[0]);
 				run.Do("send MR {\"result\": \"7\", \"winamount\": \"180\", \"handid\": \"5001\", \"realchips\": \"10160\"}");
 				run.Until(() => run.Show().Contains("hid: 5001"), 15);
 				Assert.Contains("resultsLabel:  7\n", run.Show());

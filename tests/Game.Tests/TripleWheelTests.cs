@@ -10,22 +10,13 @@ namespace Game.Tests
 		/// <summary>Logs in and opens a table from its lobby picture; a timer table is then told by the operator's LR where its round stands.</summary>
 		private static HostRun AtTable(string picture, string scene, string balance, int timer = -1)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains(picture));
-			run.Do("click " + picture);
-			run.Until(() => run.Scene == scene && run.Show().Contains(balance + "10000"));
+			HostRun run = HostRun.AtTable("click " + picture, scene, picture, balance + "10000");
 			if (timer >= 0)
 			{
 				run.Do("send LR {\"realchips\": 10000.0, \"timer\": " + timer + ", \"pastresults\": \"\"}");
 				run.Until(() => run.Show().Contains("TimerLabel: " + (60 - timer) + "\n"));
 			}
 			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
 		}
 
 		private static string MR(int w1, int w2, int w3, string win, string hand, string chips)
@@ -44,9 +35,9 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 7700.00", run.Show());
 				Assert.Contains("totalBetLabel: 2300", run.Show());
 				run.Do("click Toggle", "click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				// Inner bets go first; straight, row and column bets go out as one type 3 amount per number, triple bets as type 6.
-				string move = Moves(run)[0];
+				string move = run.Sent("MD")[0];
 				Assert.StartsWith("MD {\"MDOS\":[{\"bettype\":2,\"betpos\":\"5\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"37\",\"betamount\":300.0},", move);
 				Assert.EndsWith("{\"bettype\":3,\"betpos\":\"97\",\"betamount\":100.0},{\"bettype\":6,\"betpos\":\"347\",\"betamount\":100.0}]}", move);
 				Assert.Equal(21, Regex.Matches(move, "bettype").Count);
@@ -65,8 +56,8 @@ namespace Game.Tests
 				run.Do("click CloseHistory", "click Rules", "click CloseRules");
 
 				// Auto-play rebets the same table by itself four seconds later.
-				run.Until(() => Moves(run).Length == 2, 8);
-				Assert.Equal(move, Moves(run)[1]);
+				run.Until(() => run.Sent("MD").Length == 2, 8);
+				Assert.Equal(move, run.Sent("MD")[1]);
 				Assert.Contains("balanceLabel: 7800.00", run.Show());
 				Assert.Contains("autospinvalue: 8", run.Show());
 				run.Do("click Leave");
@@ -91,8 +82,8 @@ namespace Game.Tests
 				Assert.Contains("totalBetLabel: 160", run.Show());
 				Assert.Contains("balanceLabel: 9840.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				string[] triples = Regex.Matches(Moves(run)[0], "\"bettype\":6,\"betpos\":\"(\\d+)\"").Select(m => m.Groups[1].Value).ToArray();
+				run.Until(() => run.Sent("MD").Length == 1);
+				string[] triples = Regex.Matches(run.Sent("MD")[0], "\"bettype\":6,\"betpos\":\"(\\d+)\"").Select(m => m.Groups[1].Value).ToArray();
 				Assert.Equal(6, triples.Length);
 				Assert.Equal("5", triples[0]);
 				Assert.All(triples.Skip(1), pos => Assert.Matches("^3\\d\\d$", pos));
@@ -129,13 +120,13 @@ namespace Game.Tests
 				run.Do("click Chip100", "click Combo/57", "click Col/3", "click Triple/47");
 				Assert.Contains("balanceLabel: 8800.00", run.Show());
 				Assert.False(run.Received("MD"));
-				run.Until(() => Moves(run).Length == 1, 12);
+				run.Until(() => run.Sent("MD").Length == 1, 12);
 				Assert.Equal("MD {\"MDOS\":[{\"bettype\":3,\"betpos\":\"57\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"3\",\"betamount\":100.0},"
 					+ "{\"bettype\":3,\"betpos\":\"13\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"23\",\"betamount\":100.0},"
 					+ "{\"bettype\":3,\"betpos\":\"33\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"43\",\"betamount\":100.0},"
 					+ "{\"bettype\":3,\"betpos\":\"53\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"63\",\"betamount\":100.0},"
 					+ "{\"bettype\":3,\"betpos\":\"73\",\"betamount\":100.0},{\"bettype\":3,\"betpos\":\"83\",\"betamount\":100.0},"
-					+ "{\"bettype\":3,\"betpos\":\"93\",\"betamount\":100.0},{\"bettype\":6,\"betpos\":\"47\",\"betamount\":100.0}]}", Moves(run)[0]);
+					+ "{\"bettype\":3,\"betpos\":\"93\",\"betamount\":100.0},{\"bettype\":6,\"betpos\":\"47\",\"betamount\":100.0}]}", run.Sent("MD")[0]);
 				run.Do("click Combo/12");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 
@@ -194,7 +185,7 @@ namespace Game.Tests
 				Assert.Contains("totalBetTxt: 90", run.Show());
 				run.Do("click Spin");
 				run.Until(() => run.Received("MD"));
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":60.0},{\"bettype\":0,\"betpos\":\"1\",\"betamount\":30.0}]}", Moves(run)[0]);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":60.0},{\"bettype\":0,\"betpos\":\"1\",\"betamount\":30.0}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheel1result\": \"17\", \"wheel2result\": \"5\", \"wheel3result\": \"32\", \"winamount\": \"1080\","
 					+ " \"handid\": \"3001\", \"realchips\": \"11000\", \"colorup_bonus\": \"false\", \"colorup_bonus_winamt\": \"0\"}");

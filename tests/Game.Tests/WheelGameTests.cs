@@ -13,11 +13,7 @@ namespace Game.Tests
 		/// </summary>
 		private static HostRun Table(string picture, string scene, int timer = -1)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("playerName: player1"));
-			run.Do("click " + picture);
-			run.Until(() => run.Scene == scene && run.Show().Contains("balanceLabel: 10000.00"));
+			HostRun run = HostRun.AtTable("click " + picture, scene);
 			Assert.Contains("playerIDLabel: player1", run.Show());
 			if (timer >= 0)
 			{
@@ -30,11 +26,6 @@ namespace Game.Tests
 		private static bool Clickable(HostRun run, string name)
 		{
 			return System.Text.RegularExpressions.Regex.IsMatch(run.Show(), "clickable: .*\\b" + name + "\\b");
-		}
-
-		private static string[] Sent(HostRun run, string command)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith(command + " ")).ToArray();
 		}
 
 		/// <summary>The angle between the wheel's number and the stop marker, seen from the wheel's centre.</summary>
@@ -61,7 +52,7 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9980.00", run.Show());
 				run.Do("click Spin");
 				run.Until(() => run.Received("MD"));
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"3\",\"betamount\":20.0,\"maxbetlimit\":5000}]}", Sent(run, "MD")[0]);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"3\",\"betamount\":20.0,\"maxbetlimit\":5000}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\":\"0\",\"innerwheelresult\":\"3\",\"bonus\":\"1\",\"bonusamount\":\"40\",\"winamount\":\"480\",\"handid\":\"1001\",\"realchips\":\"10460\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 3"), 15);
@@ -95,7 +86,7 @@ namespace Game.Tests
 				run.Do("click Chip75", "click 5", "click 0", "click Spin");
 				Assert.Contains("balanceLabel: 9850.00", run.Show());
 				run.Until(() => run.Received("R1"));
-				Assert.Equal("R1 {\"md\":\"0,2,1`5`75,1`0`75\",\"betamt\":150.0}", Sent(run, "R1")[0]);
+				Assert.Equal("R1 {\"md\":\"0,2,1`5`75,1`0`75\",\"betamt\":150.0}", run.Sent("R1")[0]);
 
 				run.Do("send MR {\"comment\":\"0\",\"result\":\"5\",\"bonus\":\"2\",\"winamount\":\"1500\",\"handid\":\"1101\",\"realchips\":\"11350\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 5"), 15);
@@ -116,7 +107,7 @@ namespace Game.Tests
 				run.Do("click AutoPlus", "click AutoPlus", "click AutoMinus");
 				Assert.Contains("txtAutoSpinAmount: 3", run.Show());
 				run.Do("click Chip1k", "click 11", "click Spin");
-				run.Until(() => Sent(run, "MD").Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				Assert.Matches("clickable: .*\\bStopAutoSpin\\b", run.Show());
 				run.Do("send MR {\"comment\":\"0\",\"innerwheelresult\":\"11\",\"winamount\":\"11000\",\"handid\":\"1201\",\"realchips\":\"20000\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 11"), 15);
@@ -124,14 +115,14 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 20000.00", run.Show());
 
 				// The next spin goes by itself; stopped, the count goes back to 1 and no third follows.
-				run.Until(() => Sent(run, "MD").Length == 2, 6);
+				run.Until(() => run.Sent("MD").Length == 2, 6);
 				Assert.Contains("txtAutoSpinAmount: 2", run.Show());
 				run.Do("click StopAutoSpin");
 				Assert.Contains("txtAutoSpinAmount: 1", run.Show());
 				run.Do("send MR {\"comment\":\"0\",\"innerwheelresult\":\"2\",\"winamount\":\"0\",\"handid\":\"1202\",\"realchips\":\"19000\"}");
 				run.Until(() => run.Show().Contains("pastResult1: 2"), 15);
 				run.Until(() => Clickable(run, "Rebet"), 5);
-				Assert.Equal(2, Sent(run, "MD").Length);
+				Assert.Equal(2, run.Sent("MD").Length);
 				run.Do("click History");
 				Assert.Contains("LblWinningHand: \nDiamond K\n\nClub K", run.Show());
 			}
@@ -170,7 +161,7 @@ namespace Game.Tests
 				run.Do("click Chip50", "click 2", "click TeamSwitch");
 				Assert.Equal("AustraliaFlag", GameObject.Find("flag").GetComponent<Image>().sprite.name);
 				run.Until(() => run.Received("R1"), 8);
-				Assert.Equal("R1 {\"md\":\"0,1,1`2`50\",\"betamt\":50.0}", Sent(run, "R1")[0]);
+				Assert.Equal("R1 {\"md\":\"0,1,1`2`50\",\"betamt\":50.0}", run.Sent("R1")[0]);
 				run.Do("send MR {\"comment\":\"0\",\"result\":\"2\",\"bonus\":\"1\",\"winamount\":\"550\",\"handid\":\"2101\",\"realchips\":\"10500\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 2"), 15);
 				Assert.Contains("balanceLabel: 10500.00", run.Show());
@@ -188,7 +179,7 @@ namespace Game.Tests
 				run.Do("click 9");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Until(() => run.Received("MD"), 4);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"8\",\"betamount\":100.0,\"maxbetlimit\":5000}]}", Sent(run, "MD")[0]);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"8\",\"betamount\":100.0,\"maxbetlimit\":5000}]}", run.Sent("MD")[0]);
 				run.Do("send MR {\"comment\":\"0\",\"result\":\"8\",\"winamount\":\"1100\",\"handid\":\"2201\",\"realchips\":\"11000\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 8"), 15);
 				AssertStoppedAt("8");
@@ -203,7 +194,7 @@ namespace Game.Tests
 			using (HostRun run = Table("FunTarget", "SingleChanceTimer", 32))
 			{
 				run.Until(() => run.Received("MD"), 8);
-				Assert.Equal("MD {}", Sent(run, "MD")[0]);
+				Assert.Equal("MD {}", run.Sent("MD")[0]);
 				run.Do("send MR {\"comment\":\"0\",\"wheelresult\":\"4\",\"winamount\":\"0\",\"handid\":\"2301\",\"realchips\":\"10000\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 4"), 15);
 				AssertStoppedAt("4");

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,17 +7,7 @@ namespace Game.Tests
 	{
 		private static HostRun AtTable(string scene, string roomButton = null)
 		{
-			HostRun run = new HostRun();
-			run.Do("type userName player1", "type password 123456", "click login");
-			run.Until(() => run.Show().Contains("clickable: ") && run.Show().Contains("WheelOfRiches"));
-			run.Do(roomButton != null ? "click " + roomButton : "join " + scene);
-			run.Until(() => run.Scene == scene && run.Show().Contains("10000"));
-			return run;
-		}
-
-		private static string[] Moves(HostRun run)
-		{
-			return run.Host.Server.Received.Where(line => line.StartsWith("MD ")).ToArray();
+			return HostRun.AtTable(roomButton != null ? "click " + roomButton : "join " + scene, scene, "WheelOfRiches", "10000");
 		}
 
 		[Fact]
@@ -30,8 +19,8 @@ namespace Game.Tests
 				run.Do("click Chip100", "click 17", "click 17", "click Red", "rclick Red");
 				Assert.Contains("balanceLabel: 9800.00", run.Show());
 				run.Do("click Spin");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":200.0,\"maxbetlimit\":500}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"17\",\"betamount\":200.0,\"maxbetlimit\":500}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"3500\", \"handid\": \"2001\", \"realchips\": \"13300\"}");
 				run.Until(() => run.Show().Contains("HandIdLabel: 2001"), 20);
@@ -56,7 +45,7 @@ namespace Game.Tests
 			using (HostRun run = AtTable("WheelOfRiches", "WheelOfRiches"))
 			{
 				run.Do("click Chip100", "click 17", "click Spin");
-				run.Until(() => Moves(run).Length == 1);
+				run.Until(() => run.Sent("MD").Length == 1);
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"38\", \"winamount\": \"500\", \"handid\": \"2001\", \"realchips\": \"10400\", \"bonus\": true, \"bonusvalue\": \"5\"}");
 				run.Until(() => run.Show().Contains("bonusLabel: Bonus: x5"), 20);
 				Assert.Contains("balanceLabel: 9900.00", run.Show());
@@ -65,11 +54,11 @@ namespace Game.Tests
 
 				run.Until(() => run.Show().Contains(" Rebet,"), 6);
 				run.Do("click Rebet", "click Spin");
-				run.Until(() => Moves(run).Length == 2);
+				run.Until(() => run.Sent("MD").Length == 2);
 				run.Do("send MR {\"comment\": \"0\", \"wheelresult\": \"37\", \"winamount\": \"0\", \"handid\": \"2002\", \"realchips\": \"10300\", \"freespin\": true, \"freespincount\": 1}");
 				run.Until(() => run.Show().Contains("freeSpinsLabel: Free Spins: 1"), 20);
-				run.Until(() => Moves(run).Length == 3, 8);
-				Assert.Equal("MD {\"MDOS\":[{\"freespin\":true}]}", Moves(run)[2]);
+				run.Until(() => run.Sent("MD").Length == 3, 8);
+				Assert.Equal("MD {\"MDOS\":[{\"freespin\":true}]}", run.Sent("MD")[2]);
 				Assert.Contains("freeSpinsRemaining: Free Spins Remaining: 1", run.Show());
 				run.Do("send MRFS {\"freespinresult\": \"17\", \"freespinwin\": \"3500\", \"realchips\": \"13800\", \"remainingspins\": 0}");
 				run.Until(() => run.Show().Contains("balanceLabel: 13800.00"), 20);
@@ -117,8 +106,8 @@ namespace Game.Tests
 				run.Do("click Chip100", "click Red", "click Red", "click Blue", "rclick Blue");
 				Assert.Contains("balanceLabel:  9800", run.Show());
 				run.Do("click Roll");
-				run.Until(() => Moves(run).Length == 1);
-				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betposition\":\"4\",\"betamount\":200.0,\"maxbetlimit\":1000}]}", Moves(run)[0]);
+				run.Until(() => run.Sent("MD").Length == 1);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betposition\":\"4\",\"betamount\":200.0,\"maxbetlimit\":1000}]}", run.Sent("MD")[0]);
 
 				run.Do("send MR {\"dice1result\": \"4\", \"dice2result\": \"1\", \"dice3result\": \"4\", \"dicestotal\": \"9\", \"facesflag\": \"face4\", \"winamount\": \"600\", \"realchips\": \"10400\", \"handid\": \"3001\"}");
 				run.Until(() => run.Show().Contains("handIDText: 3001"), 8);
