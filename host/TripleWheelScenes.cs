@@ -67,14 +67,14 @@ namespace Host
 			GameObject region = SceneKit.Make("BetRegion", r.Canvas);
 			region.tag = "BetRegion";
 			r.Region = region.transform;
-			Spots<TLogic>(r, "Inner", 2, 10, 10000);
-			r.Parts["sample"] = Spots<TLogic>(r, "Combo", 3, 100, 1000);
-			Spots<TLogic>(r, "Row", 4, 10, 1000);
-			Spots<TLogic>(r, "Col", 5, 10, 1000);
-			RectTransform[] triple = Spots<TLogic>(r, "Triple", 6, 100, 100);
+			Spots(r, "Inner", 2, 10, 10000);
+			r.Parts["sample"] = Spots(r, "Combo", 3, 100, 1000);
+			Spots(r, "Row", 4, 10, 1000);
+			Spots(r, "Col", 5, 10, 1000);
+			RectTransform[] triple = Spots(r, "Triple", 6, 100, 100);
 			r.Parts["tripleBets"] = triple;
-			Spots<TLogic>(r, "TripleRow", 7, 10, 100);
-			Spots<TLogic>(r, "TripleCol", 8, 10, 100);
+			Spots(r, "TripleRow", 7, 10, 100);
+			Spots(r, "TripleCol", 8, 10, 100);
 			Lucky(r, "LuckyCombo", 3, "makeBetRandom");
 			Lucky(r, "LuckyTriple", 6, "makeTripleRandom");
 			GameObject chip = Engine.NewPrefab("ChipObj");
@@ -147,7 +147,7 @@ namespace Host
 		}
 
 		/// <summary>Spots "0".."count-1" of one bet type under a group; each shows "Group" + its number and has a collider and a label for the chip.</summary>
-		private static RectTransform[] Spots<TLogic>(Roulette r, string group, int betType, int count, int maxBet)
+		private static RectTransform[] Spots(Roulette r, string group, int betType, int count, int maxBet)
 		{
 			Transform parent = SceneKit.Make(group, r.Region).transform;
 			RectTransform[] spots = new RectTransform[count];

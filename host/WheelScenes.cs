@@ -133,13 +133,13 @@ namespace Host
 			r.Parts["betChips"] = chips.ToArray();
 			r.Parts["chips"] = chipSprites.ToArray();
 			r.Parts["bonusSprites"] = new[] { RouletteScenes.Blank("N"), RouletteScenes.Blank("2X"), RouletteScenes.Blank("3X") };
-			Buttons<TLogic>(r, panel, "clearButton", "Clear", "ClearAllBet", "rebetButton", "Rebet", "Rebet", "doubleButton", "Double", "DoubleBet",
+			RouletteScenes.Buttons(r, panel, "clearButton", "Clear", "ClearAllBet", "rebetButton", "Rebet", "Rebet", "doubleButton", "Double", "DoubleBet",
 				"RefreshButton", "Refresh", "RefreshChips", "Historybutton", "History", "ShowHistory", "Rulesbutton", "Rules", "ShowRules",
 				"leaveTable", "Leave", "LevelSelect");
 			// A plain table spins on request, and again by itself as many times as its auto-spin count says.
 			if (typeof(TLogic).GetField("spinButton", BindingFlags.Instance | BindingFlags.NonPublic) != null)
 			{
-				Buttons<TLogic>(r, panel, "spinButton", "Spin", "SendBetInfo", "stopAutoSpinButton", "StopAutoSpin", "StopAutoSpin",
+				RouletteScenes.Buttons(r, panel, "spinButton", "Spin", "SendBetInfo", "stopAutoSpinButton", "StopAutoSpin", "StopAutoSpin",
 					"autoIncreaseButton", "AutoPlus", "IncreaseAutoSpin", "autoDecreaseButton", "AutoMinus", "DecreaseAutoSpin");
 				RouletteScenes.Labels(r, panel, "txtAutoSpinAmount");
 				((GameObject)r.Parts["txtAutoSpinAmount"]).GetComponent<Text>().text = "1";
@@ -224,18 +224,6 @@ namespace Host
 			RouletteScenes.Set(spot, "maxBetLimit", 5000);
 			go.AddComponent<Button>().onClick.AddPersistentListener(spot, "OnClick");
 			return spot;
-		}
-
-		/// <summary>Buttons given as (field, name, logic method) triples, for the methods this logic has.</summary>
-		private static void Buttons<TLogic>(Roulette r, Transform parent, params string[] triples)
-		{
-			for (int i = 0; i < triples.Length; i += 3)
-			{
-				if (typeof(TLogic).GetMethod(triples[i + 2], Type.EmptyTypes) != null)
-				{
-					RouletteScenes.Buttons(r, parent, triples[i], triples[i + 1], triples[i + 2]);
-				}
-			}
 		}
 
 		/// <summary>A win screen with its animator and its own labels.</summary>

@@ -67,7 +67,6 @@ public class TripleWheelTimerLogic : DCGameManager
     public Text m_lHandIDLabel;
 
     public AudioClip clipSound;
-    public AudioClip SpinSounds;
 
     private string winAmt = "0";
     private string m_sHandID = "";
