@@ -49,9 +49,7 @@ namespace Host
 		/// <summary>Registers a blank picture under Resources, named as the code looks it up.</summary>
 		public static void Picture(string path)
 		{
-			Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-			sprite.name = path.Substring(path.LastIndexOf('/') + 1);
-			Engine.RegisterResource(path, sprite);
+			Engine.RegisterResource(path, RouletteScenes.Blank(path.Substring(path.LastIndexOf('/') + 1)));
 		}
 
 		/// <summary>Fills every unset object reference of a component with a blank object named after the field.</summary>

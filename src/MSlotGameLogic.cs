@@ -200,8 +200,8 @@ public class MSlotGameLogic : MSlotGameManager
         {
             slotsIndex[i] = m_SlotAnimation.getResult(slotslist[i]);
         }
-        wildSlots = param.GetIntArray("wildslots") ?? new int[0];
-        wildReplacer = param.GetUtfString("wildreplacer") ?? "-1";
+        wildSlots = param.GetIntArray("wildslots");
+        wildReplacer = param.GetUtfString("wildreplacer");
         isWildScatter = param.GetBool("iswildscatter");
         results.ShowResult(slotslist, param.GetDouble("scatterwinamt"), winAmt, param.GetUtfString("scatterstring"),
             (SFSArray)param.GetSFSArray("wononlist"), dBalance, param.GetBool("iswildthere"));

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -21,7 +20,6 @@ namespace GameServer
 
 		class Session
 		{
-			public TcpClient Client;
 			public StreamWriter Writer;
 			public string User;
 			public string Room;
@@ -139,7 +137,7 @@ namespace GameServer
 
 		protected override void Read(TcpClient c)
 		{
-			var s = new Session { Client = c, Writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true } };
+			var s = new Session { Writer = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true } };
 			lock (sessions)
 				sessions.Add(s);
 			try
