@@ -11,9 +11,9 @@ namespace Host
 		/// <summary>The pockets of the 18-number wheel, clockwise from zero; 19 is the double zero (no file gives an order).</summary>
 		private static readonly int[] WheelOrder18 = { 0, 11, 4, 15, 2, 17, 6, 13, 8, 19, 9, 14, 7, 16, 1, 12, 5, 18, 3, 10 };
 		/// <summary>The chips the family's logics select (AddChip + name).</summary>
-		public static readonly string[] Chips = { "2", "5", "10", "50", "100", "500", "1k", "5k" };
+		private static readonly string[] Chips = { "2", "5", "10", "50", "100", "500", "1k", "5k" };
 		/// <summary>The ball's scale on the spinner after the family's OnBallAddVelocity.</summary>
-		public const float BallScale = 16f;
+		private const float BallScale = 16f;
 
 		public static void Plain()
 		{
@@ -53,7 +53,7 @@ namespace Host
 		}
 
 		/// <summary>GlobalToolTip, which the bet spots that show their stake call, with its Resources "tooltip" (registered once per run).</summary>
-		public static void ToolTip()
+		private static void ToolTip()
 		{
 			if (Resources.Load("tooltip") == null)
 			{
@@ -69,7 +69,7 @@ namespace Host
 		/// the logic places (ChipObj, with its amount text), the results the wheel reports to, the ball's first target
 		/// (zero's pocket), then wires the scene, the wheel included.
 		/// </summary>
-		public static void Finish<TSpot, TWheel, TBalls, TPocket>(Roulette r, int[] wheelOrder) where TSpot : MonoBehaviour where TWheel : MonoBehaviour where TBalls : MonoBehaviour where TPocket : MonoBehaviour
+		private static void Finish<TSpot, TWheel, TBalls, TPocket>(Roulette r, int[] wheelOrder) where TSpot : MonoBehaviour where TWheel : MonoBehaviour where TBalls : MonoBehaviour where TPocket : MonoBehaviour
 		{
 			foreach (TSpot spot in r.Region.GetComponentsInChildren<TSpot>())
 			{

@@ -48,7 +48,6 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 	/// </summary>
 	private int totalTimer = 35, deltatime = 29;
 	private float tot;
-	private int correction;
 	private string loadLevelLabel = "SpecialRoulette12Timer";
 	/// <summary>
 	/// Hash of the instance started last; only it acts on "MR".
@@ -150,9 +149,7 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 	/// </summary>
 	private void setCorrection(int v)
 	{
-		correction = v - ((int)(NetworkManager.st.ElapsedMilliseconds / 1000) + networkManager.getTimeValue);
-		networkManager.timeValue += correction;
-		correction = 0;
+		networkManager.timeValue += v - ((int)(NetworkManager.st.ElapsedMilliseconds / 1000) + networkManager.getTimeValue);
 	}
 
 	/// <summary>
@@ -167,10 +164,8 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 		{
 			return;
 		}
-		int v = correction + (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
-		networkManager.setTimeValue12(v);
-		v = correction + (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
-		tot = v + networkManager.getTimeValue;
+		networkManager.setTimeValue12((int)(NetworkManager.st.ElapsedMilliseconds / 1000));
+		tot = (int)(NetworkManager.st.ElapsedMilliseconds / 1000) + networkManager.getTimeValue;
 		checkNetWork();
 		if (tot == deltatime && sentStatusFlag == false)
 		{

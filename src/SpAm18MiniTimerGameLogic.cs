@@ -62,7 +62,7 @@ public class SpAm18MiniTimerGameLogic : SpAm18MiniTimerGameManager, ISpAmWheel
 			RefreshButton = RefreshButton, betChips = betChips, ChipObj = ChipObj, clipSound = clipSound, SpinSounds = SpinSounds,
 			bingoAtlas = otherScript.GetComponent<BingoAtlas>()
 		};
-		table.UseTimer(49, 55, 45, nm => nm.Lucky36timervalue, (nm, v) => nm.setLucky36TimerValue(v));
+		table.UseTimer(49, 55, 45, (nm, v) => nm.setLucky36TimerValue(v));
 		table.Start(OnGameMoveResponse);
 	}
 

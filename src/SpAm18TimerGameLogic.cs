@@ -62,7 +62,7 @@ public class SpAm18TimerGameLogic : SpAm18TimerGameManager, ISpAmWheel
 			RefreshButton = RefreshButton, betChips = betChips, ChipObj = ChipObj, clipSound = clipSound, SpinSounds = SpinSounds,
 			bingoAtlas = otherScript.GetComponent<BingoAtlas>()
 		};
-		table.UseTimer(54, 60, 50, nm => nm.WlgLucky36timervalue, (nm, v) => nm.setWlgLucky36TimerValue(v));
+		table.UseTimer(54, 60, 50, (nm, v) => nm.setWlgLucky36TimerValue(v));
 		table.Start(OnGameMoveResponse);
 	}
 

@@ -22,13 +22,12 @@ public class SpAmBets
 	private readonly List<Transform> chipsPlaced = new List<Transform>();
 	private readonly double[] stakes;
 	private readonly int numbers;
-	public readonly double STRAIGHTMAX;
+	private const double STRAIGHTMAX = 5000;
 	public double totalBet;
 
-	public SpAmBets(int numbers, double straightMax)
+	public SpAmBets(int numbers)
 	{
 		this.numbers = numbers;
-		STRAIGHTMAX = straightMax;
 		stakes = new double[numbers + 2];
 	}
 

@@ -62,7 +62,7 @@ public class SpAmGameLogicMiniTimer : SpAmGameManagerMiniTimer, ISpAmWheel
 			RefreshButton = RefreshButton, betChips = betChips, ChipObj = ChipObj, clipSound = clipSound, SpinSounds = SpinSounds,
 			bingoAtlas = otherScript.GetComponent<BingoAtlas>()
 		};
-		table.UseTimer(39, 45, 35, nm => nm.Rouletteminitimervalue, (nm, v) => nm.setMiniTimerValue(v));
+		table.UseTimer(39, 45, 35, (nm, v) => nm.setMiniTimerValue(v));
 		table.Start(OnGameMoveResponse);
 	}
 

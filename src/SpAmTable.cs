@@ -102,7 +102,6 @@ public class SpAmTable
 	private int deltatime;
 	private int totalTimer;
 	private int redZone;
-	private Func<NetworkManager, int> roundLength;
 	private Action<NetworkManager, int> nextRound;
 	private float tot;
 	private bool sentStatusFlag;
@@ -116,20 +115,19 @@ public class SpAmTable
 		this.owner = owner;
 		this.wheel = wheel;
 		this.loadLevelLabel = loadLevelLabel;
-		bets = new SpAmBets(numbers, 5000);
+		bets = new SpAmBets(numbers);
 	}
 
 	/// <summary>
-	/// Makes this a timer table whose round lasts roundLength seconds and is started again by
-	/// nextRound (the network manager's own value and setter).
+	/// Makes this a timer table; nextRound (the network manager's setter for the table) starts the
+	/// next round once this one has run its length.
 	/// </summary>
-	public void UseTimer(int deltatime, int totalTimer, int redZone, Func<NetworkManager, int> roundLength, Action<NetworkManager, int> nextRound)
+	public void UseTimer(int deltatime, int totalTimer, int redZone, Action<NetworkManager, int> nextRound)
 	{
 		timer = true;
 		this.deltatime = deltatime;
 		this.totalTimer = totalTimer;
 		this.redZone = redZone;
-		this.roundLength = roundLength;
 		this.nextRound = nextRound;
 	}
 
@@ -230,11 +228,7 @@ public class SpAmTable
 		{
 			return;
 		}
-		int v = (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
-		if (v + networkManager.getTimeValue >= roundLength(networkManager))
-		{
-			nextRound(networkManager, v);
-		}
+		nextRound(networkManager, (int)(NetworkManager.st.ElapsedMilliseconds / 1000));
 		tot = (int)(NetworkManager.st.ElapsedMilliseconds / 1000) + networkManager.getTimeValue;
 		if (tot == deltatime && !sentStatusFlag)
 		{
