@@ -86,7 +86,10 @@ namespace Host
 			r.Parts["goReels"] = reels;
 			GameObject icon = Engine.NewPrefab("SlotIcon");
 			icon.AddComponent<Image>();
-			SceneKit.Make<Image>("Image", icon.transform).gameObject.AddComponent<Animator>();
+			// The cell's highlight, off until its winning line blinks it.
+			Image highlight = SceneKit.Make<Image>("Image", icon.transform);
+			highlight.enabled = false;
+			highlight.gameObject.AddComponent<Animator>().enabled = false;
 			r.Parts["pfSlotIcon"] = icon;
 			string[] names = Enum.GetNames(symbols);
 			Sprite[] icons = new Sprite[names.Length];

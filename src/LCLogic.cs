@@ -1220,9 +1220,9 @@ public class LCLogic : LCGameManager
             yield return delay;
         }
         Debug.Log("INDEX:" + m_indexBonusResult);
-        // After StopUpdatingBonus the bonus code from the server is used directly as an index into
-        // bonusStrings. It must therefore fall inside 0 to bonusStrings.Length - 1.
-        txtBonus.text = bonusStrings[m_indexBonusResult];
+        // After StopUpdatingBonus the caption is that of the multiplier the server sent, wherever
+        // the shuffle placed it.
+        txtBonus.text = bonusStrings[SuffledValues.IndexOf(m_indexBonusResult)];
 
     }
 

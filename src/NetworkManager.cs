@@ -475,6 +475,7 @@ public partial class NetworkManager : MonoBehaviour {
 	private void OnLogin (BaseEvent evt) {
 		userID = userName.text;
 		this.Player.SetPlayerName (userID);
+		RequestSessionID ();
 		RequestForGamesList ();
 		GetChips ();
 		present = DateTime.Now;

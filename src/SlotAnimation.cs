@@ -611,7 +611,7 @@ public class SlotAnimation : MonoBehaviour
 		int totalIcons = iconsPerReel + (count * iconDiffPerReel);
 		int inSlot = (totalIcons - 1) - (index / 5);
 		Debug.Log ("count - " + count + ", totalIcons: " + totalIcons + ", iSLot: " + inSlot);
-		return reels [count].slots [inSlot - 1].slot;
+		return reels [count].slots [inSlot].slot;
 	}
 
 	void animSlot(int index,bool flag)
@@ -620,7 +620,7 @@ public class SlotAnimation : MonoBehaviour
 		int totalIcons = iconsPerReel + (count * iconDiffPerReel);
 		int inSlot = (totalIcons - 1) - (index / 5);
 		Debug.Log ("count - " + count + ", totalIcons: " + totalIcons + ", iSLot: " + inSlot);
-		var go1 = reels [count].slots [inSlot - 1].slot.GetComponentInChildren<Transform> ().Find ("Image").gameObject;
+		var go1 = reels [count].slots [inSlot].slot.GetComponentInChildren<Transform> ().Find ("Image").gameObject;
 		var anim = go1.GetComponent<Animator>();
 		var rend = go1.GetComponent<Image> ();
 

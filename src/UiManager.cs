@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Sfs2X.Entities.Data;
 
 /// <summary>
 /// The AndarBaharTimer table's buttons and labels: player name, balance, play and win amounts, the
@@ -36,6 +37,24 @@ public class UiManager : MonoBehaviour
     private void Awake()
     {
         _instance = this;
+    }
+
+    private void OnEnable()
+    {
+        AndharBaharGameManager.winningDetailsSubScription += ShowWinAmount;
+    }
+
+    private void OnDisable()
+    {
+        AndharBaharGameManager.winningDetailsSubScription -= ShowWinAmount;
+    }
+
+    /// <summary>
+    /// The game manager raises the result once the deal animation is over.
+    /// </summary>
+    void ShowWinAmount(ISFSObject dataObj)
+    {
+        SetWinAmount(dataObj.GetUtfString("winamount"));
     }
 
     /// <summary>

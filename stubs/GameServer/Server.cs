@@ -23,6 +23,7 @@ namespace GameServer
 			public StreamWriter Writer;
 			public string User;
 			public string Room;
+			public string Sid = Guid.NewGuid().ToString("N");
 		}
 
 		readonly string dataDir;
@@ -165,7 +166,8 @@ namespace GameServer
 			catch (Exception) { }
 		}
 
-		// A response that carries the player's realchips (MR, refreshChips...) sets the balance the server keeps for them.
+		// A response that carries the player's realchips (MR, refreshChips...), or a table move (E307's jmd) that gives the
+		// player's playerWorth, sets the balance the server keeps for them.
 		void SendExt(Session s, string cmd, JObject typedParams)
 		{
 			double chips;
@@ -173,6 +175,10 @@ namespace GameServer
 				&& double.TryParse((string)pair[1], NumberStyles.Float, CultureInfo.InvariantCulture, out chips))
 				lock (accounts)
 					accounts[s.User].Chips = chips;
+			if (s.User != null && cmd == "E307" && typedParams["jmd"] is JArray move && Typed.Parse((string)move[1]).SelectToken("tableDetails.users")?
+				.FirstOrDefault(u => string.Equals((string)u["name"], s.User, StringComparison.OrdinalIgnoreCase))?["playerWorth"] is JToken worth)
+				lock (accounts)
+					accounts[s.User].Chips = (double)worth;
 			var m = new JObject { ["t"] = "ext", ["cmd"] = cmd, ["p"] = typedParams };
 			if (s.Room != null)
 				m["room"] = s.Room;
@@ -252,6 +258,9 @@ namespace GameServer
 					return;
 				case "getchips":
 					SendExt(s, "chips", new JObject { ["realchips"] = Typed.Double(Chips(s)) });
+					return;
+				case "getssid":
+					SendExt(s, "ssid", new JObject { ["id"] = Typed.Utf(s.Sid), ["username"] = Typed.Utf(s.User) });
 					return;
 				case "CHANGE_PWD":
 					int code = ChangePassword((string)plain["UN"], (string)plain["UP"], (string)plain["NP1"], (string)plain["NP2"]);

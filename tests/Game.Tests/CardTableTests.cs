@@ -50,6 +50,7 @@ namespace Game.Tests
 				run.Do("send PMR {\"cardsForAndar\": \"C2|D3|H4\", \"cardsForBahar\": \"S5|C6\"}",
 					"send MR {\"winamount\": \"400\", \"nextHandStart\": \"1000\", \"result\": \"0\", \"dealerCard\": \"H8\", \"handid\": \"5001\", \"nextHandDealerCard\": \"DK\"}");
 				run.Until(() => run.Show().Contains("balance: 9700.00"), 8);
+				Assert.Contains("winAmount: 400", run.Show());
 				Assert.Equal(new[] { "S5", "C2", "C6", "D3", "H4" }, Dealt());
 				run.Until(() => run.Show().Contains("pastResult0: H8 (A)\n"), 3);
 				Assert.Contains("pastResult1: H2 (A)\n", run.Show());
@@ -223,7 +224,8 @@ namespace Game.Tests
 				Assert.Contains("m_lWonLabel: \n1700", run.Show());
 				run.Do("click CloseHistory", "click Leave");
 				run.Until(() => run.Received("R32 {\"md\":\"7,2,32,-1,player1\"}"), 3);
-				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
+				// The lobby's balance is the playerWorth of the last move.
+				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 11100"));
 			}
 		}
 

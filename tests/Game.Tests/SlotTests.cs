@@ -14,11 +14,22 @@ namespace Game.Tests
 			return HostRun.AtTable("click " + picture, scene, picture);
 		}
 
-		/// <summary>The symbol on a reel's row once it has stopped: the strip ends with the top row.</summary>
-		private static string Face(int reel, int row)
+		/// <summary>A reel's cell on a row once it has stopped: the strip ends with the top row.</summary>
+		private static Transform Cell(int reel, int row)
 		{
 			Transform strip = GameObject.Find("Reel" + (reel + 1)).transform;
-			return strip.GetChild(strip.childCount - 1 - row).GetComponent<Image>().sprite.name;
+			return strip.GetChild(strip.childCount - 1 - row);
+		}
+
+		private static string Face(int reel, int row)
+		{
+			return Cell(reel, row).GetComponent<Image>().sprite.name;
+		}
+
+		/// <summary>Whether a cell's highlight is on: a winning line's cells light while it is shown.</summary>
+		private static bool Lit(int reel, int row)
+		{
+			return Cell(reel, row).Find("Image").GetComponent<Image>().enabled;
 		}
 
 		[Fact]
@@ -45,6 +56,7 @@ namespace Game.Tests
 				Image line = GameObject.Find("resLine").GetComponent<Image>();
 				run.Until(() => line.enabled, 4);
 				Assert.Equal("line2", line.sprite.name);
+				Assert.All(new[] { 0, 1, 2 }, reel => Assert.True(Lit(reel, 1) && !Lit(reel, 2)));
 				Assert.Contains("WinLine: Won on Line 2 :50.00", run.Show());
 
 				run.Do("click Double");
@@ -87,7 +99,8 @@ namespace Game.Tests
 			using (HostRun run = AtMachine("MahaBharat", "MahaBharatSlots"))
 			{
 				run.Until(() => run.Log.ToString().Contains("Application.OpenURL: http://127.0.0.1:"));
-				Assert.Contains("/game/play?clientParams=sid%3d", run.Log.ToString());
+				// The launch carries the session that the login asked for.
+				Assert.Matches("/game/play\\?clientParams=sid%3d\\w+%26pid%3dplayer1", run.Log.ToString());
 
 				run.Do("click Spin", "send MR {\"handid\": \"8001\", \"winamount\": \"80\", \"realchips\": \"10070\", \"slotslist\": \"1,2,3,4,5,K,Y,B,S,0,1,2,3,4,5\", "
 					+ "\"scatterwinamt\": 10.0, \"scatterstring\": \"\", \"wononlist\": [{\"line\": 1, \"winamount\": 70.0, \"lineindexes\": [1, 2, 3]}], "

@@ -78,6 +78,8 @@ namespace Game.Tests
 		[Fact]
 		public void LuckyCricketSendsItsBetsAsR1AndNamesTheSwitchedTeamsPlayer()
 		{
+			// Seed 1 shuffles the multipliers to 2, 1, 4, 5, 3: the caption at index 2 is not the multiplier 2.
+			Random.InitState(1);
 			using (HostRun run = Table("LuckyCricket", "LuckyCricket"))
 			{
 				Assert.Equal("IndiaFlag", GameObject.Find("flag").GetComponent<Image>().sprite.name);
@@ -93,6 +95,7 @@ namespace Game.Tests
 				run.Until(() => FromStop("5") < 0.1f, 10);
 				Assert.Contains("balanceLabel: 11350.00", run.Show());
 				Assert.Contains("lastWin: 1500", run.Show());
+				Assert.Contains("txtBonus: 2X", run.Show());
 				run.Until(() => Clickable(run, "Rebet"));
 				run.Do("click History");
 				Assert.Contains("LblWinningHand: \nAustralia 6 (2X)", run.Show());
