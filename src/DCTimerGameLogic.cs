@@ -866,7 +866,7 @@ public class DCTimerGameLogic : DCGameManager
             // updates, so the equality checks below fire on consecutive ticks unless a flag guards
             // them.
             int int_time = correction + (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
-            networkManager.setTimeValue(int_time);
+            networkManager.setTripleTimeValue(int_time);
 
             int_time = correction + (int)(NetworkManager.st.ElapsedMilliseconds / 1000);
 
@@ -891,7 +891,7 @@ public class DCTimerGameLogic : DCGameManager
                     bIsWheelRotating = false;
                 }
 
-                if (tot == networkManager.Amtimervalue)
+                if (tot == networkManager.Tripletimervalue)
                 {
                     try
                     {
@@ -1024,7 +1024,7 @@ public class DCTimerGameLogic : DCGameManager
             else if (networkManager.totflag)//after60
             {
 
-                if (tot > 60 && tot <= networkManager.Amtimervalue)
+                if (tot > 60 && tot <= networkManager.Tripletimervalue)
                 {
                     BetAcceptFlag = false;
                     ClockTimer.GetComponent<Image>().color = Color.clear;
@@ -1034,7 +1034,7 @@ public class DCTimerGameLogic : DCGameManager
                 }
                 // Near the end of the after-60 phase, rebet is armed when bets remain and the
                 // balance covers prevBetTotal; otherwise checkNclearReBet wipes the table.
-                if (tot >= (networkManager.Amtimervalue - 1))
+                if (tot >= (networkManager.Tripletimervalue - 1))
                 {
                     sentStatusFlag = false;
                     checkNclearReBet();

@@ -176,6 +176,7 @@ public class JQKTimerLogic : JQKGameManager {
             
             int c_time = correction + ElapsedSeconds;
             networkManager.SetLuckyChanceTimerValue(c_time);
+            c_time = correction + ElapsedSeconds;
 
             // tot is the local elapsed seconds plus the server time offset. With the default
             // zones, tot 0..40 is the betting window and the countdown shows 40 - tot.

@@ -262,6 +262,7 @@ public class LCTimerLogic : LCGameManager
             // betting, and m_greenZone (40 by default) closes it.
             int correct = correction + ElapsedSeconds;
             networkManager.SetLuckyChanceTimerValue(correct);
+            correct = correction + ElapsedSeconds;
 
             tot = correct + networkManager.getTimeValue;
             checkNetwork();

@@ -235,6 +235,7 @@ public class SingleChanceTimerLogic : SingleChanceGameManager
         {
             int timeVal = correction + ElapsedSeconds;
             networkManager.SetLuckyChanceTimerValue(timeVal);
+            timeVal = correction + ElapsedSeconds;
             // tot is seconds since the round start. It adds the local stopwatch reading to the
             // offset kept by networkManager, so SetTime can shift the clock by changing only that
             // offset.

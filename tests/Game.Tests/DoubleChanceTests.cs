@@ -79,7 +79,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DoubleChanceTimerSendsItsBetsWhenBettingClosesAndSettlesTheRound()
+		public void DoubleChanceTimerSendsItsBetsWhenBettingClosesSettlesAndPlaysTheNextRound()
 		{
 			using (HostRun run = AtTable("LuckyDoubleChanceTimer", "DoubleChanceTimer"))
 			{
@@ -112,6 +112,14 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 13900.00", screen);
 				AssertWheelAt("OuterWheel", "3");
 				AssertWheelAt("InnerWheel", "7");
+
+				// The table's own clock opens the next round 9 s after the result (69-second round), offers the bets
+				// again and sends them at second 54.
+				run.Until(() => run.Show().Contains(" Rebet,"), 12);
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 13300.00", run.Show());
+				run.Until(() => run.Sent("MD").Length == 3, 60);
+				Assert.Equal(run.Sent("MD")[1], run.Sent("MD")[2]);
 
 				// A hand id seen before is taken for a broken connection: back to the login.
 				run.Do("send MR {\"comment\": \"0\", \"outerwheelresult\": \"0\", \"innerwheelresult\": \"0\", \"winamount\": \"0\", \"realchips\": \"13900\", \"handid\": \"6001\"}");

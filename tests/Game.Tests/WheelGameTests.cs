@@ -154,28 +154,36 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void LuckyCricketTimerSendsR1ByItselfAndSettles()
+		public void LuckyCricketTimerSendsR1ByItselfSettlesAndPlaysTheNextRound()
 		{
-			using (HostRun run = Table("LuckyCricketTimer", "LuckyCricketTimer", 31))
+			using (HostRun run = Table("LuckyCricketTimer", "LuckyCricketTimer", 13))
 			{
 				run.Do("click Chip50", "click 2", "click TeamSwitch");
 				Assert.Equal("AustraliaFlag", GameObject.Find("flag").GetComponent<Image>().sprite.name);
-				run.Until(() => run.Received("R1"), 8);
+				run.Until(() => run.Received("R1"), 25);
 				Assert.Equal("R1 {\"md\":\"0,1,1`2`50\",\"betamt\":50.0}", run.Sent("R1")[0]);
 				run.Do("send MR {\"comment\":\"0\",\"result\":\"2\",\"bonus\":\"1\",\"winamount\":\"550\",\"handid\":\"2101\",\"realchips\":\"10500\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 2"), 15);
 				Assert.Contains("balanceLabel: 10500.00", run.Show());
 				Assert.Contains("HandIdLabel: 2101", run.Show());
+
+				// Joined at second 13, the table's own clock opens the next round 36 s later: nothing is sent as it opens,
+				// the bets are offered again and go out at its second 36.
+				run.Until(() => Clickable(run, "Rebet"), 15);
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 10450.00", run.Show());
+				run.Until(() => run.Sent("R1").Length == 2, 40);
+				Assert.Equal(run.Sent("R1")[0], run.Sent("R1")[1]);
 			}
 		}
 
 		[Fact]
-		public void CardRouletteTimerClosesBetsOnTimeAndSettles()
+		public void CardRouletteTimerClosesBetsOnTimeSettlesAndPlaysTheNextRound()
 		{
-			using (HostRun run = Table("LuckyJQKTimerNew", "CardRouletteTimer", 31))
+			using (HostRun run = Table("LuckyJQKTimerNew", "CardRouletteTimer", 13))
 			{
 				run.Do("click Chip100", "click 8");
-				run.Until(() => run.Show().Contains("m_timerLabel: 00:05"), 8);
+				run.Until(() => run.Show().Contains("m_timerLabel: 00:05"), 25);
 				run.Do("click 9");
 				Assert.Contains("AlertMsg: No More Play Please", run.Show());
 				run.Until(() => run.Received("MD"), 4);
@@ -185,23 +193,37 @@ namespace Game.Tests
 				AssertStoppedAt("8");
 				Assert.Contains("balanceLabel: 11000.00", run.Show());
 				Assert.Contains("winScreen_winAmountLabel: Total Win: 1100", run.Show());
+
+				// The next round, opened by the table's own clock, sends nothing as it opens and sends the rebet at 36.
+				run.Until(() => Clickable(run, "Rebet"), 15);
+				run.Do("click Rebet");
+				Assert.Contains("balanceLabel: 10900.00", run.Show());
+				run.Until(() => run.Sent("MD").Length == 2, 40);
+				Assert.Equal(run.Sent("MD")[0], run.Sent("MD")[1]);
 			}
 		}
 
 		[Fact]
-		public void SingleChanceTimerSendsAnEmptyRoundSettlesAndLetsThePlayerLeave()
+		public void SingleChanceTimerSendsAnEmptyRoundSettlesPlaysTheNextAndLetsThePlayerLeave()
 		{
-			using (HostRun run = Table("FunTarget", "SingleChanceTimer", 32))
+			using (HostRun run = Table("FunTarget", "SingleChanceTimer", 13))
 			{
-				run.Until(() => run.Received("MD"), 8);
+				run.Until(() => run.Received("MD"), 25);
 				Assert.Equal("MD {}", run.Sent("MD")[0]);
 				run.Do("send MR {\"comment\":\"0\",\"wheelresult\":\"4\",\"winamount\":\"0\",\"handid\":\"2301\",\"realchips\":\"10000\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 4"), 15);
 				AssertStoppedAt("4");
 				Assert.Contains("HandIdLabel: 2301", run.Show());
 
+				// The next round, opened by the table's own clock, sends nothing as it opens and sends its bet at 36.
+				run.Until(() => run.Show().Contains("m_timerLabel: 00:3"), 15);
+				run.Do("click Chip10", "click 7");
+				run.Until(() => run.Sent("MD").Length == 2, 40);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":1,\"betpos\":\"7\",\"betamount\":10.0,\"maxbetlimit\":5000}]}", run.Sent("MD")[1]);
+
 				// Leaving is held back while bets close, and open again when the next round's betting starts.
-				run.Until(() => run.Show().Contains("m_timerLabel: 00:3") && Clickable(run, "Leave"), 12);
+				Assert.False(Clickable(run, "Leave"));
+				run.Until(() => run.Show().Contains("m_timerLabel: 00:3") && Clickable(run, "Leave"), 15);
 				run.Do("click Leave");
 				run.Until(() => run.Scene == "MainMenu" && run.Show().Contains("realChips: 10000"));
 			}
