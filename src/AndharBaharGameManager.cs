@@ -512,6 +512,7 @@ public class AndharBaharGameManager : CoreGameManager
                         if (counter == 0)
                         {
                             isAndarPos = true;
+                            isBaharPos = false;
                         }
                         counter++;
                         break;
@@ -522,6 +523,7 @@ public class AndharBaharGameManager : CoreGameManager
                         if (counter == 0)
                         {
                             isBaharPos = true;
+                            isAndarPos = false;
                         }
                         counter++;
                         break;
@@ -598,7 +600,7 @@ public class AndharBaharGameManager : CoreGameManager
 
         // Both the current total and the previous (rebet) total are compared with the max limit,
         // after adding this chip.
-        if (totalBet > (maxTotalBetLimit - betAmt) || (prevBetTotal > (maxTotalBetLimit - betAmt)))
+        if (totalBet > (maxTotalBetLimit - betAmt) || (bIsRebet && prevBetTotal > (maxTotalBetLimit - betAmt)))
         {
             ShowAlert("Max Bet Limit Reached!");
             bcheck = false;
@@ -629,6 +631,8 @@ public class AndharBaharGameManager : CoreGameManager
             {
                 previousBetsInfoAndar.Clear();
                 previousBetsInfoBahar.Clear();
+                counter = 0;
+                previousBetPos = -1;
             }
         }
 
@@ -810,7 +814,6 @@ public class AndharBaharGameManager : CoreGameManager
         {
             ClearPreviousBetInfo(true);
             isIntialBet = false;
-            bIsRebet = false;
             counter = 0;
             previousBetPos = -1;
             foreach (var item in previousBetsInfoAndar)
@@ -847,8 +850,9 @@ public class AndharBaharGameManager : CoreGameManager
             }
             else if (totalBet != 0 && prevBetTotal != 0)
             {
-                dBalance += prevBetTotal;
+                dBalance += bIsRebet ? prevBetTotal : totalBet;
             }
+            bIsRebet = false;
 
             UiManager.Instance.SetBalance(dBalance, double_dBalance, fractdBalance);
 
