@@ -66,8 +66,9 @@ public class AssetBundleLoad : MonoBehaviour
                 }
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
             bError = false;
         }
 
