@@ -575,7 +575,10 @@ public class BingoGameLogic : BingoGameManager
         if (betLable != null)
         {
             totalBet -= tBet;
-            dBalance = dBalance + tBet;
+            if (!bisnewBet)
+            {
+                dBalance = dBalance + tBet;
+            }
             balanceLabel.text = string.Format("{0:0.00}", dBalance) + "";
             paidAmt.text = totalBet + "";
             tBet = 0;
