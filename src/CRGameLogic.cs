@@ -1652,7 +1652,7 @@ public class CRGameLogic : CRGameManager
     public override void CheckIfWheelHasStop()
     {
 
-        if(handslist.Contains(m_sHandID.Trim()))
+        if(m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim()))
         {
             ShowTweenLabel("Network Disconnected");
             checkNetWork1();
@@ -2058,7 +2058,7 @@ public class CRGameLogic : CRGameManager
             return;
         }
 
-        if (totalBet > dBalance)
+        if (totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance))
         {
             ShowTweenLabel("Insufficient Balance!");
             return;
