@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -39,6 +40,7 @@ public class CSharpSocket : MonoBehaviour
     public Text errorLabel;
     public int rcount = 0;
     public int totalToRead = 0;
+    private List<byte> rxBuffer = new List<byte>();
     private IAsyncResult m_result;
     private string ver = "&VER=18";
     private int localversion = 35;
@@ -55,6 +57,7 @@ public class CSharpSocket : MonoBehaviour
     private bool isloginfailed = false;
     private bool isloadgamesucess = false;
     private bool socketclosed = false;
+    private volatile bool replyPending = false;
     public static Stopwatch st;
     public System.Threading.Timer t;
     public bool totflag = false;
@@ -278,7 +281,10 @@ public class CSharpSocket : MonoBehaviour
             logMsg("SOCKET WRITE Exception for cn=3");
         }
 
-        lastSentCommand = 3;
+        if (!replyPending)
+        {
+            lastSentCommand = 3;
+        }
     }
     private void sendTableRequest(String msg)
     {
@@ -303,6 +309,7 @@ public class CSharpSocket : MonoBehaviour
             writer.Write(stringBytes);
         }
         byte[] data = requestStream.ToArray();
+        replyPending = true;
         sendDataToTCP(data);
         lastSentCommand = 2;
         errorLabel.text = "Connecting....";
@@ -427,6 +434,7 @@ public class CSharpSocket : MonoBehaviour
 
     public void processResponse(String response)
     {
+        replyPending = false;
         try
         {
             subject.setResponse(response);
@@ -448,7 +456,7 @@ public class CSharpSocket : MonoBehaviour
                     {
                         if (array[i].Contains("URW"))
                         {
-                            dRealChips = Double.Parse(array[i].Split('=')[1]);
+                            dRealChips = Double.Parse(array[i].Split('=')[1], CultureInfo.InvariantCulture);
                             i = array.Length + 10;
                         }
                     }
@@ -533,7 +541,7 @@ public class CSharpSocket : MonoBehaviour
                     {
                         if (response.Contains("URW="))
                         {
-                            dRealChips = Double.Parse(response.Split(new string[] { "URW=" }, StringSplitOptions.None)[1].Split('&')[0]);
+                            dRealChips = Double.Parse(response.Split(new string[] { "URW=" }, StringSplitOptions.None)[1].Split('&')[0], CultureInfo.InvariantCulture);
                         }
                     }
                     break;
@@ -662,48 +670,39 @@ public class CSharpSocket : MonoBehaviour
         {
             SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
             int iRx = theSockId.thisSocket.EndReceive(asyn);
-            if (iRx > 0)
+            if (iRx <= 0)
             {
-                byte[] chars = new byte[1];
-
-                char[] chars2 = new char[iRx + 1];
-                int charLen = System.Text.Encoding.UTF8.GetDecoder().GetChars(theSockId.dataBuffer, 0, iRx, chars2, 0);
-
-                byte[] as1 = new byte[8];
-                string recv1;
-                if (rcount == 0)
+                logMsg("OnDataReceived: Socket has been closed by server");
+                connected = false;
+                socketclosed = true;
+                return;
+            }
+            rxBuffer.AddRange(getByteArray(theSockId.dataBuffer, 0, iRx));
+            while (rxBuffer.Count >= 8)
+            {
+                byte[] bytes = rxBuffer.ToArray();
+                totalToRead = CSharpSocket.SwapEndianness(BitConverter.ToInt32(bytes, 4));
+                if (bytes.Length - 8 < totalToRead)
                 {
-                    chars = getByteArray(theSockId.dataBuffer, 0, 8);
-                    as1 = getByteArray(theSockId.dataBuffer, 8, charLen);
-                    if (chars.Length >= 4)
+                    break;
+                }
+                appendResult(Encoding.ASCII.GetString(bytes, 8, totalToRead));
+                rxBuffer.RemoveRange(0, 8 + totalToRead);
+                if (recievedData.Length > 0)
+                {
+                    try
                     {
-                        try
-                        {
-                            byte[] a1 = { chars[0], chars[1], chars[2], chars[3] };
-                            byte[] a2 = { chars[4], chars[5], chars[6], chars[7] };
-                            totalToRead = CSharpSocket.SwapEndianness(BitConverter.ToInt32(a2, 0));
-                        }
-                        catch (Exception ex)
-                        {
-                            logMsg(ex.Message);
-                        }
+                        recievedData = System.Text.Encoding.UTF8.GetString(Base64.decode(recievedData));
+                        processResponse(recievedData);
+                    }
+                    catch (Exception ex)
+                    {
+                        logMsg("Exception while processing response " + ex.Message);
                     }
                 }
-                else
-                {
-                    as1 = getByteArray(theSockId.dataBuffer, 0, charLen);
-                }
-                recv1 = Encoding.ASCII.GetString(as1);
-                appendResult(recv1);
-                rcount = rcount + charLen;
-            }
-            if ((rcount - 8) == totalToRead && recievedData.Length > 0)
-            {
-                recievedData = System.Text.Encoding.UTF8.GetString(Base64.decode(recievedData));
-                processResponse(recievedData);
-                rcount = 0;
                 recievedData = "";
             }
+            rcount = rxBuffer.Count;
             WaitForData();
         }
         catch (System.ObjectDisposedException)
@@ -763,6 +762,13 @@ public class CSharpSocket : MonoBehaviour
         loginFlag = false;
         connected = false;
         socketclosed = false;
+        try
+        {
+            clientSocket.Close();
+        }
+        catch (Exception ex)
+        {
+        }
         Destroy(this.gameObject);
         Application.LoadLevel(0);
     }
@@ -796,6 +802,7 @@ public class CSharpSocket : MonoBehaviour
         }
         if (socketclosed)
         {
+            socketClosed();
             socketclosed = false;
         }
         if (isconnectionDone)
@@ -905,6 +912,10 @@ public class CSharpSocket : MonoBehaviour
             writer.Write(stringBytes);
         }
         byte[] data = requestStream.ToArray();
+        if (command == 4 || command == 6 || command == 9)
+        {
+            replyPending = true;
+        }
         sendDataToTCP(data);
         lastSentCommand = command;
     }
