@@ -35,7 +35,7 @@ public class CardDeck : MonoBehaviour
         for (int cardCount = 0; cardCount < liveCards.Count; cardCount++)
         {
             // Integer Random.Range excludes its upper bound, so randomPos is always a valid index.
-            int randomPos = Random.Range(0, liveCards.Count);
+            int randomPos = Random.Range(cardCount, liveCards.Count);
             if (randomPos != cardCount)
             {
                 // swap cards
