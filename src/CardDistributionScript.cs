@@ -166,7 +166,7 @@ public class CardDistributionScript : MonoBehaviour {
             // Moves on to the next slot before each upper-row card, which comes after an even
             // count.
             if (totalCards % 2 == 0) {
-                positionIndex += 1;
+                positionIndex = positionIndex % 2 + 1;
             }
             Next1();
             yield return new WaitForSeconds(t);
