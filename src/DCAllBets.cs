@@ -253,6 +253,8 @@ public class DCAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 
         if (gameLogic.getDBalance() <= 0) {
 			gameLogic.ShowTweenLabel("Insufficient Balance To Place Bet ");
+			if (!m_bRemoveBet)
+				return;
 		}
 
 		if (gameLogic.BetAmt() == 0) {
@@ -363,6 +365,8 @@ public class DCAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 
 		if (gameLogicTimer.getDBalance() <= 0) {
 			gameLogicTimer.ShowAlert("Insufficient Balance To Place Bet ");
+			if (!m_bRemoveBet)
+				return;
 		}
 
 		if (gameLogicTimer.BetAmt() == 0) {
