@@ -1550,10 +1550,10 @@ public class DCTimerGameLogic : DCGameManager
                         //Instantiating the PlachedChips
                         Transform PlacedChips = (Transform)Instantiate(pfChipPlaced);
                         // This first sprite is looked up from the chip sprite list by exact
-                        // amount; First throws when no sprite has that name, for example for a
+                        // amount; it is null when no sprite has that name, for example for a
                         // trimmed amount such as 37. The atlas sprite set two lines below replaces
                         // it.
-                        PlacedChips.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt + ""));
+                        PlacedChips.GetComponent<Image>().sprite = SpriteChips.FirstOrDefault(x => x.name.Equals(amt + ""));
                         PlacedChips.SetParent(placement, false);
                         PlacedChips.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                         PlacedChips.position = _betCollider.bounds.center;
@@ -2650,6 +2650,7 @@ public class DCTimerGameLogic : DCGameManager
 
                             dBalance -= totalBet;
                             bIsnewBet = true;
+                            bIsRebet = true;
 
                             bIsRebetNSpinOn = false;
                            
@@ -2784,6 +2785,7 @@ public class DCTimerGameLogic : DCGameManager
 
                         dBalance -= totalBet;
                         bIsnewBet = true;
+                        bIsRebet = true;
 
                         bIsRebetNSpinOn = false;
                     }
