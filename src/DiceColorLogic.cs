@@ -1488,9 +1488,14 @@ public class DiceColorLogic : DiceColorManager
 						totalBet += tempDoubleBet;
 						tempamt = allBetsInfo [i].maxBet;
 						dBalance -= tempDoubleBet;
-						// The balance has already been reduced when this return happens, and the
+						// A doubling the balance cannot cover is undone before this return, and the
 						// bet entry is left unchanged.
 						if (dBalance < 0) {
+							dBalance += tempDoubleBet;
+							totalBet -= tempDoubleBet;
+							balanceLabel.text = " " + (dBalance + fractdBalance);
+							totalBetLabel.text = totalBet + "";
+							ShowTweenLabel ("Insufficient balance to Double");
 							return;
 						}
 						
@@ -1500,6 +1505,14 @@ public class DiceColorLogic : DiceColorManager
 						totalBet += tempamt;
 						
 						dBalance -= tempamt;
+						if (dBalance < 0) {
+							dBalance += tempamt;
+							totalBet -= tempamt;
+							balanceLabel.text = " " + (dBalance + fractdBalance);
+							totalBetLabel.text = totalBet + "";
+							ShowTweenLabel ("Insufficient balance to Double");
+							return;
+						}
 						
 						if (dBalance < 0) {
 							return;
