@@ -12,11 +12,17 @@ public class DoOnMainThread : MonoBehaviour
 
     public virtual void Update()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        while (true)
         {
+            Action action;
+            lock (ExecuteOnMainThread)
+            {
+                if (ExecuteOnMainThread.Count == 0) break;
+                action = ExecuteOnMainThread.Dequeue();
+            }
             // An action that throws ends this frame's drain; the items still queued run on the
             // next frame.
-            ExecuteOnMainThread.Dequeue().Invoke();
+            action.Invoke();
         }
     }
 }
