@@ -112,7 +112,9 @@ public class DownloadChecker : MonoBehaviour
             using (www = WWW.LoadFromCacheOrDownload(BundleURL, version))
             {
 
+                loadingFlag = false;
                 yield return www;
+                loadingFlag = true;
                 if (www.error != null)
                     throw new Exception("WWW download had an error:" + www.error);
                 AssetBundle bundle = www.assetBundle;
