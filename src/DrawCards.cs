@@ -26,22 +26,27 @@ public class DrawCards : MonoBehaviour
         {
             // Integer Random.Range excludes its upper bound, so either list entry can be picked.
             GameObject card = Instantiate(cards[Random.Range(0, cards.Count)], new Vector3(0, 0, 0), Quaternion.identity);
-            StartCoroutine(LerpPosition(card.transform.position, playerArea.transform.position, 5));
+            StartCoroutine(LerpPosition(card.transform, card.transform.position, playerArea.transform.position, 5));
         }
     }
 
     IEnumerator LerpPosition(Vector2 startPosition, Vector2 targetPosition, float duration)
     {
+        return LerpPosition(transform, startPosition, targetPosition, duration);
+    }
+
+    private IEnumerator LerpPosition(Transform mover, Vector2 startPosition, Vector2 targetPosition, float duration)
+    {
         float time = 0;
         Vector2 startPos = deckPosition.transform.position;
         while (time < duration)
         {
-            transform.position = Vector2.MoveTowards(startPos, targetPosition, time / duration);
+            mover.position = Vector2.Lerp(startPos, targetPosition, time / duration);
             time += Time.deltaTime;
             yield return null;
         }
         // Snaps to the target because the loop can end a frame short of it.
-        transform.position = targetPosition;
+        mover.position = targetPosition;
     }
 
     IEnumerator LerpFunction(Quaternion endValue, float duration , GameObject CAR)
