@@ -112,7 +112,7 @@ public class ERAllBetsTimer : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     /// <summary>
     /// Tracks the first touch. Canceled resets the long-press state, and holding for 0.5 s turns on
-    /// removal. Nothing resets that state on TouchPhase.Ended, so it carries over to later touches.
+    /// removal. Ended stops the hold timer, and the next Began clears the long-press state.
     /// </summary>
     void Update()
     {
@@ -123,6 +123,12 @@ public class ERAllBetsTimer : MonoBehaviour, IPointerEnterHandler, IPointerExitH
             if (theTouch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+                m_fTimer = 0f;
+            }
+            if (theTouch.phase == TouchPhase.Ended)
+            {
+                m_bPressed = false;
             }
             if (theTouch.phase == TouchPhase.Canceled)
             {
