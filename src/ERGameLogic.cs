@@ -953,9 +953,9 @@ public class ERGameLogic : ERGameManager
 			
 			Transform chip = (Transform)Instantiate(pfChipPlaced);
 			
-			// With amt clamped to the max or the balance, this sprite name may not exist and First
-			// throws after the balance is already debited.
-			chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
+			// With amt clamped to the max or the balance, the sprite shown is the largest chip
+			// denomination that fits in the amount.
+			chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(amt)[0].ToString()));
 			
 			chip.SetParent(placement, false);
 			chip.localScale = new Vector3(1, 1, 1);
