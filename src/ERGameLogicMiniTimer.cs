@@ -714,7 +714,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 {
                     // bIsInitbet stays true while the total is 0, so an empty send does not stop
                     // later rounds from being treated as new bets.
-                    if (bIsRebet || bIsInitbet) {
+                    if (bIsRebet || bIsInitbet || bIsnewBet) {
                         if (bIsRebet) { bIsRebet = false; }
                         else if (totalBet > 0) {
                             bIsInitbet = false;
@@ -924,9 +924,9 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
 
             Transform go = Instantiate(pfChipPlaced);
             // The chip sprite is looked up by name equal to the amount's text, e.g. "50". An
-            // amount with no sprite, such as a balance-capped 37, throws here after the balance
-            // has already been deducted.
-            go.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(temp.ToString()));
+            // amount with no sprite, such as a balance-capped 37, shows the largest chip that
+            // fits in it.
+            go.GetComponent<Image>().sprite = SpriteChips.FirstOrDefault(x => x.name.Equals(temp.ToString())) ?? SpriteChips.First(x => x.name.Equals(FindChips(temp)[0].ToString()));
             go.SetParent(placement, false);
             go.localScale = new Vector3(1, 1, 1);
             go.position = _betPosition;
@@ -1977,7 +1977,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
         if (isRefreshChips) {ShowTweenLabel("Accept Refresh Amount");return; }
         if (!isStriaghtPlayReached()) { ShowTweenLabel("Max Straight Bet Reached "); return; } 
         if(isAnyBetReachedMaxBet()) { ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double"); return; }
-        if(totalBet>dBalance) { ShowTweenLabel("Insufficient Balance!");return; }
+        if(totalBet>dBalance || (!bIsnewBet && totalBet + totalBet > dBalance)) { ShowTweenLabel("Insufficient Balance!");return; }
 
         if (!bIsWheelRotating && dBalance - totalBet >= 0 && BetAcceptFlag)
         {
