@@ -790,14 +790,14 @@ public class ERGameLogicTimer:ERGameManagerTimer
 							int[] bets = getnos (_betType, int.Parse (_betPos));
 							updateBetamounts (bets, amt);
 							balanceLabel.text = String.Format ("{0:00.00}", dBalance + fractdBalance);
-							Transform chip = Instantiate (pfChipPlaced);
-							chip.GetComponent<Image> ().sprite = SpriteChips.First (x => x.name.Equals (amt.ToString ()));
-							chip.SetParent (placement, false);
-							chip.localScale = new Vector3 (1, 1, 1);
-							chip.position = _betPosition;
-							chip.localEulerAngles = new Vector3 (0, 0, 0);
+							chipPos = _betPosition;
+							List<double> chipSet = FindChips (amt);
+							List<Transform> ListChips = new List<Transform> ();
+							foreach (double chipbet in chipSet) {
+								ListChips.Add (InstantiateChip (chipbet, pfChipPlaced));
+							}
 
-							allBetsInfo.Add (new betInfo (chip, null, _maxBet));
+							allBetsInfo.Add (new betInfo (ListChips, null, _maxBet));
 
 							SFSObject obj = new SFSObject ();
 							obj.PutInt (betType, _betType);
