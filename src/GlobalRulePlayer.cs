@@ -145,6 +145,10 @@ public class GlobalRulePlayer : MonoBehaviour
 		backdrop.gameObject.SetActive(false);
 		Debug.Log(videoRenderScreen.gameObject.activeSelf);
 		isVideoPlaying = false;
+		if (spmLogic != null)
+		{
+			spmLogic.isWindowopend = false;
+		}
 	}
 	string videoURL;
 	bool isVideoPlaying;
