@@ -34,7 +34,7 @@ public class JQKBlinkEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (m_autoBlink || m_blinking)
+        if (m_autoBlink && !m_blinking)
         {
             m_blinkTimer += Time.deltaTime;
             if (m_blinkTimer >= m_blinkTime)
