@@ -193,10 +193,13 @@ public class JQKLogic : JQKGameManager
         }
     }
 
+    private bool networkAlertStarted = false;
+
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
     }
@@ -1897,10 +1900,16 @@ public class JQKLogic : JQKGameManager
 
             // When the bet is already on the table after a spin, its current total is charged once
             // more before it is doubled.
-            if ((dBalance - totalBet) > 0)
+            if ((dBalance - totalBet) >= 0)
             {
                 if (!bIsnewBet)
                 {
+                    if ((dBalance - totalBet - totalBet) < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double");
+                        return;
+                    }
+
                     dBalance -= totalBet;
                 }
             }
