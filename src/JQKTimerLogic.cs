@@ -1084,6 +1084,7 @@ public class JQKTimerLogic : JQKGameManager {
                     break;
 
                 isRefreshChips = true;
+                tempDBalance = responseParams.GetDouble("realchips");
                 
                 // While the wheel spins, or before Start has run, only the new balance is stored.
                 // SetWinAmount applies it in place of arrivedBalance when the spin ends.
