@@ -27,10 +27,11 @@ public class JoinRoom : MonoBehaviour {
         }
         else
         {
-            // The join still runs when the server is disconnected, because this check only logs.
+            // The join stops here when the server is disconnected.
             if (!networkManager.SfxServer.IsConnected)
 		    {
 			    Debug.Log("Server not connected");
+			    return;
 		    }
          
 			Debug.Log("<color=red>Error:</color> No item located at itemIndex ");
