@@ -34,9 +34,9 @@ public class LCBlinkEffect : MonoBehaviour
 
     private void Update()
     {
-        // Auto blink and a started blink both tick this timer, so running alongside the coroutine
-        // can flip the sprite twice per period.
-        if(m_autoBlink || m_blinking)
+        // Auto blink ticks this timer; a started blink is left to the coroutine
+        // so the sprite flips once per period.
+        if(m_autoBlink && !m_blinking)
         {
             m_blinkTimer += Time.deltaTime;
             if(m_blinkTimer >= m_blinkTime)
