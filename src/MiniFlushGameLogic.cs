@@ -1231,18 +1231,18 @@ public class MiniFlushGameLogic : MiniFlushGameManager
 
                 if (amt + doubleTotalBet > maxTotalBetLimit)
                 {
-                    ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!"); anteAmt = anteAmt - (amt - doubleTotalBet);
+                    ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!"); if (_betType == 0 && betAmt >= 500) anteAmt -= betAmt;
                     return true;
                 }
 
                 if (amt > maxTotalBetLimit)
                 {
-                    ShowTweenLabel("Will Reach Max Bet Limit With This Chip, So Try With Another Chip!"); anteAmt = anteAmt - (amt - doubleTotalBet);
+                    ShowTweenLabel("Will Reach Max Bet Limit With This Chip, So Try With Another Chip!"); if (_betType == 0 && betAmt >= 500) anteAmt -= betAmt;
                     return true;
                 }
                 if (amt > _maxBet)
                 {
-                    ShowTweenLabel("Will Reach Max Bet Limit With This Chip, So Try With Another Chip!"); anteAmt = anteAmt - (amt - doubleTotalBet);
+                    ShowTweenLabel("Will Reach Max Bet Limit With This Chip, So Try With Another Chip!"); if (_betType == 0 && betAmt >= 500) anteAmt -= betAmt;
                     return true;
                 }
 
@@ -2321,6 +2321,7 @@ public class MiniFlushGameLogic : MiniFlushGameManager
         allBetsInfo.Clear();
 
         anteAmt = 0;
+        anteAmtPlaced = false;
 
         // The bet total is refunded to the shown balance only while the deal has not been sent
         // (bIsnewBet true). dealRequest sets it false, so bets that were dealt are not given back.
@@ -2360,7 +2361,7 @@ public class MiniFlushGameLogic : MiniFlushGameManager
         foreach (betInfo info in dummyAllBetsInfo)
         {
             // Bets whose first chip is already gone are skipped.
-            if(info.chipsPlaced[0]!= null)
+            if(info.chipsPlaced.FirstOrDefault()!= null)
             foreach (Transform item in info.chipsPlaced)
             {
                 Destroy(item.gameObject);
@@ -2894,11 +2895,11 @@ public class MiniFlushGameLogic : MiniFlushGameManager
                 newUserListAfterLeft.Add(activeMr.tableDetails.users[i]);
             }
         }
-        // Names that appear only once across the previous and current user lists are treated as
+        // Names in the previous user list that are missing from the current one are treated as
         // having left. Example: previous A, B, C and current A, C leave B.
         var items = prevUserList.Concat(newUserListAfterLeft)
             .GroupBy(x => x.name)
-            .Where(x => x.Count() == 1)
+            .Where(x => x.Count() == 1 && prevUserList.Contains(x.First()))
             .Select(x => x.FirstOrDefault())
             .ToList();
 
