@@ -300,6 +300,7 @@ public class MiniFlushLobby : MonoBehaviour
     {
         Debug.Log("loading MiniFlush Room");
         SceneManager.LoadScene("MiniFlush");
+        reset();
     }
 
     /// <summary>
