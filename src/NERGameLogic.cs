@@ -1720,6 +1720,10 @@ public class NERGameLogic : NERGameManager
                         dBalance -= totalBet;
                         bIsnewBet = true;
                         bIsRebetNSpinOn = false;
+                        rebetButton.SetActive(false);
+                        clearButton.SetActive(true);
+                        doubleButton.SetActive(true);
+                        spinButton.SetActive(true);
                     }
                     totalBetLabel.text = totalBet.ToString();
                     prevBetTotal = totalBet;
