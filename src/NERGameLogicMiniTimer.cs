@@ -1079,6 +1079,7 @@ void AppendPrevResultHere()
 							dBalance = dBalance - totalBet;
 							bIsnewBet = true;
 							bIsRebetNSpinOn=false;
+							bIsRebet = true;
 						}
                     
                     totalBetLabel.text = totalBet.ToString();
