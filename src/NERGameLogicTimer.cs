@@ -594,6 +594,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
             strtBlinkRefresh();
         }
         if (isinvalidres) {
+            isinvalidres = false;
             quitApplicationHere();
         }
         if (toolStatus)
@@ -710,7 +711,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 
             if (!totflag)
             {
-                if (tot >= 0 && tot <= totalTimer)
+                if (tot >= 0 && tot <= (totalTimer + 1))
                 {
                     if (totalBet > 0 && !bIsnewBet)
                     {
@@ -978,7 +979,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
         numberNames.Add(6, "6,13,17,27,34");
         numberNames.Add(7, "7,12,18,28,29");
         numberNames.Add(8, "8,10,11,23,30");
-        numberNames.Add(9, "9,14,20,22,31");
+        numberNames.Add(9, "9,14,18,22,31");
         numberNames.Add(10, "5,8,10,23,24");
         numberNames.Add(11, "8,11,13,30,36");
         numberNames.Add(12, "3,7,12,28,35");
@@ -2418,7 +2419,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
                 {
                     ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double");
                 }
-                else if (totalBet > dBalance)
+                else if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance))
                 {
                    ShowTweenLabel("Insufficient Balance!");
                 }
