@@ -528,6 +528,7 @@ public partial class NetworkManager : MonoBehaviour {
 	public void LeaveRoom (string roomname) {
 		Room room = sfxServer.GetRoomByName (roomname);
 		LeaveRoomRequest request = new LeaveRoomRequest (room);
+		sfxServer.Send (request);
 	}
 
 	public void JoinGameRoom (string roomName) {
