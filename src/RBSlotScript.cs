@@ -171,7 +171,8 @@ public class RBSlotScript : MonoBehaviour
     {
         isbonusanim = false;
         StopCoroutine(HighlightBonusSlot());
-        bonusHighLText.enabled = false;
+        if (bonusHighLText)
+            bonusHighLText.enabled = false;
     }
 
     IEnumerator HighlightBonusSlot()
