@@ -28,9 +28,8 @@ public class RWBlinkEffect : MonoBehaviour
 
     private void Update()
     { 
-        // Either flag drives the timer toggle; StartBlinkEffect also runs a coroutine, so both
-        // toggle while blinking manually.
-        if (m_autoBlink || m_blinking)
+        // Auto blink drives the timer toggle; manual blinking is driven by the coroutine alone.
+        if (m_autoBlink && !m_blinking)
         {
             m_blinkTimer += Time.deltaTime;
             if (m_blinkTimer >= m_blinkTime)
