@@ -838,6 +838,15 @@ public class RWLogic : RWGameManager
                 if (handId == "0")
                 {
                     ShowAlert("ERROR - Server response: " + errString, true);
+                    isWaitingForResponse = false;
+                    bIsWheelRotating = false;
+                    bIsRebetNSpinOn = false;
+                    stopAutoSpinButton.gameObject.SetActive(false);
+                    spinButton.gameObject.SetActive(true);
+                    EnableClearButton(true);
+                    EnableDoubleButton(true);
+                    EnableWindows(true);
+                    EnableAutoSpinButton(true);
                     return;
                 }
                 else
