@@ -1153,7 +1153,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	
 	 // Check if wheel have stopped moving.
 	public override void CheckIfWheelHasStop (){
-		if(handslist.Contains(m_sHandID.Trim())) {
+		if(m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim())) {
 
 		    showAlertBox("Network Disconnected",1);
             checkNetWork1();
