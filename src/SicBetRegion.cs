@@ -177,6 +177,7 @@ public class SicBetRegion : MonoBehaviour
         else
         {
             RemoveChips();
+            chipPos = transform.position;
             isFirst = true;
             // Redraws the total as a stack of chips, each after the first sitting 1.2 units above
             // the previous one.
