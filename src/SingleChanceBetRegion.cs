@@ -47,6 +47,7 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
     bool m_bPressed = false;
     bool m_bRemoveBet = false;
     float m_fTimer = 0.0f;
+    bool m_bHoverFromGroup = false;
     public bool IsEven
     {
         get
@@ -115,7 +116,8 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        GlobalToolTip.instance.showToolTip(this, (int)betType, betPos, eventData.position);
+        if (!m_bHoverFromGroup)
+            GlobalToolTip.instance.showToolTip(this, (int)betType, betPos, eventData.position);
         Debug.Log(getTotalBetAmount().ToString() + " getTotal amount");
         // Only grouped spots that are still interactable light up their linked straight numbers.
         if (betType == BetType.OTHER && GetComponent<Button>().IsInteractable())
@@ -150,19 +152,25 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
                 for (int i = 0; i < regions.Count; i++)
                 {
                     if (regions[i].BetPosNumber > 0 && regions[i].BetPosNumber % 2 == 0)
-                        regions[i].OnMouseHover(flag);
+                        regions[i].HoverFromGroup(flag);
                 }
                 break;
             case OtherType.ODD:
                 for (int i = 0; i < regions.Count; i++)
                 {
                     if (regions[i].BetPosNumber % 2 == 1)
-                        regions[i].OnMouseHover(flag);
+                        regions[i].HoverFromGroup(flag);
                 }
                 break;
             default:
                 break;
         }
+    }
+    private void HoverFromGroup(bool flag)
+    {
+        m_bHoverFromGroup = true;
+        OnMouseHover(flag);
+        m_bHoverFromGroup = false;
     }
     public void OnMouseHover(bool flag)
     {
