@@ -833,6 +833,15 @@ public class SingleChanceLogic : SingleChanceGameManager
                     if (handId == "0")
                     {
                         ShowAlert("ERROR - Server response: " + _comment);
+                        bIsWheelRotating = false;
+                        isWaitingForResponse = false;
+                        bIsRebetNSpinOn = false;
+                        StopAutoSpin();
+                        spinButton.gameObject.SetActive(true);
+                        EnableClearButton(true);
+                        EnableDoubleButton(true);
+                        EnableWindows(true);
+                        EnableAutoSpinButton(true);
                         return;
                     }
 
@@ -1346,6 +1355,12 @@ public class SingleChanceLogic : SingleChanceGameManager
     {
         Debug.LogError("StartAutoSpin: " + autoSpinCount);
         yield return new WaitForSeconds(1);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         SendBetInfo();
         txtAutoSpinAmount.text = autoSpinCount.ToString();
         if (autoSpinCount == 1)
@@ -1574,6 +1589,11 @@ public class SingleChanceLogic : SingleChanceGameManager
                 else
                 {
                     var _amt = newObject.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - _amt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet -= _amt;
                     if (!bIsnewBet)
                     {
