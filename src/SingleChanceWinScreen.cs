@@ -23,7 +23,7 @@ public class SingleChanceWinScreen : MonoBehaviour
 						m_winAmountLabel.text = "Total Win: " + winAmt;
 				}
 				if (m_bonusLabel != null) {
-						double total = double.Parse (winAmt);									//Show Bonus Game Total win Amount
+						double total = double.Parse (winAmt, System.Globalization.CultureInfo.InvariantCulture);									//Show Bonus Game Total win Amount
 						m_bonusLabel.text = bonus;
 						m_gameWinAmountLabel.text = "Game Win: " + (total - totBonus);
 						m_bonusWinLabel.text = "Bonus Win: " + totBonus;
