@@ -129,7 +129,6 @@ public class SpAm18ShowResults : MonoBehaviour
 			gameObject.GetComponent<AudioSource> ().clip = allClips [allNumbers [num].name];
 		}
 		
-		gameObject.GetComponent<AudioSource> ().clip = allClips [allNumbers [num].name];
 		gameObject.GetComponent<AudioSource> ().Play ();
 		gameObject.GetComponent<AudioSource> ().loop = false;
 	}
