@@ -1772,6 +1772,11 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
                 // here before the doubling.
                 if (dBalance - totalBet >= 0 && bIsnewBet == false)
                 {
+                    if (dBalance - totalBet - totalBet < 0)
+                    {
+                        ShowTweenLabel("Insufficient Balance!");
+                        return;
+                    }
                     dBalance -= totalBet;
                 }
                 bIsnewBet = true;
