@@ -73,6 +73,8 @@ public class TW_BallSpinManager : MonoBehaviour
         // Gravity stays off while orbiting; SetPosition turns it back on so the ball can drop into
         // a slot.
         ballRB.useGravity = false;
+        ballRB.velocity = Vector3.zero;
+        ballRB.angularVelocity = Vector3.zero;
         ballRB.freezeRotation = false;
         TwBWRotation.StartRotating();
         TW_WheelRotation.Instance.StartRotating();
