@@ -236,6 +236,7 @@ public class TW_GameLogic : TW_RouletteGameManager
                 if (amt + amt >= allBetsInfo[i].maxBet)
                 {
                     tempAmt = allBetsInfo[i].maxBet - amt;	//100-60 = 40
+                    if (dBalance - tempAmt < 0) return;
                     totalBet += tempAmt;
 
                     amt = allBetsInfo[i].maxBet;
@@ -243,14 +244,15 @@ public class TW_GameLogic : TW_RouletteGameManager
                     // up to the limit is charged; a 60 bet on a 100 spot adds 40 and the chip
                     // shows 100.
                     dBalance -= tempAmt;		//Balance -= (100-60) = 40
-                    // A negative balance stops the loop, leaving spots already doubled in place
-                    // and the balance below zero until it is next set.
+                    // A balance that cannot cover a spot stops the loop before that spot is
+                    // charged, leaving spots already doubled in place.
                     if (dBalance<0) return;
                     inGameTextUI.balanceTxt.text = dBalance.ToString();
 
                 }
                 else
                 {
+                    if (dBalance - amt < 0) return;
                     totalBet += amt;
                     dBalance -= amt;
                     if (dBalance < 0) return; 
@@ -265,6 +267,8 @@ public class TW_GameLogic : TW_RouletteGameManager
                 if (totalBet > maxTotalBetLimit)
                 {
                    print("Max limit reached");
+                    dBalance += totalBet - maxTotalBetLimit;
+                    inGameTextUI.balanceTxt.text = dBalance.ToString();
                     amt = maxTotalBetLimit-(totalBet-amt);
                     totalBet = maxTotalBetLimit;
                     bIsTableMaxBetLimit = true;
@@ -620,9 +624,9 @@ public class TW_GameLogic : TW_RouletteGameManager
                 tempHoldAmt = sfso.GetDouble(betAmount);
                 amt += sfso.GetDouble(betAmount);
 
-                // The combined amount is checked against the table total, the table limit and the
-                // spot limit, and any failure keeps the spot unchanged.
-                if(amt+tempTotalBet > maxTotalBetLimit)
+                // The added chip is checked against the table total, the combined amount against
+                // the table limit and the spot limit, and any failure keeps the spot unchanged.
+                if(tempBetAmt+tempTotalBet > maxTotalBetLimit)
                 {
                     alertManager.ShowAlert(AlertManager.AlertTypeEnum.Normal, Constraints.AlertTitle, Constraints.Max_Bet_Reached_Try_Another_Chip);
                     return true;
