@@ -17,6 +17,8 @@ public class TimerController : MonoBehaviour
 
     float outOFocusTime;
 
+    Coroutine countUpCoroutine;
+
     bool firstOccuremce = true;
     bool isShown = false;
 
@@ -42,6 +44,14 @@ public class TimerController : MonoBehaviour
         if (focus)
         {
             outOFocusTime = Time.realtimeSinceStartup;
+        }
+        else if (countUpCoroutine != null)
+        {
+            StopCoroutine(countUpCoroutine);
+            countUpCoroutine = null;
+            AndharBaharGameManager.Instance.canUpdateTimer = false;
+            AndharBaharGameManager.Instance.getTime();
+            StartCoroutine(UpateTimerOnFocus(Time.realtimeSinceStartup - outOFocusTime));
         }
     }
 
@@ -113,7 +123,7 @@ public class TimerController : MonoBehaviour
         {
             Debug.Log("timer value" + timerValue);
 
-            StartCoroutine(TimerCountUp(timerValue));
+            countUpCoroutine = StartCoroutine(TimerCountUp(timerValue));
             previousTot = timerValue;
         }
     }
@@ -223,5 +233,6 @@ public class TimerController : MonoBehaviour
                 Debug.Log("it switched isStarted to false");
             }
         }
+        countUpCoroutine = null;
     }
 }
