@@ -357,7 +357,8 @@ public class TripleWheelGameLogic : DCGameManager
     {
         if (!handslist.Contains(m_sHandID.Trim()))
         {
-            handslist.AddFirst(m_sHandID.Trim());
+            if (m_sHandID.Trim() != "-----")
+                handslist.AddFirst(m_sHandID.Trim());
             numWheelStopMoving++;
             // numberOfWheel is 0, so this check always passes and the result is processed on the
             // first call for a new hand.
@@ -675,8 +676,8 @@ public class TripleWheelGameLogic : DCGameManager
 
                 bIsnewBet = true;
                 bIsRebetNSpinOn = false;
+                stopBlinkRebetButton();
                 rebetButton.SetActive(false);
-                StartCoroutine("stopBlinkRebetButton");
                 clearButton.SetActive(true);
                 doubleButton.SetActive(true);
                 doublerdbg.SetActive(false);
@@ -688,9 +689,9 @@ public class TripleWheelGameLogic : DCGameManager
             else
             {
                 ShowTweenLabel("Insufficient Balance");
+                stopBlinkRebetButton();
                 rebetButton.SetActive(false);
                
-                StartCoroutine("stopBlinkRebetButton");
                 ClearAllBet();
                 hid.text = "";
                 stopBlinkLabel(resultlabel);
@@ -800,25 +801,25 @@ public class TripleWheelGameLogic : DCGameManager
                                 if (d + d >= chipInfo.maxBet)
                                 {
                                     oldChipValue = chipInfo.maxBet - d;
-                                    totalBet += oldChipValue;
-                                    d = chipInfo.maxBet;
-                                    dBalance -= oldChipValue;
-                                    newChipValue = d;
-                                    if (dBalance < 0)
+                                    if (dBalance - oldChipValue < 0)
                                     {
                                         return;
                                     }
+                                    totalBet += oldChipValue;
+                                    d = chipInfo.maxBet;
+                                    dBalance -= oldChipValue;
+                                    newChipValue = oldChipValue;
                                     balanceLabel.text = string.Format("{0:00.00}", (dBalance + fractdBalance)) + "";
                                 }
                                 else
                                 {
-                                    totalBet += d;
-                                    dBalance -= d;
-                                    newChipValue = d;
-                                    if (dBalance < 0)
+                                    if (dBalance - d < 0)
                                     {
                                         return;
                                     }
+                                    totalBet += d;
+                                    dBalance -= d;
+                                    newChipValue = d;
                                     balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance) + "";
                                     d += d;
                                 }
@@ -1276,8 +1277,8 @@ public class TripleWheelGameLogic : DCGameManager
     }
 
     /// <summary>
-    /// Entries with a zero amount are dropped before merging. Note that each removal shifts the
-    /// later indices collected in the same pass.
+    /// Entries with a zero amount are dropped before merging. They are removed from the highest
+    /// index down, so no index still waiting to be removed shifts.
     /// </summary>
     private void removeZeroBets()
     {
@@ -1292,7 +1293,7 @@ public class TripleWheelGameLogic : DCGameManager
                 }
             }
         }
-        for (int i = 0; i < list.Count; i++)
+        for (int i = list.Count - 1; i >= 0; i--)
         {
             Debug.Log("removing" + list[i]);
             allBets.RemoveElementAt(int.Parse(list[i]));
@@ -1710,6 +1711,7 @@ public class TripleWheelGameLogic : DCGameManager
                 }
                 catch (Exception)
                 {
+                    m_sHandID = "-----";
                 }
                 clr = false;
             }
@@ -2929,6 +2931,7 @@ public class TripleWheelGameLogic : DCGameManager
         m_gRulesWindow.SetActive(true);
         if (bIsRebetNSpinOn)
         {
+            stopBlinkRebetButton();
             rebetButton.SetActive(false);
         }
         else
