@@ -359,12 +359,16 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
     }
 
     /// <summary>
-    /// Polls the connection and keyboard shortcuts every fixed step. A dropped connection sends the
+    /// Polls the connection every fixed step. A dropped connection sends the
     /// player back to login.
     /// </summary>
     void FixedUpdate()
     {
         checkNetwork();
+    }
+
+    void Update()
+    {
         if (Input.GetKeyDown(KeyCode.C) && !isWindowOpened && IsReady && clearButton.gameObject.active) ClearAllBet();
         if (Input.GetKeyDown(KeyCode.D) && !isWindowOpened && IsReady && doubleButton.gameObject.active) DoubleBet();
         if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) SendBetInfo();
