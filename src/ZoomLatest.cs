@@ -113,6 +113,8 @@ public class ZoomLatest : MonoBehaviour
                 // Forces the size to exactly fully out so the pan limits computed from it become
                 // zero.
                 currentCamSize  = min_orthoZoomValue;
+                touchX = 0f;
+                touchY = 0f;
                 //Get back to start position
                 cam.gameObject.transform.position = initialCamPosition;
             }
@@ -225,6 +227,8 @@ public class ZoomLatest : MonoBehaviour
         m_bZoom = false;
         currentCamSize = min_orthoZoomValue;
         cam.orthographicSize = currentCamSize;
+        touchX = 0f;
+        touchY = 0f;
         cam.gameObject.transform.position = initialCamPosition;
     }
 }
