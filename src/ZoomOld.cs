@@ -91,11 +91,11 @@ public class ZoomOld : MonoBehaviour {
 		}
 		pitch+=touchZero.deltaPosition.x * moveSpeed * Time.deltaTime ;
 		yaw+= touchZero.deltaPosition.y * moveSpeed * Time.deltaTime;
-		// The limits are widened by the start offset, so a camera that starts away from the origin
-		// can still reach its home position.
-		yaw = Mathf.Clamp(yaw,- (yawlimit+initialCamPos.y),yawlimit+initialCamPos.y);
-		pitch =Mathf.Clamp(pitch,-(pitchlimit+ initialCamPos.x),pitchlimit+initialCamPos.x);
-		cam.transform.position= new Vector3(-pitch,-yaw,cam.transform.position.z);
+		// The limits are measured from the start position, so a camera that starts away from the origin
+		// pans around its home position.
+		yaw = Mathf.Clamp(yaw,-yawlimit,yawlimit);
+		pitch =Mathf.Clamp(pitch,-pitchlimit,pitchlimit);
+		cam.transform.position= new Vector3(initialCamPos.x-pitch,initialCamPos.y-yaw,cam.transform.position.z);
 	}
 	void ResetProperties()
 	{
