@@ -31,6 +31,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ReloadedLoginScreenLogsTheSameAccountInAgain()
+		{
+			using (HostRun run = Connected())
+			{
+				run.Do("type userName player1", "type password 123456", "click loginbutton");
+				run.Until(() => run.Scene == "MainMenu");
+				UnityEngine.Object.FindObjectOfType<CSharpSocket>().reLoadLoginScreen();
+				run.Until(() => run.Show().Contains("errorLabel: Please Try Login"), 12);
+				run.Do("type userName player1", "type password 123456", "click loginbutton");
+				run.Until(() => run.Scene == "MainMenu");
+			}
+		}
+
+		[Fact]
 		public void UnknownUserAndWrongPasswordAreRefused()
 		{
 			using (HostRun run = Connected())
