@@ -430,7 +430,7 @@ public class NERGameLogic : NERGameManager
         numberNames.Add(6, "6,13,17,27,34");
         numberNames.Add(7, "7,12,18,28,29");
         numberNames.Add(8, "8,10,11,23,30");
-        numberNames.Add(9, "9,14,20,22,31");
+        numberNames.Add(9, "9,14,18,22,31");
         // NEIGHBOUR is 10, so this is the entry for region 10, placed in order with the others.
         numberNames.Add(NEIGHBOUR, "5,8,10,23,24");
         numberNames.Add(11, "8,11,13,30,36");
@@ -826,9 +826,9 @@ public class NERGameLogic : NERGameManager
                     updateBetamounts(clrson, tempAmt);
                     balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance);
                     Transform chip = Instantiate(pfChipPlaced);
-                    // The sprite is found by the amount's string. An amount cut to the balance or
-                    // a cap that is not a chip value has no matching sprite, and First throws.
-                    chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(tempAmt.ToString()));
+                    // An amount cut to the balance or a cap that is not a chip value shows the
+                    // largest chip that fits in it.
+                    chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(tempAmt)[0].ToString()));
                     chip.SetParent(placement, false);
                     chip.localScale = new Vector3(1f, 1f, 1f);
                     chip.position = _betPosition;
@@ -1932,7 +1932,7 @@ public class NERGameLogic : NERGameManager
             ShowTweenLabel("SomeBets Will Reach MaxBet Limit, While Doing Double");
             return;
         }
-        if (totalBet > dBalance)
+        if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance))
         {
             ShowTweenLabel("Insufficient Balance!");
             return;
