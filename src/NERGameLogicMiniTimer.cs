@@ -1297,7 +1297,7 @@ void AppendPrevResultHere()
 				{
 					ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double");
 				}
-                else if(totalBet > dBalance)
+                else if(totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance))
                 {
 				    ShowTweenLabel("Insufficient Balance!");
                 }
@@ -1762,7 +1762,7 @@ void AppendPrevResultHere()
     	numberNames.Add(6,"6,13,17,27,34");
     	numberNames.Add(7,"7,12,18,28,29");
     	numberNames.Add(8,"8,10,11,23,30");
-    	numberNames.Add(9,"9,14,20,22,31");
+    	numberNames.Add(9,"9,14,18,22,31");
     	numberNames.Add(10,"5,8,10,23,24");
     	numberNames.Add(11,"8,11,13,30,36");
     	numberNames.Add(12,"3,7,12,28,35");
@@ -1953,10 +1953,9 @@ void AppendPrevResultHere()
 				balanceLabel.text = string.Format("{0:00.00}", dBalance+fractdBalance);
 
 				Transform newChip = Instantiate(pfChipPlaced);
-				// The chip sprite is looked up by the amount's text, so the sprite names must
-				// equal ToString() of each chip value. First throws when none matches, including
-				// for a balance-trimmed amount.
-				newChip.GetComponent<Image> ().sprite = SpriteChips.First (x => x.name.Equals (tempBetAmt.ToString ()));
+				// The chip sprite is looked up by the text of the largest chip value that fits in
+				// the amount, so a balance-trimmed amount shows that chip.
+				newChip.GetComponent<Image> ().sprite = SpriteChips.First (x => x.name.Equals (FindChips (tempBetAmt)[0].ToString ()));
 				newChip.SetParent(placement,false);
 				newChip.localScale = new Vector3(1, 1, 1);
 				newChip.position = _betPosition;
@@ -2598,7 +2597,7 @@ void AppendPrevResultHere()
 		        }   
         	}
 			if(!totflag){
-					 if(tot>=0&&tot<=40)
+					 if(tot>=0&&tot<=42)
 	          {	
                 if (totalBet > 0 && !bIsnewBet)
 	            {
@@ -2689,10 +2688,10 @@ void AppendPrevResultHere()
 		          
 		          try
 		          {
-				      // Bets are sent only on a first bet or an explicit replay. Otherwise the
+				      // Bets are sent only on a first bet, a replay or bets charged this round. Otherwise the
 				      // table is cleared and an empty bet list is sent, so the server still gets
 				      // an MD message for every round.
-				      if(bIsRebet||bIsInitbet){
+				      if(bIsRebet||bIsInitbet||bIsnewBet){
 						if(bIsRebet)
 					    {
 					        bIsRebet = false;
