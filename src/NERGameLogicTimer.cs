@@ -817,10 +817,10 @@ public class NERGameLogicTimer : NERGameManagerTimer
             {
                 try
                 {
-                    // A rebet or a fresh round sends the table. A round with neither clears the
-                    // table and sends an empty bet list, so the server always gets one MD request
-                    // per round.
-                    if (bIsRebet || bIsInitbet)
+                    // A rebet, bets charged this round or a fresh round sends the table. A round
+                    // with none clears the table and sends an empty bet list, so the server always
+                    // gets one MD request per round.
+                    if (bIsRebet || bIsInitbet || bIsnewBet)
                     {
                         if (bIsRebet){
                             bIsRebet = false;
@@ -1179,9 +1179,9 @@ public class NERGameLogicTimer : NERGameManagerTimer
                     balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance)) + "";
 
                     Transform t = Instantiate(pfChipPlaced) as Transform;
-                    // The sprite is looked up by a name equal to the amount's text. First throws
-                    // if no chip sprite has exactly that name.
-                    t.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
+                    // The sprite is looked up by the text of the largest chip value that fits in
+                    // the amount, so a clamped amount shows that chip.
+                    t.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(amt)[0].ToString()));
 
                     t.SetParent(placement, false);
                     t.localScale = new Vector3(1.0f, 1.0f, 1.0f);
