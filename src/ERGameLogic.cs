@@ -2376,7 +2376,7 @@ public class ERGameLogic : ERGameManager
 			ShowTweenLabel("SomeBets Will Reach MaxBet Limit, While Doing Double");
 			return;
 		}
-		if(totalBet > dBalance)
+		if(totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance))
 		{
 			
 			ShowTweenLabel("Insufficient Balance!");
