@@ -608,7 +608,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             }
             if (!totflag)
             {
-                if (tot >= 0 && tot <= totalTimer)
+                if (tot >= 0 && tot <= totalTimer + 2)
                 {
                     
                     if (totalBet > 0 && !bIsnewBet) {
