@@ -451,6 +451,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 
 		if(isinvalidres)
 		{
+			isinvalidres = false;
 			quitApplicationHere();
 		}
 
@@ -524,7 +525,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 				}	
 			}
 			if (!totflag) {
-				if (tot >= 0 && tot <= totalTimer) {
+				if (tot >= 0 && tot <= totalTimer + 1) {
 					if (totalBet>0 && !bIsnewBet) {
 						rebetButton.SetActive (true);
 						bIsRebetNSpinOn = true;
@@ -602,7 +603,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 			if(sendFlag)
 			{
 				try{
-					if(bIsRebet || bIsInitbet){
+					if(bIsRebet || bIsInitbet || bIsnewBet){
 						if (bIsRebet)
 							bIsRebet = false;
 						else if (totalBet > 0)
@@ -1712,7 +1713,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 			ShowTweenLabel ("Some Bets Will Reach MaxBet Limit, While Doing Double");
 		} else {
 
-			if (totalBet > dBalance) {
+			if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance)) {
 				ShowTweenLabel ("Insufficient Balance!");
 			} else {
 				if (!bIsWheelRotating && (dBalance - totalBet) >= 0 && BetAcceptFlag) {
