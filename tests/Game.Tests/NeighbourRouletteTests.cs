@@ -129,5 +129,22 @@ namespace Game.Tests
 				Assert.Matches("clickable: .*\\bSpin\\b", run.Show());
 			}
 		}
+
+		[Fact]
+		public void TimerTablesNeighboursOfNineAreItsWheelNeighbours()
+		{
+			using (HostRun run = Table("player2", "click Lucky36NeighbourTimer", "RouletteNeighboursTimer", "38"))
+			{
+				// 9 sits between 31 and 22 on the wheel, with 14 and 18 beyond them.
+				run.Do("click Chip10", "click Track9");
+				run.Until(() => run.Received("MD"));
+				string bets = run.Sent("MD").Last();
+				foreach (string number in new[] { "9", "14", "18", "22", "31" })
+				{
+					Assert.Contains("{\"bettype\":1,\"betpos\":\"" + number + "\",", bets);
+				}
+				Assert.Equal(5, bets.Split("bettype").Length - 1);
+			}
+		}
 	}
 }
