@@ -146,5 +146,18 @@ namespace Game.Tests
 				Assert.Equal(5, bets.Split("bettype").Length - 1);
 			}
 		}
+
+		[Fact]
+		public void TimerTableSendsTheNextRoundsBetsAfterItsClockSkipsSecondFifty()
+		{
+			using (HostRun run = Table("player2", "click Lucky36NeighbourTimer", "RouletteNeighboursTimer", "45"))
+			{
+				run.Until(() => run.Received("MD"));
+				run.Do("send TIME {\"timer\":51,\"game_name\":\"RouletteNeighboursTimer\"}", "wait 0.2",
+					"send TIME {\"timer\":58,\"game_name\":\"RouletteNeighboursTimer\"}", "wait 2.5",
+					"send TIME {\"timer\":45,\"game_name\":\"RouletteNeighboursTimer\"}");
+				run.Until(() => run.Sent("MD").Length == 2, 3);
+			}
+		}
 	}
 }
