@@ -214,10 +214,13 @@ public class RWLogic : RWGameManager
         }
     }
 
+    private bool networkAlertStarted = false;
+
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
 
@@ -1381,6 +1384,12 @@ public class RWLogic : RWGameManager
         // The one-second pause leaves the previous result on screen before the next automatic spin
         // is sent.
         yield return new WaitForSeconds(1f);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         stopBlinkResult();
         SendBetInfo();
         resetPrevResultHighlight(false);
@@ -1611,6 +1620,11 @@ public class RWLogic : RWGameManager
                 else
                 {
                     double tempAmt = sfsobj.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - tempAmt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet -= tempAmt;
 
                     // The first removal from a finished hand charges the remaining chips and turns
@@ -1815,8 +1829,13 @@ public class RWLogic : RWGameManager
                 }
                 // Charges the existing stake of a finished hand before doubling, the same way a
                 // new chip would.
-                if ((dBalance - totalBet) > 0 && !bIsnewBet)/* Condition to add the bets on top, if Bet is Already Placed */
+                if ((dBalance - totalBet) >= 0 && !bIsnewBet)/* Condition to add the bets on top, if Bet is Already Placed */
                 {
+                    if ((dBalance - totalBet - totalBet) < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double", true);
+                        return;
+                    }
                     dBalance -= totalBet;
                 }
                 bIsnewBet = true;
