@@ -1803,7 +1803,12 @@ public class SingleChanceLogic : SingleChanceGameManager
 
             // On kept bets from the last round, the current total is debited again before
             // doubling.
-            if (dBalance - totalBet > 0 && !bIsnewBet)
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
+            if (dBalance - totalBet >= 0 && !bIsnewBet)
                 dBalance -= totalBet;
             bIsnewBet = true;
             results.ClearBet();
