@@ -1440,6 +1440,12 @@ public class JQKLogic : JQKGameManager
     {
         // Waits one second so the result stays visible before the next bet is sent.
         yield return new WaitForSeconds(1);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         stopBlinkResult();
         SendBetInfo();
         resetPrevResultHighlight(false);
@@ -1672,6 +1678,11 @@ public class JQKLogic : JQKGameManager
                 else
                 {
                     double amount = (double) sfsobj.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - amount)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet = totalBet - amount;
 
                     // Only the first change after a spin converts the table into a new, charged
