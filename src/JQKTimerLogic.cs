@@ -399,12 +399,15 @@ public class JQKTimerLogic : JQKGameManager {
         }
     }
 
+    private bool networkAlertStarted = false;
+
     /// <summary>
     /// If the connection is lost, the alert shows and the login screen is reloaded after 3 seconds
     /// (see HideAlertNetwork).
     /// </summary>
     void checkNetwork() {
-        if (!sfxServer.IsConnected) {
+        if (!sfxServer.IsConnected && !networkAlertStarted) {
+            networkAlertStarted = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
     }
@@ -1774,6 +1777,11 @@ public class JQKTimerLogic : JQKGameManager {
                 else
                 {
                     var amount = sfsBetObj.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - amount)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet -= amount;
                     
                     if (!bIsnewBet)
@@ -1994,10 +2002,14 @@ public class JQKTimerLogic : JQKGameManager {
                 return;
             }
             
-            if (dBalance - totalBet > 0) {
+            if (dBalance - totalBet >= 0) {
                 // The previous stake still has to be deducted after a spin, before the doubled
                 // amount is added.
                 if (!bIsnewBet) {
+                    if (dBalance - totalBet - totalBet < 0) {
+                        ShowAlert("Insufficient balance to Double", true);
+                        return;
+                    }
                     dBalance -= totalBet;
                 }
                 
