@@ -1472,6 +1472,11 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                 else
                 {
                     double amt = betInfo.GetDouble(WheelOfRichesGameManager.betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - amt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet = totalBet - amt;
                     if (!bIsnewBet)
                     {
@@ -1648,7 +1653,12 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
             }
             // After a spin the previous layout has not been charged yet, so its total is taken
             // here before the doubled part is added.
-            if ((dBalance - totalBet > 0) && !bIsnewBet)
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
+            if ((dBalance - totalBet >= 0) && !bIsnewBet)
                 dBalance = dBalance - totalBet;
             bIsnewBet = true;
             AppendPrevResult();
