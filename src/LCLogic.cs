@@ -242,14 +242,17 @@ public class LCLogic : LCGameManager
             }
         }
     }
+    private bool networkAlertStarted = false;
+
     /// <summary>
     /// Runs every physics step. While disconnected it shows the alert, and HideAlertNetwork returns
     /// to the login screen 3 s later.
     /// </summary>
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
     }
@@ -1442,6 +1445,12 @@ public class LCLogic : LCGameManager
     IEnumerator StartAutoSpin(int autoSpinCount)
     {
         yield return new WaitForSeconds(1);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         stopBlinkResult();
         SendBetInfo();
         resetPrevResultHighlight(false);
@@ -1668,6 +1677,11 @@ public class LCLogic : LCGameManager
                     // In the rebet state the chips were not charged. The remaining stake is
                     // charged once here and the table leaves the rebet state.
                     double amt = allBetObj.GetDouble(betAmount);
+                    if (bIsnewBet == false && dBalance < totalBet - amt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet = totalBet - amt;
                     if (bIsnewBet == false)
                     {
@@ -1877,8 +1891,13 @@ public class LCLogic : LCGameManager
             }
             // After a spin the previous stake is uncharged, so it is deducted once here before
             // doubling.
-            if (dBalance - totalBet > 0 && bIsnewBet == false)
+            if (dBalance - totalBet >= 0 && bIsnewBet == false)
             {
+                if (dBalance - totalBet - totalBet < 0)
+                {
+                    ShowAlert("Insufficient balance to Double", true);
+                    return;
+                }
                 dBalance -= totalBet;
             }
             bIsnewBet = true;
