@@ -498,10 +498,13 @@ public class LCTimerLogic : LCGameManager
     }
     
 
+    private bool networkAlertStarted = false;
+
     private void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
 
             showAlertBoxNW("Please Wait Network is not Responding", 2);
 
@@ -2008,6 +2011,11 @@ public class LCTimerLogic : LCGameManager
 				{
 
 					double bettingAmt = reqObj.GetDouble(LCGameManager.betAmount);
+					if (bIsnewBet == false && dBalance < totalBet - bettingAmt)
+					{
+						ClearAllBetOnTable();
+						return;
+					}
 					totalBet -= bettingAmt;
 					// In rebet mode, the first removal takes the remaining total from the balance,
 					// as a normal first bet does.
@@ -2248,10 +2256,15 @@ public class LCTimerLogic : LCGameManager
 
             // On the first double after a round, the carried-over stake is taken from the balance
             // before doubling.
-            if ((dBalance - totalBet) > 0)
+            if ((dBalance - totalBet) >= 0)
             {
                 if (bIsnewBet == false)
                 {
+                    if ((dBalance - totalBet - totalBet) < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double", true);
+                        return;
+                    }
                     dBalance -= totalBet;
 
                 }
