@@ -450,10 +450,13 @@ public class SingleChanceTimerLogic : SingleChanceGameManager
         }
     }
 
+    private bool networkAlertStarted = false;
+
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
             ShowAlert("Please Wait Network is not Responding", false, 2);
         }
     }
@@ -1594,6 +1597,11 @@ public class SingleChanceTimerLogic : SingleChanceGameManager
                 }
                 else
                 {
+                    if (!bIsnewBet && dBalance < totalBet)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     if (!bIsnewBet)
                     {
                         prevBetTotal = 0;
@@ -1795,8 +1803,13 @@ public class SingleChanceTimerLogic : SingleChanceGameManager
                 ShowAlert("Max Bet limit would be exceeded for one or more bets");
                 return;
             }
-            // A kept rebet is charged again here only when the balance strictly exceeds the total.
-            if (dBalance - totalBet > 0 && !bIsnewBet)
+            // A kept rebet is charged again here when the balance covers it and its double.
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
+            if (dBalance - totalBet >= 0 && !bIsnewBet)
             {
                 dBalance -= totalBet;
             }
