@@ -272,5 +272,20 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 30.00", run.Show());
 			}
 		}
+
+		[Fact]
+		public void ARejectedHandLetsThePlayerSpinAgain()
+		{
+			using (HostRun run = Table("LuckyRashiWheel", "RashiWheel"))
+			{
+				run.Do("click Chip10", "click 3", "click Spin");
+				run.Until(() => run.Received("MD"));
+				run.Do("send MR {\"comment\":\"table closed\",\"handid\":\"0\"}");
+				run.Until(() => run.Show().Contains("AlertMsg: ERROR - Server response: table closed"));
+				run.Do("click Spin");
+				run.Until(() => run.Sent("MD").Length == 2, 4);
+				Assert.Contains("balanceLabel: 9990.00", run.Show());
+			}
+		}
 	}
 }
