@@ -190,5 +190,18 @@ namespace Game.Tests
 				Assert.Matches("clickable: .*\\bSpin\\b", run.Show());
 			}
 		}
+
+		[Fact]
+		public void CRSettlesASecondRoundWhoseHandIdIsZero()
+		{
+			using (HostRun run = Table("CR"))
+			{
+				run.Do("click Chip100", "click 17", "click Spin", "send MR {\"comment\": \"0\", \"wheelresult\": \"17\", \"winamount\": \"3600\", \"handid\": \"0\", \"realchips\": \"13500\"}");
+				run.Until(() => run.Show().Contains("hid: -----"), 15);
+				run.Do("click Rebet", "click Spin", "send MR {\"comment\": \"0\", \"wheelresult\": \"5\", \"winamount\": \"0\", \"handid\": \"0\", \"realchips\": \"13400\"}");
+				run.Until(() => run.Show().Contains("resultsLabel: <color=#ff0000ff>5</color>"), 15);
+				Assert.Equal("CR", run.Scene);
+			}
+		}
 	}
 }
