@@ -224,5 +224,18 @@ namespace Game.Tests
 				Assert.Contains("balanceTxt: 10000", run.Show());
 			}
 		}
+
+		[Fact]
+		public void TripleWheelSettlesASecondRoundWhoseHandIdIsZero()
+		{
+			using (HostRun run = AtTable("LuckyTripleChance", "TripleWheel", "balanceLabel: "))
+			{
+				run.Do("click Chip100", "click Inner/5", "click Spin", MR(3, 4, 7, "0", "0", "9900"));
+				run.Until(() => run.Show().Contains("resultlabel: 347\n"), 15);
+				run.Do("click Rebet", "click Spin", MR(1, 2, 3, "0", "0", "9800"));
+				run.Until(() => run.Show().Contains("resultlabel: 123\n"), 15);
+				Assert.Contains("balanceLabel: 9800.00", run.Show());
+			}
+		}
 	}
 }
