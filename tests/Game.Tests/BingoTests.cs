@@ -159,6 +159,24 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 10068.00", run.Show());
 			}
 		}
+
+		[Fact]
+		public void ClearingATicketAfterADrawGivesNoStakeBack()
+		{
+			using (HostRun run = AtTable())
+			{
+				run.Do("click Ticket1", "click Ticket2", "click Start");
+				run.Until(() => run.Sent("MD").Length == 1);
+				run.Do(Draw(0, 9996, "0:0'1:0'2:0'3:0'4:0'5:0", ""));
+				run.Until(() => run.Show().Contains(" Start,"), 10);
+				// The stakes shown were paid with the draw: clearing one gives nothing back, Start charges the other.
+				run.Do("click Clear2");
+				Assert.Contains("balanceLabel: 9996.00", run.Show());
+				run.Do("click Start");
+				run.Until(() => run.Sent("MD").Length == 2);
+				Assert.Contains("balanceLabel: 9994.00", run.Show());
+			}
+		}
 	}
 
 	public class RashiBdayTests
