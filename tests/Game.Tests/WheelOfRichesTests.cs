@@ -126,5 +126,21 @@ namespace Game.Tests
 				run.Until(() => run.Scene == "MainMenu");
 			}
 		}
+
+		[Fact]
+		public void DiceColorRefusesADoubleTheBalanceCannotCover()
+		{
+			using (HostRun run = AtTable("DiceColor"))
+			{
+				run.Do("click Chip100", "click Red", "click Red", "click Roll");
+				run.Until(() => run.Sent("MD").Length == 1);
+				run.Do("send MR {\"dice1result\": \"1\", \"dice2result\": \"2\", \"dice3result\": \"3\", \"dicestotal\": \"6\", \"facesflag\": \"none\", \"winamount\": \"0\", \"realchips\": \"300\", \"handid\": \"3001\"}");
+				run.Until(() => run.Show().Contains("handIDText: 3001"), 8);
+				// Double stakes the last 200 again (100 left), which cannot pay 200 more.
+				run.Do("click Double");
+				Assert.Contains("balanceLabel:  100", run.Show());
+				Assert.Contains("totalBetLabel: 200", run.Show());
+			}
+		}
 	}
 }
