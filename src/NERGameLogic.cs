@@ -1571,7 +1571,7 @@ public class NERGameLogic : NERGameManager
     /// </summary>
     public override void CheckIfWheelHasStop()
     {
-        if (handslist.Contains(m_sHandID.Trim()))
+        if (m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim()))
         {
             ShowTweenLabel("Network Disconnected");
             checkNetWork1(); 
