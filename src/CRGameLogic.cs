@@ -769,9 +769,9 @@ public class CRGameLogic : CRGameManager
 
                 balanceLabel.text = string.Format("{0:00.00}", (dBalance + fractdBalance)) ?? "";
                 Transform chip = (Transform)Instantiate(pfChipPlaced);
-                // Chip sprites are looked up by name through the amount's string form. A capped
-                // amount with no sprite of that name makes First throw.
-                chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(tempAmt.ToString()));
+                // Chip sprites are looked up by name through the amount's string form; a capped
+                // amount shows the largest chip denomination that fits in it.
+                chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(tempAmt)[0].ToString()));
                 chip.SetParent(placement, false);
                 chip.localScale = new Vector3(1, 1, 1);
                 chip.position = _betPosition;

@@ -1404,7 +1404,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
             return;
 		}
 
-		if (totalBet > dBalance) {
+		if (totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance)) {
 			ShowTweenLabel("Insufficient Balance!");
 			return;
 		}
