@@ -466,6 +466,18 @@ public class RBBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, 
                 return;
             }
 
+            if (gameLogicTimer.BIsWheelRotating())
+            {
+                gameLogicTimer.ShowAlert("Please wait");
+                return;
+            }
+
+            if (!gameLogicTimer.BetAcceptFlag)
+            {
+                gameLogicTimer.ShowAlert("No More Play Please");
+                return;
+            }
+
             gameLogicTimer.clearAllBetsByType((int)betType);
         }
 
