@@ -300,10 +300,16 @@ public class TripleWheelBets : MonoBehaviour, UnityEngine.EventSystems.IPointerE
 			else
 			{
 			
-				// Unlike the other scene, this branch does not check whether the wheel is rotating
-				// before placing random bets.
+				if(gameLogicTimer.BIsWheelRotating()){
+					gameLogicTimer.ShowAlert("Please wait");
+					return;
+				}
 				if(gameLogicTimer.isRefreshChips) {
 					gameLogicTimer.ShowAlert("Accept Refresh Amount");
+					return;
+				}
+				if(!gameLogicTimer.BetAcceptFlag) {
+					gameLogicTimer.ShowAlert("No More Play Please");
 					return;
 				}
 				if(gameLogicTimer.rebetButton.active) {
@@ -376,8 +382,16 @@ public class TripleWheelBets : MonoBehaviour, UnityEngine.EventSystems.IPointerE
 			else
 			{
 			
+				if(gameLogicTimer.BIsWheelRotating()){
+					gameLogicTimer.ShowAlert("Please wait");
+					return;
+				}
 				if(gameLogicTimer.isRefreshChips) {
 					gameLogicTimer.ShowAlert("Accept Refresh Amount");
+					return;
+				}
+				if(!gameLogicTimer.BetAcceptFlag) {
+					gameLogicTimer.ShowAlert("No More Play Please");
 					return;
 				}
 				if(gameLogicTimer.rebetButton.active) {
