@@ -175,6 +175,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TimerTableTakesNoLuckyBetsOnceBettingCloses()
+		{
+			using (HostRun run = AtTable("LuckyTripleChanceTimer", "TripleWheelTimer", "balanceLabel: ", 48))
+			{
+				run.Do("click Chip100", "click Combo/57");
+				run.Until(() => Regex.IsMatch(run.Show(), "TimerLabel: [0-8]\n"), 10);
+				run.Do("click LuckyCombo");
+				Assert.Contains("AlertMsg: No More Play Please", run.Show());
+				Assert.Contains("balanceLabel: 9900.00", run.Show());
+				run.Until(() => run.Sent("MD").Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":3,\"betpos\":\"57\",\"betamount\":100.0}]}", run.Sent("MD")[0]);
+			}
+		}
+
+		[Fact]
 		public void ThreeTimesRouletteTurnsTheWheelAndBothReelsToTheResult()
 		{
 			using (HostRun run = AtTable("3 Wheel Roule", "THREETIMESINONEROULETTE", "balanceTxt: "))
