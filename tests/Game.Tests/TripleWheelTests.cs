@@ -252,5 +252,20 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9800.00", run.Show());
 			}
 		}
+
+		[Fact]
+		public void ThreeTimesRouletteChargesOnlyWhatTheTableLimitLetsADoubleAdd()
+		{
+			using (HostRun run = AtTable("3 Wheel Roule", "THREETIMESINONEROULETTE", "balanceTxt: "))
+			{
+				// Of Red's doubling only 150 fits under the table's 750; a chip on a spot counts once against it.
+				run.Do("click Chip100", "click Red", "click Black", "click Double");
+				Assert.Contains("totalBetTxt: 750", run.Show());
+				Assert.Contains("balanceTxt: 9250", run.Show());
+				run.Do("click Clear", "wait 0.2", "click Red", "click Black", "click Chip10", "click Red");
+				Assert.Contains("totalBetTxt: 630", run.Show());
+				Assert.Contains("balanceTxt: 9370", run.Show());
+			}
+		}
 	}
 }
