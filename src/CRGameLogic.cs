@@ -434,6 +434,17 @@ public class CRGameLogic : CRGameManager
 
     void Update()
     {
+        // The keyboard shortcuts mirror the buttons and act only while the matching button is
+        // shown.
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.activeSelf == true)
+        {
+            ClearAllBet();
+        }
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
+        {
+            if (spinButton.activeSelf == true)
+                sendBetsInfo();
+        }
         if (aspect != Camera.main.aspect)
         {
             countaspect++;
@@ -522,10 +533,6 @@ public class CRGameLogic : CRGameManager
         baseBallPosition = ballPosition.position;
     }
 
-    /// <summary>
-    /// The keyboard shortcuts here mirror the buttons and act only while the matching button is
-    /// shown.
-    /// </summary>
     void FixedUpdate()
     {
         if (baseWheel.getFinalRotationFlag() == true)
@@ -535,15 +542,6 @@ public class CRGameLogic : CRGameManager
         }
 
 
-        if (Input.GetKeyDown(KeyCode.C) && clearButton.activeSelf == true)
-        {
-            ClearAllBet();
-        }
-        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
-        {
-            if (spinButton.activeSelf == true)
-                sendBetsInfo();
-        }
 
 
 
