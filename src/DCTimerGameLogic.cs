@@ -790,6 +790,19 @@ public class DCTimerGameLogic : DCGameManager
 
     private void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C) && !isWindowopend)
+        {
+            ClearAllBet();
+        }
+
+        if ((Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.KeypadPeriod)))
+        {
+            if (rebetButton.active && !isWindowopend)
+            {
+                this.Rebet();
+            }
+
+        }
 
         if (aspect != Camera.main.aspect)
         {
@@ -1110,19 +1123,6 @@ public class DCTimerGameLogic : DCGameManager
 
             }
 
-            if (Input.GetKeyDown(KeyCode.C) && !isWindowopend)
-            {
-                ClearAllBet();
-            }
-
-            if ((Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.KeypadPeriod)))
-            {
-                if (rebetButton.active && !isWindowopend)
-                {
-                    this.Rebet();
-                }
-
-            }
 
 
         }
