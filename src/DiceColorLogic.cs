@@ -410,6 +410,14 @@ public class DiceColorLogic : DiceColorManager
 	void Update ()
 	{
 		if(!isWindowopend){
+		if (Input.GetKeyDown(KeyCode.C))
+		{
+			if(clearButton.active){
+				ClearAllBet ();
+			}
+		}
+		}
+		if(!isWindowopend){
 		if (Input.GetKeyDown (KeyCode.D)){
 
 			if(doubleButton.active){
@@ -1372,14 +1380,6 @@ public class DiceColorLogic : DiceColorManager
 	void FixedUpdate ()
 	{
 		checkNetWork ();
-		if(!isWindowopend){
-		if (Input.GetKeyDown(KeyCode.C))
-		{
-			if(clearButton.active){
-				ClearAllBet ();
-			}
-		}
-		}
 	}
 	
 	/// <summary>
