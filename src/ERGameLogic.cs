@@ -568,6 +568,15 @@ public class ERGameLogic : ERGameManager
 	
 	// Update is called once per frame
 	void Update () {
+		if((Input.GetKeyDown(KeyCode.C) && clearButton.active==true))
+		{
+			ClearAllBet();
+		}	
+		if((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
+		{
+			if(spinButton.active==true)
+			sendBetsInfo();
+		}
 	if(aspect!=Camera.main.aspect){
 		countaspect++;
 			aspect=Camera.main.aspect;
@@ -666,15 +675,6 @@ public class ERGameLogic : ERGameManager
 			baseWheel.setFinalRotationFlag(false);
 		}
 		
-		if((Input.GetKeyDown(KeyCode.C) && clearButton.active==true))
-		{
-			ClearAllBet();
-		}	
-		if((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
-		{
-			if(spinButton.active==true)
-			sendBetsInfo();
-		}
 		
 	}
 
