@@ -470,6 +470,10 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
     /// </summary>
     private void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+        {
+            ClearAllBet();
+        }
         Debug.Log(string.Format("totMini{0}", tot));
         // The wheel is repositioned only when the aspect actually changes, e.g. on rotation or
         // resize.
@@ -743,10 +747,6 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                     isTimeCalled = true;
                     getTime();
                 }
-            }
-            if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-            {
-                ClearAllBet();
             }
         }
     }
