@@ -416,6 +416,11 @@ public class ERGameLogicTimer:ERGameManagerTimer
 	}
 	void Update()
 	{
+		//Keyboard clear bets
+		if (Input.GetKeyDown (KeyCode.C) && clearButton.active) {
+			ClearAllBet ();
+		}
+
 		if (aspect != Camera.main.aspect) {
 			aspect = Camera.main.aspect;
 			SetWheelPosition ();
@@ -634,11 +639,6 @@ public class ERGameLogicTimer:ERGameManagerTimer
 						getTime ();
 					}
 				}
-			}
-
-			//Keyboard clear bets
-			if (Input.GetKeyDown (KeyCode.C) && clearButton.active) {
-				ClearAllBet ();
 			}
 
 		}
