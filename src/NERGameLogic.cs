@@ -499,6 +499,20 @@ public class NERGameLogic : NERGameManager
 
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            if (clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
+        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+        {
+            if (spinButton.active)
+            {
+                sendBetsInfo();
+            }
+        }
         // The wheel is positioned again only when the aspect changes, such as on rotation or
         // resize.
         if(aspect!=(float)Camera.main.aspect)
@@ -585,20 +599,6 @@ public class NERGameLogic : NERGameManager
         if (baseWheel.getFinalRotationFlag())
         {
             baseWheel.setFinalRotationFlag(false);
-        }
-        if (Input.GetKeyDown(KeyCode.C))
-        {
-            if (clearButton.active)
-            {
-                ClearAllBet();
-            }
-        }
-        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
-        {
-            if (spinButton.active)
-            {
-                sendBetsInfo();
-            }
         }
    }
    private void checkNetWork()
