@@ -2489,6 +2489,10 @@ void AppendPrevResultHere()
     float aspect;
 	// Update is called once per frame
 	void Update () {
+		if(Input.GetKeyDown (KeyCode.C) && clearButton.active == true)
+		{
+			ClearAllBet();
+		}
 		// The wheel is repositioned only when the aspect ratio changes.
 		if (aspect != Camera.main.aspect) {
 		aspect = Camera.main.aspect;
@@ -2728,10 +2732,6 @@ void AppendPrevResultHere()
 					getTime();
 				  }
 				}
-	    	if(Input.GetKeyDown (KeyCode.C) && clearButton.active == true)
-	    	{
-                ClearAllBet();
-	    	}
 	    	}
 	  }
     void checkNetWork()
