@@ -555,6 +555,13 @@ public class NERGameLogicTimer : NERGameManagerTimer
     // Update is called once per frame
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            if (clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
         if(aspect != Camera.main.aspect)
         {
             aspect = Camera.main.aspect;
@@ -859,13 +866,6 @@ public class NERGameLogicTimer : NERGameManagerTimer
                     isTimeCalled = true;
                     
                     getTime();
-                }
-            }
-            if (Input.GetKeyDown(KeyCode.C))
-            {
-                if (clearButton.active)
-                {
-                    ClearAllBet();
                 }
             }
         }
