@@ -402,6 +402,15 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	}
 	
 	void Update(){
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active) {
+				ClearAllBet();
+		}				
+        // Enter spins only while Spin is visible, which is the same condition as the on-screen
+        // button.
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))) {
+			if(spinButton.activeInHierarchy)
+				sendBetsInfo();
+        }
 		if(Input.GetKeyDown(KeyCode.D) && doubleButton.active){
 			DoubleBet();
 		}
@@ -412,15 +421,6 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	/// </summary>
 	void FixedUpdate (){
         checkNetWork();
-        if (Input.GetKeyDown(KeyCode.C) && clearButton.active) {
-				ClearAllBet();
-		}				
-        // Enter spins only while Spin is visible, which is the same condition as the on-screen
-        // button.
-        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))) {
-			if(spinButton.activeInHierarchy)
-				sendBetsInfo();
-        }
 		
 	}
 
