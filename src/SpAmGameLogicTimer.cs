@@ -364,6 +364,13 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
 
     void Update()
     {
+        if (Input.GetKeyDown("c"))
+        {
+            if (clearButton.active == true)
+            {
+                ClearAllBet();
+            }
+        }
         if (Input.GetKeyDown("d"))
         {
             if (doubleButton.active == true)
@@ -586,13 +593,6 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
             }
             
             
-            if (Input.GetKeyDown("c"))
-            {
-                if (clearButton.active == true)
-                {
-                    ClearAllBet();
-                }
-            }
         }
     }
     void checkNetWork()
