@@ -2984,7 +2984,7 @@ public class TripleWheelGameLogic : DCGameManager
         return bIsTableMaxBetLimit;
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (!isWindowopend)
         {
@@ -3009,6 +3009,17 @@ public class TripleWheelGameLogic : DCGameManager
                 Rebet();
             }
         }
+        // The wheel is rescaled only when the camera aspect changes, and not on every frame.
+        if (aspect != Camera.main.aspect)
+        {
+            countaspect++;
+            aspect = Camera.main.aspect;
+            SetWheelPosition();
+        }
+        if (Input.GetKeyDown(KeyCode.D) && doubleButton.active)
+        {
+            DoubleBet();
+        }
     }
 
     private void checkNetWork()
@@ -3028,21 +3039,6 @@ public class TripleWheelGameLogic : DCGameManager
     {
         showAlertBox("ReLogin Again", 1);
         Application.LoadLevel(0);
-    }
-
-    private void Update()
-    {
-        // The wheel is rescaled only when the camera aspect changes, and not on every frame.
-        if (aspect != Camera.main.aspect)
-        {
-            countaspect++;
-            aspect = Camera.main.aspect;
-            SetWheelPosition();
-        }
-        if (Input.GetKeyDown(KeyCode.D) && doubleButton.active)
-        {
-            DoubleBet();
-        }
     }
 
     private void SetWheelPosition()
