@@ -20,7 +20,7 @@ public class JQKWinScreen : MonoBehaviour
         {
             // Parses the total as a double and subtracts the integer bonus, so "150" with totBonus
             // 50 shows "Game Win: 100".
-            double a = double.Parse(winAmt);
+            double a = double.Parse(winAmt, System.Globalization.CultureInfo.InvariantCulture);
             // Only m_bonusLabel is null-checked, so the game-win and bonus-win labels must be
             // assigned whenever it is.
             m_bonusLabel.text = bonus;
