@@ -20,7 +20,7 @@ public class LCWinScreen : MonoBehaviour
 
         if (m_bonusLabel != null)
         {
-            var winAmtTotal = double.Parse(winAmt);
+            var winAmtTotal = double.Parse(winAmt, System.Globalization.CultureInfo.InvariantCulture);
             m_bonusLabel.text = bonus;
             // Worked example: winAmt "50" and totBonus 20 gives "Game Win: 30".
             m_gameWinAmountLabel.text = "Game Win: " + (winAmtTotal - totBonus).ToString() ;
