@@ -23,7 +23,7 @@ public class RWWinScreen : MonoBehaviour
         {
             // winAmt must parse as a number; the game win is the total minus the bonus, so a total
             // of 150 with a bonus of 50 shows "Game Win: 100".
-            double amt = double.Parse(winAmt);
+            double amt = double.Parse(winAmt, System.Globalization.CultureInfo.InvariantCulture);
             m_bonusLabel.text = bonus;
             m_gameWinAmountLabel.text = "Game Win: " + (amt - totBonus).ToString();
             m_bonusWinLabel.text = "Bonus Win: " + totBonus.ToString();
