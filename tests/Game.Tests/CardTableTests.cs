@@ -114,6 +114,22 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AndarBaharAfterAClearAddsEachChipToItsOwnSide()
+		{
+			using (HostRun run = AtAndarBahar(33))
+			{
+				run.Do("click 100", "click Andar", "click Clear", "click Bahar", "click Andar", "click Andar");
+				run.Until(() => run.Sent("PLAY").Length == 1, 8);
+				Assert.Equal("PLAY {\"MDOS\":[{\"bettype\":1,\"betpos\":\"1\",\"betamount\":100.0},{\"bettype\":1,\"betpos\":\"0\",\"betamount\":200.0}]}", run.Sent("PLAY")[0]);
+				run.Do("send PMR {\"cardsForAndar\": \"C2\", \"cardsForBahar\": \"S5\"}",
+					"send MR {\"winamount\": \"0\", \"nextHandStart\": \"1000\", \"result\": \"1\", \"dealerCard\": \"H8\", \"handid\": \"5003\", \"nextHandDealerCard\": \"DK\"}");
+				run.Until(() => run.Show().Contains("Exit"), 8);
+				run.Do("click Exit");
+				run.Until(() => run.Scene == "MainMenu");
+			}
+		}
+
 		/// <summary>The operator's table move (E307): a MoveResponse as jmd, for player1 alone at seat 2.</summary>
 		private static string Move(int msgType, bool gameon, JObject user, string dealer = "xx|xx|xx", int nextPos = -1, int nextId = 0,
 			int prevType = 0, string last = "", int timer = 0, int resetTO = 0, string hand = "7001")
