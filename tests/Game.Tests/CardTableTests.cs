@@ -273,6 +273,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MiniFlushTakesNoSideBetAfterTheAnteIsCleared()
+		{
+			using (HostRun run = SeatedAtMiniFlush())
+			{
+				run.Do("click Chip500", "click 0", "click Clear", "click Chip100", "click Low");
+				Assert.Contains("Please Place Ante Bet First!", run.Show());
+				Assert.Contains("pchips: 10000.00", run.Show());
+			}
+		}
+
+		[Fact]
 		public void CasinoWarPlacesChipsOnTheSelectedDeckAndTakesTheLastOneBack()
 		{
 			using (HostRun run = HostRun.LoggedIn("AndarBaharNew"))
