@@ -29,6 +29,13 @@ public class Lobby : MonoBehaviour
         playerName.text = networkManager.userID ?? "";
         realChips.text = networkManager.DRealChips.ToString() ?? "";
     }
+    void OnDestroy()
+    {
+        if (sfxServer != null)
+        {
+            sfxServer.RemoveEventListener(SFSEvent.EXTENSION_RESPONSE, OnGameMoveResponse);
+        }
+    }
     private void OnGameMoveResponse(BaseEvent evt)
     {
         // The params object is read but not used; the new balance comes from the network manager.
