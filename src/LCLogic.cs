@@ -108,7 +108,7 @@ public class LCLogic : LCGameManager
     int freeSpinsRemaining;
     int freeSpinsResult;
     double freeSpinsWinAmt;
-    int bonusResultttt;
+    int bonusResult;
     bool bBonus = false;
     bool clr = false;
     string m_winAmt = "0";
@@ -826,7 +826,7 @@ public class LCLogic : LCGameManager
                 isWaitingForResponse = false;
                 // The bonus is read before the wheel starts, because StartWheelRotation begins the
                 // multiplier blinking that GetSelectedSlotId matches against this value.
-                bonusResultttt = int.Parse(sfsObj.GetUtfString("bonus"));
+                bonusResult = int.Parse(sfsObj.GetUtfString("bonus"));
                 StartWheelRotation();
                 try
                 {
@@ -1184,7 +1184,7 @@ public class LCLogic : LCGameManager
         // value from the server. The highlighted slot then shows the awarded multiplier, wherever
         // the shuffle placed it.
         int i = UnityEngine.Random.Range(0, SuffledValues.Count);
-        if (SuffledValues[i] == bonusResultttt)
+        if (SuffledValues[i] == bonusResult)
             return i;
         return GetSelectedSlotId();
     }

@@ -1134,7 +1134,7 @@ public class LCTimerLogic : LCGameManager
 				isWaitingForResponse = false;
                 // The bonus value must parse as an integer here. GetSelectedSlotId later searches
                 // the shuffled multipliers for it.
-                bonusResultttt = int.Parse(respObj.GetUtfString("bonus"));
+                bonusResult = int.Parse(respObj.GetUtfString("bonus"));
                 StartWheelRotation();
                 try
                 {
@@ -1471,7 +1471,7 @@ public class LCTimerLogic : LCGameManager
     Text multiplierText;
     [SerializeField]
     Sprite[] m_SelectionSprite;
-    int bonusResultttt;
+    int bonusResult;
     Image m_LastSelected;
 
     /// <summary>
@@ -1545,13 +1545,13 @@ public class LCTimerLogic : LCGameManager
     }
 
     /// <summary>
-    /// Random retry until a slot matches bonusResultttt. This needs that value to exist in
+    /// Random retry until a slot matches bonusResult. This needs that value to exist in
     /// SuffledValues, or the recursion never ends.
     /// </summary>
     int GetSelectedSlotId()
     {
         int index = UnityEngine.Random.Range(0, SuffledValues.Count);
-        if(SuffledValues[index] == bonusResultttt)
+        if(SuffledValues[index] == bonusResult)
         {
             return index;
         }
