@@ -600,13 +600,13 @@ public class LCTimerLogic : LCGameManager
 
     public override void OnBetRegionCreated(LCBetRegion region)
     {
-        List<LCBetRegion> Lregion;
-        if (!dictBetRegions.TryGetValue(region.betType, out Lregion))
+        List<LCBetRegion> regions;
+        if (!dictBetRegions.TryGetValue(region.betType, out regions))
         {
-            Lregion = new List<LCBetRegion>();
-            dictBetRegions.Add(region.betType, Lregion);
+            regions = new List<LCBetRegion>();
+            dictBetRegions.Add(region.betType, regions);
         }
-        Lregion.Add(region);
+        regions.Add(region);
     }
 
 	void OnDestroy()
