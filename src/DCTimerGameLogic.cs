@@ -740,10 +740,10 @@ public class DCTimerGameLogic : DCGameManager
             Collider[] cycolliders = go.GetComponentsInChildren<Collider>();
 
 
-            foreach (Collider cycc in cycolliders)
+            foreach (Collider cyCollider in cycolliders)
             {
 
-                cycc.GetComponent<Collider>().enabled = true;
+                cyCollider.GetComponent<Collider>().enabled = true;
             }
 
         }
@@ -757,10 +757,10 @@ public class DCTimerGameLogic : DCGameManager
             Collider[] cycolliders = go.GetComponentsInChildren<Collider>();
 
 
-            foreach (Collider cycc in cycolliders)
+            foreach (Collider cyCollider in cycolliders)
             {
 
-                cycc.GetComponent<Collider>().enabled = false;
+                cyCollider.GetComponent<Collider>().enabled = false;
             }
 
         }
@@ -2875,10 +2875,10 @@ public class DCTimerGameLogic : DCGameManager
         int temp = -1;
         betInfo tBInfo;
         tBInfo = new betInfo();
-        int rngg = -1;
+        int range = -1;
         if (bettype >= 6)
         {
-            rngg = ChangeBetPositions.tripleRange;
+            range = ChangeBetPositions.tripleRange;
         }
         for (int j = 0; j < allBetsInfo.Count && temp == -1; j++)
         {
@@ -2886,7 +2886,7 @@ public class DCTimerGameLogic : DCGameManager
 
             if (tBInfo.betpos == betpos)
             {
-                if (rngg == -1)
+                if (range == -1)
                 {
 
 
@@ -2945,7 +2945,7 @@ public class DCTimerGameLogic : DCGameManager
                     {
                         temp = tBInfo.bettype;
                     }
-                    else if (rngg == tBInfo.range && tBInfo.bettype >= 6)
+                    else if (range == tBInfo.range && tBInfo.bettype >= 6)
                     {
                         temp = tBInfo.bettype;
                     }
