@@ -584,19 +584,19 @@ public class CSharpSocket : MonoBehaviour
                     bool trueorfalse = false;
                     if (oo.ToLower().Contains(gamename))
                     {
-                        string[] opss = oo.Split(',');
+                        string[] parts = oo.Split(',');
                         string gameIDFromResponse = "";
                         try
                         {
-                            for (int k = 0; k < opss.Length; k++)
+                            for (int k = 0; k < parts.Length; k++)
                             {
-                                if (opss[k].Contains("=id="))
+                                if (parts[k].Contains("=id="))
                                 {
-                                    gameIDFromResponse = opss[k].Split(new string[] { "id=" }, StringSplitOptions.None)[1];
+                                    gameIDFromResponse = parts[k].Split(new string[] { "id=" }, StringSplitOptions.None)[1];
                                 }
-                                if (opss[k].ToLower().Contains(gamename.ToLower()))
+                                if (parts[k].ToLower().Contains(gamename.ToLower()))
                                 {
-                                    string kk = opss[k].Split(new string[] { "=" }, StringSplitOptions.None)[1];
+                                    string kk = parts[k].Split(new string[] { "=" }, StringSplitOptions.None)[1];
                                     if (kk.ToLower().Equals(gamename.ToLower()))
                                     {
                                         trueorfalse = true;
