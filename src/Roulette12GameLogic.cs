@@ -1115,11 +1115,11 @@ public class Roulette12GameLogic : Roulette12GameManager {
     protected override void ClearAllBetOnTable()
     {
 		int i = allBets.Size();
-		int brek = i - 1;
+		int lastIndex = i - 1;
 		// Elements are removed from the end until the array is empty.
 		while(allBets.Size() != 0) {
-			allBets.RemoveElementAt(brek);
-			brek = allBets.Size() - 1;
+			allBets.RemoveElementAt(lastIndex);
+			lastIndex = allBets.Size() - 1;
 		}
 
         foreach (betInfo binfo in allBetsInfo)
