@@ -82,7 +82,7 @@ public class BingoGameLogic : BingoGameManager
     private int jackpot;
     private int[] m_iresult = new int[5];
     private double takeTemp;
-    private double devtemp;
+    private double doubleUpBet;
     private string remBetValue = "";
 
     public int m_iResult1;
@@ -1992,7 +1992,7 @@ public class BingoGameLogic : BingoGameManager
         SendSpinDetails();
         action = "Big";
         // Stored as the doubled amount for the history "TotalBet" column.
-        devtemp = winAmount;
+        doubleUpBet = winAmount;
     }
 
     public void SmallMoney()
@@ -2007,7 +2007,7 @@ public class BingoGameLogic : BingoGameManager
         setWinButtons(false);
         SendSpinDetails();
         action = "Small";
-        devtemp = winAmount;
+        doubleUpBet = winAmount;
     }
 
     public void JockpotMoney()
@@ -2324,13 +2324,13 @@ public class BingoGameLogic : BingoGameManager
     /// </summary>
     private void ShowWinonTickets(string winontickts, double winamount, double jackpotamt, double jackwinamt)
     {
-        string[] winona = winontickts.Split(char.Parse("\'"));
-        WinAmtLable1.text = winona[0].Split(char.Parse(":"))[1] + "";
-        WinAmtLable2.text = winona[1].Split(char.Parse(":"))[1] + "";
-        WinAmtLable3.text = winona[2].Split(char.Parse(":"))[1] + "";
-        WinAmtLable4.text = winona[3].Split(char.Parse(":"))[1] + "";
-        WinAmtLable5.text = winona[4].Split(char.Parse(":"))[1] + "";
-        WinAmtLable6.text = winona[5].Split(char.Parse(":"))[1] + "";
+        string[] winOnTickets = winontickts.Split(char.Parse("\'"));
+        WinAmtLable1.text = winOnTickets[0].Split(char.Parse(":"))[1] + "";
+        WinAmtLable2.text = winOnTickets[1].Split(char.Parse(":"))[1] + "";
+        WinAmtLable3.text = winOnTickets[2].Split(char.Parse(":"))[1] + "";
+        WinAmtLable4.text = winOnTickets[3].Split(char.Parse(":"))[1] + "";
+        WinAmtLable5.text = winOnTickets[4].Split(char.Parse(":"))[1] + "";
+        WinAmtLable6.text = winOnTickets[5].Split(char.Parse(":"))[1] + "";
         StopAudio();
         HistoryContent();
 
@@ -2907,7 +2907,7 @@ public class BingoGameLogic : BingoGameManager
             }
             hist_ResultLabel.text += histResult;
             hist_PlayPositionLabel.text += action;
-            hist_TotalBetLabel.text += devtemp;
+            hist_TotalBetLabel.text += doubleUpBet;
             hist_WonLabel.text += winAmount;
         }
         if (prevstate == 1 || prevstate == 3)
