@@ -38,7 +38,7 @@ public class ButtonScript : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
             // restores the look the image actually had.
             normalColor = sourceImage.color;
         }
-        // The object named "1-Straight-Bets_sprite" must exist, or DoThings throws when a typed
+        // The object named "1-Straight-Bets_sprite" must exist, or HoverNumberTypes throws when a typed
         // button is hovered.
         straightBet = GameObject.Find("1-Straight-Bets_sprite");
     }
@@ -106,22 +106,22 @@ public class ButtonScript : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
             case ButtonType.EVEN:
                 s1 = HoverImageScript.NumType.EVEN_BLACK.ToString();
                 s2 = HoverImageScript.NumType.EVEN_RED.ToString();
-                DoThings(s1, s2, flag);
+                HoverNumberTypes(s1, s2, flag);
                 break;
             case ButtonType.ODD:
                 s1 = HoverImageScript.NumType.ODD_BLACK.ToString();
                 s2 = HoverImageScript.NumType.ODD_RED.ToString();
-                DoThings(s1, s2, flag);
+                HoverNumberTypes(s1, s2, flag);
                 break;
             case ButtonType.RED:
                 s1 = HoverImageScript.NumType.EVEN_RED.ToString();
                 s2 = HoverImageScript.NumType.ODD_RED.ToString();
-                DoThings(s1, s2, flag);
+                HoverNumberTypes(s1, s2, flag);
                 break;
             case ButtonType.BLACK:
                 s1 = HoverImageScript.NumType.ODD_BLACK.ToString();
                 s2 = HoverImageScript.NumType.EVEN_BLACK.ToString();
-                DoThings(s1, s2, flag);
+                HoverNumberTypes(s1, s2, flag);
                 break;
             default:
                 break;
@@ -132,7 +132,7 @@ public class ButtonScript : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     /// Calls HoverEnter or HoverExit on every straight-bet child whose numType name equals either
     /// string. Children without HoverImageScript are skipped.
     /// </summary>
-    void DoThings(string str1, string str2, bool flag)
+    void HoverNumberTypes(string str1, string str2, bool flag)
     {
         for (int i = 0; i < straightBet.transform.childCount; i++)
         {
