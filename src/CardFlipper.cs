@@ -33,11 +33,11 @@ public class CardFlipper : MonoBehaviour
         float time = 0;
         while (time <= 1f)
         {
-            float scaninmate = scaleCurve.Evaluate(time);
+            float scaleX = scaleCurve.Evaluate(time);
             // time is normalised: 0.5 s of duration gives 1.0, the end of the flip.
             time += Time.deltaTime / duration;
             Vector3 s = transform.localScale;
-            s.x = scaninmate;
+            s.x = scaleX;
             transform.localScale = s;
             if (time >= 0.5f && !flipped)
             {
