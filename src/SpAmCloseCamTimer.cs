@@ -22,8 +22,8 @@ public class SpAmCloseCamTimer : MonoBehaviour {
 		// using a smoothing rate of 10 per second.
 		if(m_bGetBallPos)
 		{
-			Vector3 Ballnomal = (targetPos.position - camPosition.position).normalized;
-			camPosition.rotation = Quaternion.Slerp(camPosition.rotation, Quaternion.LookRotation(Ballnomal),Time.deltaTime*10f);
+			Vector3 direction = (targetPos.position - camPosition.position).normalized;
+			camPosition.rotation = Quaternion.Slerp(camPosition.rotation, Quaternion.LookRotation(direction),Time.deltaTime*10f);
 		}
 	}
 
