@@ -9,8 +9,8 @@ namespace Host
 	public static class BlackjackScenes
 	{
 		/// <summary>The deck positions of GameEnums.BJDeckPosition: five seats, each with its split deck, and the dealer at 15.</summary>
-		private static readonly int[] Seats = { 0, 3, 6, 9, 12 };
-		private const int Dealer = 15;
+		private static readonly int[] Seats = { (int)GameEnums.BJDeckPosition.DECK1, (int)GameEnums.BJDeckPosition.DECK2, (int)GameEnums.BJDeckPosition.DECK3, (int)GameEnums.BJDeckPosition.DECK4, (int)GameEnums.BJDeckPosition.DECK5 };
+		private const int Dealer = (int)GameEnums.BJDeckPosition.DEALER;
 		private static readonly int[] BlackjackChips = { 1, 5, 10, 25, 100, 500, 1000, 5000 };
 		private static readonly int[] PokerChips = { 1, 5, 10, 25, 100 };
 
