@@ -8,26 +8,26 @@ public class Observer
     Subject subject;
     TcpObserver logic;
 
-    public Observer(Subject subject, TcpObserver ergm)
+    public Observer(Subject subject, TcpObserver logic)
     {
         this.subject = subject;
-        this.logic = ergm;
+        this.logic = logic;
     }
 
 
     public void Subscribe()
     {
-        subject.eventHandler += new EventHandler(DoSomething);
+        subject.eventHandler += new EventHandler(ForwardResponse);
     }
 
     public void UnSubscribe()
     {
         // Removal works with a new delegate because delegates for the same method on the same
         // instance compare equal.
-        subject.eventHandler -= new EventHandler(DoSomething);
+        subject.eventHandler -= new EventHandler(ForwardResponse);
     }
 
-    private void DoSomething(object sender, EventArgs e)
+    private void ForwardResponse(object sender, EventArgs e)
     {
         // The cast throws if the event args are not a ResponseEvent.
         ResponseEvent responseEvet = (ResponseEvent)e;
