@@ -1076,7 +1076,7 @@ public class ERGameLogic : ERGameManager
 				amt = amt + obj.GetDouble(betAmount);
 				
 				
-				if(amt + tempTotBet > maxTotalBetLimit)
+				if(tempAmt + tempTotBet > maxTotalBetLimit)
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					
