@@ -1002,9 +1002,9 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 double tempamt = amt;
                 holdAmount = sfsObj.GetDouble(betAmount);
                 amt += sfsObj.GetDouble(betAmount);
-                // amt now holds the spot's new total, so this compares spot total plus table
-                // total, which is stricter than the table total alone.
-                if (amt + OrgtotalBet > maxTotalBetLimit) {
+                // amt now holds the spot's new total; the chip alone (tempamt) is checked with the
+                // table total, which already holds the spot's old amount.
+                if (tempamt + OrgtotalBet > maxTotalBetLimit) {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
                 }
@@ -2027,6 +2027,8 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                     }
                     if (totalBet > maxTotalBetLimit)
                     {
+                        dBalance += totalBet - maxTotalBetLimit;
+                        balanceLabel.text = "" + string.Format("{0:00.00}", (dBalance + fractdBalance));
                         TempDoubleAmt = maxTotalBetLimit - (totalBet - TempDoubleAmt);
                         totalBet = maxTotalBetLimit;
                         bIsTableMaxBetLimit = true;
