@@ -865,7 +865,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 					tempAmt = obj.GetDouble (betAmount);
 					amt += obj.GetDouble (betAmount);
 
-					if ((amt +tempTotalBet) > maxTotalBetLimit) {
+					if ((tempamt +tempTotalBet) > maxTotalBetLimit) {
 						ShowTweenLabel ("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 						return true;
 					} else if(amt > maxTotalBetLimit){
@@ -1760,6 +1760,8 @@ public class ERGameLogicTimer:ERGameManagerTimer
 							}
 							if (totalBet > maxTotalBetLimit) {
 
+								dBalance += totalBet - maxTotalBetLimit;
+								balanceLabel.text = String.Format("{0:00.00}",dBalance+fractdBalance);
 								tempBetAmt = maxTotalBetLimit - (totalBet-tempBetAmt);
 								totalBet = maxTotalBetLimit;
 								bIsTableMaxBetLimit = true;
