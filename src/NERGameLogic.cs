@@ -907,9 +907,9 @@ public class NERGameLogic : NERGameManager
                 holdAmount = sobj.GetDouble(betAmount);
                 amt += sobj.GetDouble(betAmount);
                 // amt now holds the merged spot total, while tempAmt keeps only the new chip. The
-                // checks compare the merged total with the table and spot caps before anything is
-                // deducted.
-                if((amt+tempTotalBet)>maxTotalBetLimit)
+                // checks compare the chip plus the table total, then the merged total, with the
+                // table and spot caps before anything is deducted.
+                if((tempAmt+tempTotalBet)>maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
