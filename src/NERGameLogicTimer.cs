@@ -1273,7 +1273,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
                 
                 
 
-				if ((amt + Totalamt > maxTotalBetLimit)) 
+				if ((TempAmt + Totalamt > maxTotalBetLimit)) 
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					return true;
@@ -2490,6 +2490,8 @@ public class NERGameLogicTimer : NERGameManagerTimer
                                 }
                                 if (totalBet > maxTotalBetLimit)
                                 {
+                                    dBalance += totalBet - maxTotalBetLimit;
+                                    balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance)) + "";
                                     currentAmt = maxTotalBetLimit - (totalBet - currentAmt);
                                     totalBet = maxTotalBetLimit;
                                     bIsTableMaxBetLimit = true;
