@@ -1349,6 +1349,8 @@ void AppendPrevResultHere()
 				     }
 				    if(totalBet > maxTotalBetLimit)
 				    {
+				     	  dBalance = dBalance + (totalBet - maxTotalBetLimit);
+				     	  balanceLabel.text = string.Format("{0:00.00}", dBalance+fractdBalance);
 				     	  betamt = maxTotalBetLimit - (totalBet-betamt);
 				     	  totalBet = maxTotalBetLimit;
 				     	  bIsTableMaxBetLimit = true;
@@ -2047,7 +2049,7 @@ void AppendPrevResultHere()
 					holdAmount = eachBet.GetDouble (betAmount);
                     amt = amt + eachBet.GetDouble(betAmount);
                     
-                      if((amt+currentTotal)>maxTotalBetLimit)
+                      if((tempAmt+currentTotal)>maxTotalBetLimit)
 						{
 						  ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 						  return true;
