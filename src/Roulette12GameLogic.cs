@@ -673,9 +673,9 @@ public class Roulette12GameLogic : Roulette12GameManager {
 				holdAmount = currentBet.GetDouble(betAmount);
 				amt += currentBet.GetDouble(betAmount);
 				
-				// amt now holds the merged stake; it is tested against the table limit together
-				// with the current total, then against the position maximum.
-				if ((amt+tempAmt) > maxTotalBetLimit)
+				// amt now holds the merged stake; the chip alone is tested against the table limit
+				// together with the current total, then amt against the position maximum.
+				if ((tempBetAmt+tempAmt) > maxTotalBetLimit)
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					return true;
@@ -1457,6 +1457,8 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	                  	}
 						
 					    if (totalBet > maxTotalBetLimit) {
+						    dBalance += totalBet - maxTotalBetLimit;
+						    balanceLabel.text = string.Format("{0:00.00}", (dBalance+fractdBalance));
 						    temp1 = (maxTotalBetLimit - (totalBet - temp1));
 							totalBet = maxTotalBetLimit;
 							bIsTableMaxBetLimit = true;
