@@ -879,7 +879,7 @@ public class CRGameLogic : CRGameManager
                 holdAmount = tempBet.GetDouble(CRGameManager.betAmount);
                 tempAmt += tempBet.GetDouble(CRGameManager.betAmount);
 
-                if (tempAmt + tempTotal > maxTotalBetLimit)
+                if (prevAmt + tempTotal > maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
