@@ -885,8 +885,8 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
                 holdAmount = currBetObject.GetDouble(betAmount);
                 amt += currBetObject.GetDouble(betAmount);
                 // amt now holds the combined amount on the position; tempTotal still excludes the
-                // new chip, so this tests the table total including both.
-                if (amt + tempTotal > maxTotalBetLimit)
+                // new chip, so this tests the table total with the chip (temp) added.
+                if (temp + tempTotal > maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
