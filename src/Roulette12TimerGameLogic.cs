@@ -482,7 +482,7 @@ public class Roulette12TimerGameLogic : Roulette12TimerGameManager
 				ShowTweenLabel("Max Bet Limit Reached!");
 				return true;
 			}
-			if (onSpot + amt + totalBet > maxTotalBetLimit)
+			if (amt + totalBet > maxTotalBetLimit)
 			{
 				ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 				return true;
