@@ -606,10 +606,10 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                 var tempAmt = amt;
                 amt = tempAmt + prevAmt;
 
-                // The checks below test the combined amount against the table total, the table
-                // limit and the position limit. Any one of them refuses the chip without changing
-                // any state.
-                if (amt + temptotalBet > maxTotalBetLimit)
+                // The checks below test the added chip against the table total, and the combined
+                // amount against the table limit and the position limit. Any one of them refuses
+                // the chip without changing any state.
+                if (tempAmt + temptotalBet > maxTotalBetLimit)
                 {
                     ShowAlert("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
