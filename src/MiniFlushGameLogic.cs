@@ -1223,13 +1223,13 @@ public class MiniFlushGameLogic : MiniFlushGameManager
                 double tempAmount = amt;
                 holdAmount = placedBet.GetDouble(betAmount);
                 // From here amt is the new region total (old amount plus chip), while tempAmount
-                // is the chip alone. The limit checks below compare the region total; totalBet
-                // grows by the chip only.
+                // is the chip alone. The table total check adds the chip alone, the other limit
+                // checks compare the region total; totalBet grows by the chip only.
                 amt = amt + placedBet.GetDouble(betAmount);
 
                 Debug.LogError("CheckForOverrideBet - amt: " + amt + " | maxTotalBetLimit: " + maxTotalBetLimit + " | _maxBet: " + _maxBet);
 
-                if (amt + doubleTotalBet > maxTotalBetLimit)
+                if (tempAmount + doubleTotalBet > maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!"); if (_betType == 0 && betAmt >= 500) anteAmt -= betAmt;
                     return true;
