@@ -434,6 +434,17 @@ public class CRGameLogic : CRGameManager
 
     void Update()
     {
+        // The keyboard shortcuts mirror the buttons and act only while the matching button is
+        // shown.
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.activeSelf == true)
+        {
+            ClearAllBet();
+        }
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
+        {
+            if (spinButton.activeSelf == true)
+                sendBetsInfo();
+        }
         if (aspect != Camera.main.aspect)
         {
             countaspect++;
@@ -522,10 +533,6 @@ public class CRGameLogic : CRGameManager
         baseBallPosition = ballPosition.position;
     }
 
-    /// <summary>
-    /// The keyboard shortcuts here mirror the buttons and act only while the matching button is
-    /// shown.
-    /// </summary>
     void FixedUpdate()
     {
         if (baseWheel.getFinalRotationFlag() == true)
@@ -535,15 +542,6 @@ public class CRGameLogic : CRGameManager
         }
 
 
-        if (Input.GetKeyDown(KeyCode.C) && clearButton.activeSelf == true)
-        {
-            ClearAllBet();
-        }
-        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
-        {
-            if (spinButton.activeSelf == true)
-                sendBetsInfo();
-        }
 
 
 
@@ -769,9 +767,9 @@ public class CRGameLogic : CRGameManager
 
                 balanceLabel.text = string.Format("{0:00.00}", (dBalance + fractdBalance)) ?? "";
                 Transform chip = (Transform)Instantiate(pfChipPlaced);
-                // Chip sprites are looked up by name through the amount's string form. A capped
-                // amount with no sprite of that name makes First throw.
-                chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(tempAmt.ToString()));
+                // Chip sprites are looked up by name through the amount's string form; a capped
+                // amount shows the largest chip denomination that fits in it.
+                chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(tempAmt)[0].ToString()));
                 chip.SetParent(placement, false);
                 chip.localScale = new Vector3(1, 1, 1);
                 chip.position = _betPosition;
@@ -881,7 +879,7 @@ public class CRGameLogic : CRGameManager
                 holdAmount = tempBet.GetDouble(CRGameManager.betAmount);
                 tempAmt += tempBet.GetDouble(CRGameManager.betAmount);
 
-                if (tempAmt + tempTotal > maxTotalBetLimit)
+                if (prevAmt + tempTotal > maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
@@ -1652,7 +1650,7 @@ public class CRGameLogic : CRGameManager
     public override void CheckIfWheelHasStop()
     {
 
-        if(handslist.Contains(m_sHandID.Trim()))
+        if(m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim()))
         {
             ShowTweenLabel("Network Disconnected");
             checkNetWork1();
@@ -2058,7 +2056,7 @@ public class CRGameLogic : CRGameManager
             return;
         }
 
-        if (totalBet > dBalance)
+        if (totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance))
         {
             ShowTweenLabel("Insufficient Balance!");
             return;

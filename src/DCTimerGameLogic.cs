@@ -740,10 +740,10 @@ public class DCTimerGameLogic : DCGameManager
             Collider[] cycolliders = go.GetComponentsInChildren<Collider>();
 
 
-            foreach (Collider cycc in cycolliders)
+            foreach (Collider cyCollider in cycolliders)
             {
 
-                cycc.GetComponent<Collider>().enabled = true;
+                cyCollider.GetComponent<Collider>().enabled = true;
             }
 
         }
@@ -757,10 +757,10 @@ public class DCTimerGameLogic : DCGameManager
             Collider[] cycolliders = go.GetComponentsInChildren<Collider>();
 
 
-            foreach (Collider cycc in cycolliders)
+            foreach (Collider cyCollider in cycolliders)
             {
 
-                cycc.GetComponent<Collider>().enabled = false;
+                cyCollider.GetComponent<Collider>().enabled = false;
             }
 
         }
@@ -790,6 +790,19 @@ public class DCTimerGameLogic : DCGameManager
 
     private void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C) && !isWindowopend)
+        {
+            ClearAllBet();
+        }
+
+        if ((Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.KeypadPeriod)))
+        {
+            if (rebetButton.active && !isWindowopend)
+            {
+                this.Rebet();
+            }
+
+        }
 
         if (aspect != Camera.main.aspect)
         {
@@ -1110,19 +1123,6 @@ public class DCTimerGameLogic : DCGameManager
 
             }
 
-            if (Input.GetKeyDown(KeyCode.C) && !isWindowopend)
-            {
-                ClearAllBet();
-            }
-
-            if ((Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.KeypadPeriod)))
-            {
-                if (rebetButton.active && !isWindowopend)
-                {
-                    this.Rebet();
-                }
-
-            }
 
 
         }
@@ -1550,10 +1550,10 @@ public class DCTimerGameLogic : DCGameManager
                         //Instantiating the PlachedChips
                         Transform PlacedChips = (Transform)Instantiate(pfChipPlaced);
                         // This first sprite is looked up from the chip sprite list by exact
-                        // amount; First throws when no sprite has that name, for example for a
+                        // amount; it is null when no sprite has that name, for example for a
                         // trimmed amount such as 37. The atlas sprite set two lines below replaces
                         // it.
-                        PlacedChips.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt + ""));
+                        PlacedChips.GetComponent<Image>().sprite = SpriteChips.FirstOrDefault(x => x.name.Equals(amt + ""));
                         PlacedChips.SetParent(placement, false);
                         PlacedChips.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                         PlacedChips.position = _betCollider.bounds.center;
@@ -2650,6 +2650,7 @@ public class DCTimerGameLogic : DCGameManager
 
                             dBalance -= totalBet;
                             bIsnewBet = true;
+                            bIsRebet = true;
 
                             bIsRebetNSpinOn = false;
                            
@@ -2784,6 +2785,7 @@ public class DCTimerGameLogic : DCGameManager
 
                         dBalance -= totalBet;
                         bIsnewBet = true;
+                        bIsRebet = true;
 
                         bIsRebetNSpinOn = false;
                     }
@@ -2873,10 +2875,10 @@ public class DCTimerGameLogic : DCGameManager
         int temp = -1;
         betInfo tBInfo;
         tBInfo = new betInfo();
-        int rngg = -1;
+        int range = -1;
         if (bettype >= 6)
         {
-            rngg = ChangeBetPositions.tripleRange;
+            range = ChangeBetPositions.tripleRange;
         }
         for (int j = 0; j < allBetsInfo.Count && temp == -1; j++)
         {
@@ -2884,7 +2886,7 @@ public class DCTimerGameLogic : DCGameManager
 
             if (tBInfo.betpos == betpos)
             {
-                if (rngg == -1)
+                if (range == -1)
                 {
 
 
@@ -2943,7 +2945,7 @@ public class DCTimerGameLogic : DCGameManager
                     {
                         temp = tBInfo.bettype;
                     }
-                    else if (rngg == tBInfo.range && tBInfo.bettype >= 6)
+                    else if (range == tBInfo.range && tBInfo.bettype >= 6)
                     {
                         temp = tBInfo.bettype;
                     }

@@ -568,6 +568,15 @@ public class ERGameLogic : ERGameManager
 	
 	// Update is called once per frame
 	void Update () {
+		if((Input.GetKeyDown(KeyCode.C) && clearButton.active==true))
+		{
+			ClearAllBet();
+		}	
+		if((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
+		{
+			if(spinButton.active==true)
+			sendBetsInfo();
+		}
 	if(aspect!=Camera.main.aspect){
 		countaspect++;
 			aspect=Camera.main.aspect;
@@ -666,15 +675,6 @@ public class ERGameLogic : ERGameManager
 			baseWheel.setFinalRotationFlag(false);
 		}
 		
-		if((Input.GetKeyDown(KeyCode.C) && clearButton.active==true))
-		{
-			ClearAllBet();
-		}	
-		if((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)))
-		{
-			if(spinButton.active==true)
-			sendBetsInfo();
-		}
 		
 	}
 
@@ -953,9 +953,9 @@ public class ERGameLogic : ERGameManager
 			
 			Transform chip = (Transform)Instantiate(pfChipPlaced);
 			
-			// With amt clamped to the max or the balance, this sprite name may not exist and First
-			// throws after the balance is already debited.
-			chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
+			// With amt clamped to the max or the balance, the sprite shown is the largest chip
+			// denomination that fits in the amount.
+			chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(amt)[0].ToString()));
 			
 			chip.SetParent(placement, false);
 			chip.localScale = new Vector3(1, 1, 1);
@@ -1076,7 +1076,7 @@ public class ERGameLogic : ERGameManager
 				amt = amt + obj.GetDouble(betAmount);
 				
 				
-				if(amt + tempTotBet > maxTotalBetLimit)
+				if(tempAmt + tempTotBet > maxTotalBetLimit)
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					
@@ -1935,7 +1935,7 @@ public class ERGameLogic : ERGameManager
 	/// </summary>
 	public override void CheckIfWheelHasStop()
 	{
-		if(handslist.Contains(m_sHandID.Trim())){
+		if(m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim())){
 			ShowTweenLabel("Network Disconnected");
 			
 			checkNetWork1();
@@ -2376,7 +2376,7 @@ public class ERGameLogic : ERGameManager
 			ShowTweenLabel("SomeBets Will Reach MaxBet Limit, While Doing Double");
 			return;
 		}
-		if(totalBet > dBalance)
+		if(totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance))
 		{
 			
 			ShowTweenLabel("Insufficient Balance!");

@@ -470,6 +470,10 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
     /// </summary>
     private void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
+        {
+            ClearAllBet();
+        }
         Debug.Log(string.Format("totMini{0}", tot));
         // The wheel is repositioned only when the aspect actually changes, e.g. on rotation or
         // resize.
@@ -608,7 +612,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
             }
             if (!totflag)
             {
-                if (tot >= 0 && tot <= totalTimer)
+                if (tot >= 0 && tot <= totalTimer + 2)
                 {
                     
                     if (totalBet > 0 && !bIsnewBet) {
@@ -714,7 +718,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 {
                     // bIsInitbet stays true while the total is 0, so an empty send does not stop
                     // later rounds from being treated as new bets.
-                    if (bIsRebet || bIsInitbet) {
+                    if (bIsRebet || bIsInitbet || bIsnewBet) {
                         if (bIsRebet) { bIsRebet = false; }
                         else if (totalBet > 0) {
                             bIsInitbet = false;
@@ -743,10 +747,6 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                     isTimeCalled = true;
                     getTime();
                 }
-            }
-            if (Input.GetKeyDown(KeyCode.C) && clearButton.active)
-            {
-                ClearAllBet();
             }
         }
     }
@@ -924,9 +924,9 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
 
             Transform go = Instantiate(pfChipPlaced);
             // The chip sprite is looked up by name equal to the amount's text, e.g. "50". An
-            // amount with no sprite, such as a balance-capped 37, throws here after the balance
-            // has already been deducted.
-            go.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(temp.ToString()));
+            // amount with no sprite, such as a balance-capped 37, shows the largest chip that
+            // fits in it.
+            go.GetComponent<Image>().sprite = SpriteChips.FirstOrDefault(x => x.name.Equals(temp.ToString())) ?? SpriteChips.First(x => x.name.Equals(FindChips(temp)[0].ToString()));
             go.SetParent(placement, false);
             go.localScale = new Vector3(1, 1, 1);
             go.position = _betPosition;
@@ -1002,9 +1002,9 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                 double tempamt = amt;
                 holdAmount = sfsObj.GetDouble(betAmount);
                 amt += sfsObj.GetDouble(betAmount);
-                // amt now holds the spot's new total, so this compares spot total plus table
-                // total, which is stricter than the table total alone.
-                if (amt + OrgtotalBet > maxTotalBetLimit) {
+                // amt now holds the spot's new total; the chip alone (tempamt) is checked with the
+                // table total, which already holds the spot's old amount.
+                if (tempamt + OrgtotalBet > maxTotalBetLimit) {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
                 }
@@ -1977,7 +1977,7 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
         if (isRefreshChips) {ShowTweenLabel("Accept Refresh Amount");return; }
         if (!isStriaghtPlayReached()) { ShowTweenLabel("Max Straight Bet Reached "); return; } 
         if(isAnyBetReachedMaxBet()) { ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double"); return; }
-        if(totalBet>dBalance) { ShowTweenLabel("Insufficient Balance!");return; }
+        if(totalBet>dBalance || (!bIsnewBet && totalBet + totalBet > dBalance)) { ShowTweenLabel("Insufficient Balance!");return; }
 
         if (!bIsWheelRotating && dBalance - totalBet >= 0 && BetAcceptFlag)
         {
@@ -2027,6 +2027,8 @@ public class ERGameLogicMiniTimer : ERGameManagerMiniTimer
                     }
                     if (totalBet > maxTotalBetLimit)
                     {
+                        dBalance += totalBet - maxTotalBetLimit;
+                        balanceLabel.text = "" + string.Format("{0:00.00}", (dBalance + fractdBalance));
                         TempDoubleAmt = maxTotalBetLimit - (totalBet - TempDoubleAmt);
                         totalBet = maxTotalBetLimit;
                         bIsTableMaxBetLimit = true;

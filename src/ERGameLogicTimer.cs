@@ -416,6 +416,11 @@ public class ERGameLogicTimer:ERGameManagerTimer
 	}
 	void Update()
 	{
+		//Keyboard clear bets
+		if (Input.GetKeyDown (KeyCode.C) && clearButton.active) {
+			ClearAllBet ();
+		}
+
 		if (aspect != Camera.main.aspect) {
 			aspect = Camera.main.aspect;
 			SetWheelPosition ();
@@ -451,6 +456,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 
 		if(isinvalidres)
 		{
+			isinvalidres = false;
 			quitApplicationHere();
 		}
 
@@ -524,7 +530,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 				}	
 			}
 			if (!totflag) {
-				if (tot >= 0 && tot <= totalTimer) {
+				if (tot >= 0 && tot <= totalTimer + 1) {
 					if (totalBet>0 && !bIsnewBet) {
 						rebetButton.SetActive (true);
 						bIsRebetNSpinOn = true;
@@ -602,7 +608,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 			if(sendFlag)
 			{
 				try{
-					if(bIsRebet || bIsInitbet){
+					if(bIsRebet || bIsInitbet || bIsnewBet){
 						if (bIsRebet)
 							bIsRebet = false;
 						else if (totalBet > 0)
@@ -633,11 +639,6 @@ public class ERGameLogicTimer:ERGameManagerTimer
 						getTime ();
 					}
 				}
-			}
-
-			//Keyboard clear bets
-			if (Input.GetKeyDown (KeyCode.C) && clearButton.active) {
-				ClearAllBet ();
 			}
 
 		}
@@ -790,14 +791,14 @@ public class ERGameLogicTimer:ERGameManagerTimer
 							int[] bets = getnos (_betType, int.Parse (_betPos));
 							updateBetamounts (bets, amt);
 							balanceLabel.text = String.Format ("{0:00.00}", dBalance + fractdBalance);
-							Transform chip = Instantiate (pfChipPlaced);
-							chip.GetComponent<Image> ().sprite = SpriteChips.First (x => x.name.Equals (amt.ToString ()));
-							chip.SetParent (placement, false);
-							chip.localScale = new Vector3 (1, 1, 1);
-							chip.position = _betPosition;
-							chip.localEulerAngles = new Vector3 (0, 0, 0);
+							chipPos = _betPosition;
+							List<double> chipSet = FindChips (amt);
+							List<Transform> ListChips = new List<Transform> ();
+							foreach (double chipbet in chipSet) {
+								ListChips.Add (InstantiateChip (chipbet, pfChipPlaced));
+							}
 
-							allBetsInfo.Add (new betInfo (chip, null, _maxBet));
+							allBetsInfo.Add (new betInfo (ListChips, null, _maxBet));
 
 							SFSObject obj = new SFSObject ();
 							obj.PutInt (betType, _betType);
@@ -864,7 +865,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 					tempAmt = obj.GetDouble (betAmount);
 					amt += obj.GetDouble (betAmount);
 
-					if ((amt +tempTotalBet) > maxTotalBetLimit) {
+					if ((tempamt +tempTotalBet) > maxTotalBetLimit) {
 						ShowTweenLabel ("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 						return true;
 					} else if(amt > maxTotalBetLimit){
@@ -1712,7 +1713,7 @@ public class ERGameLogicTimer:ERGameManagerTimer
 			ShowTweenLabel ("Some Bets Will Reach MaxBet Limit, While Doing Double");
 		} else {
 
-			if (totalBet > dBalance) {
+			if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance)) {
 				ShowTweenLabel ("Insufficient Balance!");
 			} else {
 				if (!bIsWheelRotating && (dBalance - totalBet) >= 0 && BetAcceptFlag) {
@@ -1759,6 +1760,8 @@ public class ERGameLogicTimer:ERGameManagerTimer
 							}
 							if (totalBet > maxTotalBetLimit) {
 
+								dBalance += totalBet - maxTotalBetLimit;
+								balanceLabel.text = String.Format("{0:00.00}",dBalance+fractdBalance);
 								tempBetAmt = maxTotalBetLimit - (totalBet-tempBetAmt);
 								totalBet = maxTotalBetLimit;
 								bIsTableMaxBetLimit = true;

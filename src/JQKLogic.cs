@@ -193,10 +193,13 @@ public class JQKLogic : JQKGameManager
         }
     }
 
+    private bool networkAlertStarted = false;
+
     void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
             showAlertBoxNW("Please Wait Network is not Responding", 2);
         }
     }
@@ -1437,6 +1440,12 @@ public class JQKLogic : JQKGameManager
     {
         // Waits one second so the result stays visible before the next bet is sent.
         yield return new WaitForSeconds(1);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         stopBlinkResult();
         SendBetInfo();
         resetPrevResultHighlight(false);
@@ -1669,6 +1678,11 @@ public class JQKLogic : JQKGameManager
                 else
                 {
                     double amount = (double) sfsobj.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - amount)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet = totalBet - amount;
 
                     // Only the first change after a spin converts the table into a new, charged
@@ -1897,10 +1911,16 @@ public class JQKLogic : JQKGameManager
 
             // When the bet is already on the table after a spin, its current total is charged once
             // more before it is doubled.
-            if ((dBalance - totalBet) > 0)
+            if ((dBalance - totalBet) >= 0)
             {
                 if (!bIsnewBet)
                 {
+                    if ((dBalance - totalBet - totalBet) < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double");
+                        return;
+                    }
+
                     dBalance -= totalBet;
                 }
             }

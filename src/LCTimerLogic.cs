@@ -498,10 +498,13 @@ public class LCTimerLogic : LCGameManager
     }
     
 
+    private bool networkAlertStarted = false;
+
     private void checkNetwork()
     {
-        if (!sfxServer.IsConnected)
+        if (!sfxServer.IsConnected && !networkAlertStarted)
         {
+            networkAlertStarted = true;
 
             showAlertBoxNW("Please Wait Network is not Responding", 2);
 
@@ -597,13 +600,13 @@ public class LCTimerLogic : LCGameManager
 
     public override void OnBetRegionCreated(LCBetRegion region)
     {
-        List<LCBetRegion> Lregion;
-        if (!dictBetRegions.TryGetValue(region.betType, out Lregion))
+        List<LCBetRegion> regions;
+        if (!dictBetRegions.TryGetValue(region.betType, out regions))
         {
-            Lregion = new List<LCBetRegion>();
-            dictBetRegions.Add(region.betType, Lregion);
+            regions = new List<LCBetRegion>();
+            dictBetRegions.Add(region.betType, regions);
         }
-        Lregion.Add(region);
+        regions.Add(region);
     }
 
 	void OnDestroy()
@@ -1131,7 +1134,7 @@ public class LCTimerLogic : LCGameManager
 				isWaitingForResponse = false;
                 // The bonus value must parse as an integer here. GetSelectedSlotId later searches
                 // the shuffled multipliers for it.
-                bonusResultttt = int.Parse(respObj.GetUtfString("bonus"));
+                bonusResult = int.Parse(respObj.GetUtfString("bonus"));
                 StartWheelRotation();
                 try
                 {
@@ -1468,7 +1471,7 @@ public class LCTimerLogic : LCGameManager
     Text multiplierText;
     [SerializeField]
     Sprite[] m_SelectionSprite;
-    int bonusResultttt;
+    int bonusResult;
     Image m_LastSelected;
 
     /// <summary>
@@ -1542,13 +1545,13 @@ public class LCTimerLogic : LCGameManager
     }
 
     /// <summary>
-    /// Random retry until a slot matches bonusResultttt. This needs that value to exist in
+    /// Random retry until a slot matches bonusResult. This needs that value to exist in
     /// SuffledValues, or the recursion never ends.
     /// </summary>
     int GetSelectedSlotId()
     {
         int index = UnityEngine.Random.Range(0, SuffledValues.Count);
-        if(SuffledValues[index] == bonusResultttt)
+        if(SuffledValues[index] == bonusResult)
         {
             return index;
         }
@@ -2008,6 +2011,11 @@ public class LCTimerLogic : LCGameManager
 				{
 
 					double bettingAmt = reqObj.GetDouble(LCGameManager.betAmount);
+					if (bIsnewBet == false && dBalance < totalBet - bettingAmt)
+					{
+						ClearAllBetOnTable();
+						return;
+					}
 					totalBet -= bettingAmt;
 					// In rebet mode, the first removal takes the remaining total from the balance,
 					// as a normal first bet does.
@@ -2248,10 +2256,15 @@ public class LCTimerLogic : LCGameManager
 
             // On the first double after a round, the carried-over stake is taken from the balance
             // before doubling.
-            if ((dBalance - totalBet) > 0)
+            if ((dBalance - totalBet) >= 0)
             {
                 if (bIsnewBet == false)
                 {
+                    if ((dBalance - totalBet - totalBet) < 0)
+                    {
+                        ShowAlert("Insufficient balance to Double", true);
+                        return;
+                    }
                     dBalance -= totalBet;
 
                 }

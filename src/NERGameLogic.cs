@@ -430,7 +430,7 @@ public class NERGameLogic : NERGameManager
         numberNames.Add(6, "6,13,17,27,34");
         numberNames.Add(7, "7,12,18,28,29");
         numberNames.Add(8, "8,10,11,23,30");
-        numberNames.Add(9, "9,14,20,22,31");
+        numberNames.Add(9, "9,14,18,22,31");
         // NEIGHBOUR is 10, so this is the entry for region 10, placed in order with the others.
         numberNames.Add(NEIGHBOUR, "5,8,10,23,24");
         numberNames.Add(11, "8,11,13,30,36");
@@ -499,6 +499,20 @@ public class NERGameLogic : NERGameManager
 
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            if (clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
+        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+        {
+            if (spinButton.active)
+            {
+                sendBetsInfo();
+            }
+        }
         // The wheel is positioned again only when the aspect changes, such as on rotation or
         // resize.
         if(aspect!=(float)Camera.main.aspect)
@@ -585,20 +599,6 @@ public class NERGameLogic : NERGameManager
         if (baseWheel.getFinalRotationFlag())
         {
             baseWheel.setFinalRotationFlag(false);
-        }
-        if (Input.GetKeyDown(KeyCode.C))
-        {
-            if (clearButton.active)
-            {
-                ClearAllBet();
-            }
-        }
-        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
-        {
-            if (spinButton.active)
-            {
-                sendBetsInfo();
-            }
         }
    }
    private void checkNetWork()
@@ -826,9 +826,9 @@ public class NERGameLogic : NERGameManager
                     updateBetamounts(clrson, tempAmt);
                     balanceLabel.text = string.Format("{0:00.00}", dBalance + fractdBalance);
                     Transform chip = Instantiate(pfChipPlaced);
-                    // The sprite is found by the amount's string. An amount cut to the balance or
-                    // a cap that is not a chip value has no matching sprite, and First throws.
-                    chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(tempAmt.ToString()));
+                    // An amount cut to the balance or a cap that is not a chip value shows the
+                    // largest chip that fits in it.
+                    chip.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(tempAmt)[0].ToString()));
                     chip.SetParent(placement, false);
                     chip.localScale = new Vector3(1f, 1f, 1f);
                     chip.position = _betPosition;
@@ -907,9 +907,9 @@ public class NERGameLogic : NERGameManager
                 holdAmount = sobj.GetDouble(betAmount);
                 amt += sobj.GetDouble(betAmount);
                 // amt now holds the merged spot total, while tempAmt keeps only the new chip. The
-                // checks compare the merged total with the table and spot caps before anything is
-                // deducted.
-                if((amt+tempTotalBet)>maxTotalBetLimit)
+                // checks compare the chip plus the table total, then the merged total, with the
+                // table and spot caps before anything is deducted.
+                if((tempAmt+tempTotalBet)>maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
@@ -1571,7 +1571,7 @@ public class NERGameLogic : NERGameManager
     /// </summary>
     public override void CheckIfWheelHasStop()
     {
-        if (handslist.Contains(m_sHandID.Trim()))
+        if (m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim()))
         {
             ShowTweenLabel("Network Disconnected");
             checkNetWork1(); 
@@ -1720,6 +1720,10 @@ public class NERGameLogic : NERGameManager
                         dBalance -= totalBet;
                         bIsnewBet = true;
                         bIsRebetNSpinOn = false;
+                        rebetButton.SetActive(false);
+                        clearButton.SetActive(true);
+                        doubleButton.SetActive(true);
+                        spinButton.SetActive(true);
                     }
                     totalBetLabel.text = totalBet.ToString();
                     prevBetTotal = totalBet;
@@ -1928,7 +1932,7 @@ public class NERGameLogic : NERGameManager
             ShowTweenLabel("SomeBets Will Reach MaxBet Limit, While Doing Double");
             return;
         }
-        if (totalBet > dBalance)
+        if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance))
         {
             ShowTweenLabel("Insufficient Balance!");
             return;

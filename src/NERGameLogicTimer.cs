@@ -555,6 +555,13 @@ public class NERGameLogicTimer : NERGameManagerTimer
     // Update is called once per frame
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            if (clearButton.active)
+            {
+                ClearAllBet();
+            }
+        }
         if(aspect != Camera.main.aspect)
         {
             aspect = Camera.main.aspect;
@@ -594,6 +601,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
             strtBlinkRefresh();
         }
         if (isinvalidres) {
+            isinvalidres = false;
             quitApplicationHere();
         }
         if (toolStatus)
@@ -710,7 +718,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
 
             if (!totflag)
             {
-                if (tot >= 0 && tot <= totalTimer)
+                if (tot >= 0 && tot <= (totalTimer + 1))
                 {
                     if (totalBet > 0 && !bIsnewBet)
                     {
@@ -816,10 +824,10 @@ public class NERGameLogicTimer : NERGameManagerTimer
             {
                 try
                 {
-                    // A rebet or a fresh round sends the table. A round with neither clears the
-                    // table and sends an empty bet list, so the server always gets one MD request
-                    // per round.
-                    if (bIsRebet || bIsInitbet)
+                    // A rebet, bets charged this round or a fresh round sends the table. A round
+                    // with none clears the table and sends an empty bet list, so the server always
+                    // gets one MD request per round.
+                    if (bIsRebet || bIsInitbet || bIsnewBet)
                     {
                         if (bIsRebet){
                             bIsRebet = false;
@@ -858,13 +866,6 @@ public class NERGameLogicTimer : NERGameManagerTimer
                     isTimeCalled = true;
                     
                     getTime();
-                }
-            }
-            if (Input.GetKeyDown(KeyCode.C))
-            {
-                if (clearButton.active)
-                {
-                    ClearAllBet();
                 }
             }
         }
@@ -978,7 +979,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
         numberNames.Add(6, "6,13,17,27,34");
         numberNames.Add(7, "7,12,18,28,29");
         numberNames.Add(8, "8,10,11,23,30");
-        numberNames.Add(9, "9,14,20,22,31");
+        numberNames.Add(9, "9,14,18,22,31");
         numberNames.Add(10, "5,8,10,23,24");
         numberNames.Add(11, "8,11,13,30,36");
         numberNames.Add(12, "3,7,12,28,35");
@@ -1178,9 +1179,9 @@ public class NERGameLogicTimer : NERGameManagerTimer
                     balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance)) + "";
 
                     Transform t = Instantiate(pfChipPlaced) as Transform;
-                    // The sprite is looked up by a name equal to the amount's text. First throws
-                    // if no chip sprite has exactly that name.
-                    t.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(amt.ToString()));
+                    // The sprite is looked up by the text of the largest chip value that fits in
+                    // the amount, so a clamped amount shows that chip.
+                    t.GetComponent<Image>().sprite = SpriteChips.First(x => x.name.Equals(FindChips(amt)[0].ToString()));
 
                     t.SetParent(placement, false);
                     t.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -1272,7 +1273,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
                 
                 
 
-				if ((amt + Totalamt > maxTotalBetLimit)) 
+				if ((TempAmt + Totalamt > maxTotalBetLimit)) 
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					return true;
@@ -2418,7 +2419,7 @@ public class NERGameLogicTimer : NERGameManagerTimer
                 {
                     ShowTweenLabel("Some Bets Will Reach MaxBet Limit, While Doing Double");
                 }
-                else if (totalBet > dBalance)
+                else if (totalBet > dBalance || (!bIsnewBet && totalBet + totalBet > dBalance))
                 {
                    ShowTweenLabel("Insufficient Balance!");
                 }
@@ -2489,6 +2490,8 @@ public class NERGameLogicTimer : NERGameManagerTimer
                                 }
                                 if (totalBet > maxTotalBetLimit)
                                 {
+                                    dBalance += totalBet - maxTotalBetLimit;
+                                    balanceLabel.text = String.Format("{0:00.00}", (dBalance + fractdBalance)) + "";
                                     currentAmt = maxTotalBetLimit - (totalBet - currentAmt);
                                     totalBet = maxTotalBetLimit;
                                     bIsTableMaxBetLimit = true;

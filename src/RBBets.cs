@@ -362,6 +362,18 @@ public class RBBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, 
                 return;
             }
 
+            if (gameLogicTimer.BIsWheelRotating())
+            {
+                gameLogicTimer.ShowAlert("Please wait");
+                return;
+            }
+
+            if (!gameLogicTimer.BetAcceptFlag)
+            {
+                gameLogicTimer.ShowAlert("No More Play Please");
+                return;
+            }
+
             gameLogicTimer.clearAllBetsByType((int)betType);
         }
 
@@ -451,6 +463,18 @@ public class RBBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, 
             else if (gameLogicTimer.totalBetLabel.text.Trim().Length != 0 && gameLogicTimer.BetAmt() * val + double.Parse(gameLogicTimer.totalBetLabel.text) > 300000)
             {
                 gameLogicTimer.ShowAlert("Bet Can't Be Placed As It Exceeds MaxBet");
+                return;
+            }
+
+            if (gameLogicTimer.BIsWheelRotating())
+            {
+                gameLogicTimer.ShowAlert("Please wait");
+                return;
+            }
+
+            if (!gameLogicTimer.BetAcceptFlag)
+            {
+                gameLogicTimer.ShowAlert("No More Play Please");
                 return;
             }
 

@@ -402,6 +402,15 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	}
 	
 	void Update(){
+        if (Input.GetKeyDown(KeyCode.C) && clearButton.active) {
+				ClearAllBet();
+		}				
+        // Enter spins only while Spin is visible, which is the same condition as the on-screen
+        // button.
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))) {
+			if(spinButton.activeInHierarchy)
+				sendBetsInfo();
+        }
 		if(Input.GetKeyDown(KeyCode.D) && doubleButton.active){
 			DoubleBet();
 		}
@@ -412,15 +421,6 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	/// </summary>
 	void FixedUpdate (){
         checkNetWork();
-        if (Input.GetKeyDown(KeyCode.C) && clearButton.active) {
-				ClearAllBet();
-		}				
-        // Enter spins only while Spin is visible, which is the same condition as the on-screen
-        // button.
-        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))) {
-			if(spinButton.activeInHierarchy)
-				sendBetsInfo();
-        }
 		
 	}
 
@@ -673,9 +673,9 @@ public class Roulette12GameLogic : Roulette12GameManager {
 				holdAmount = currentBet.GetDouble(betAmount);
 				amt += currentBet.GetDouble(betAmount);
 				
-				// amt now holds the merged stake; it is tested against the table limit together
-				// with the current total, then against the position maximum.
-				if ((amt+tempAmt) > maxTotalBetLimit)
+				// amt now holds the merged stake; the chip alone is tested against the table limit
+				// together with the current total, then amt against the position maximum.
+				if ((tempBetAmt+tempAmt) > maxTotalBetLimit)
 				{
 					ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
 					return true;
@@ -1115,11 +1115,11 @@ public class Roulette12GameLogic : Roulette12GameManager {
     protected override void ClearAllBetOnTable()
     {
 		int i = allBets.Size();
-		int brek = i - 1;
+		int lastIndex = i - 1;
 		// Elements are removed from the end until the array is empty.
 		while(allBets.Size() != 0) {
-			allBets.RemoveElementAt(brek);
-			brek = allBets.Size() - 1;
+			allBets.RemoveElementAt(lastIndex);
+			lastIndex = allBets.Size() - 1;
 		}
 
         foreach (betInfo binfo in allBetsInfo)
@@ -1153,7 +1153,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	
 	 // Check if wheel have stopped moving.
 	public override void CheckIfWheelHasStop (){
-		if(handslist.Contains(m_sHandID.Trim())) {
+		if(m_sHandID.Trim() != "-----" && handslist.Contains(m_sHandID.Trim())) {
 
 		    showAlertBox("Network Disconnected",1);
             checkNetWork1();
@@ -1404,7 +1404,7 @@ public class Roulette12GameLogic : Roulette12GameManager {
             return;
 		}
 
-		if (totalBet > dBalance) {
+		if (totalBet > dBalance || (bIsnewBet == false && totalBet + totalBet > dBalance)) {
 			ShowTweenLabel("Insufficient Balance!");
 			return;
 		}
@@ -1457,6 +1457,8 @@ public class Roulette12GameLogic : Roulette12GameManager {
 	                  	}
 						
 					    if (totalBet > maxTotalBetLimit) {
+						    dBalance += totalBet - maxTotalBetLimit;
+						    balanceLabel.text = string.Format("{0:00.00}", (dBalance+fractdBalance));
 						    temp1 = (maxTotalBetLimit - (totalBet - temp1));
 							totalBet = maxTotalBetLimit;
 							bIsTableMaxBetLimit = true;

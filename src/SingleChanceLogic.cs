@@ -833,6 +833,15 @@ public class SingleChanceLogic : SingleChanceGameManager
                     if (handId == "0")
                     {
                         ShowAlert("ERROR - Server response: " + _comment);
+                        bIsWheelRotating = false;
+                        isWaitingForResponse = false;
+                        bIsRebetNSpinOn = false;
+                        StopAutoSpin();
+                        spinButton.gameObject.SetActive(true);
+                        EnableClearButton(true);
+                        EnableDoubleButton(true);
+                        EnableWindows(true);
+                        EnableAutoSpinButton(true);
                         return;
                     }
 
@@ -1346,6 +1355,12 @@ public class SingleChanceLogic : SingleChanceGameManager
     {
         Debug.LogError("StartAutoSpin: " + autoSpinCount);
         yield return new WaitForSeconds(1);
+        if (!stopAutoSpinButton.gameObject.activeSelf)
+        {
+            ActivateRebet();
+            EnableWindows(true);
+            yield break;
+        }
         SendBetInfo();
         txtAutoSpinAmount.text = autoSpinCount.ToString();
         if (autoSpinCount == 1)
@@ -1574,6 +1589,11 @@ public class SingleChanceLogic : SingleChanceGameManager
                 else
                 {
                     var _amt = newObject.GetDouble(betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - _amt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet -= _amt;
                     if (!bIsnewBet)
                     {
@@ -1783,7 +1803,12 @@ public class SingleChanceLogic : SingleChanceGameManager
 
             // On kept bets from the last round, the current total is debited again before
             // doubling.
-            if (dBalance - totalBet > 0 && !bIsnewBet)
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
+            if (dBalance - totalBet >= 0 && !bIsnewBet)
                 dBalance -= totalBet;
             bIsnewBet = true;
             results.ClearBet();

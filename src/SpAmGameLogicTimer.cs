@@ -364,6 +364,13 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
 
     void Update()
     {
+        if (Input.GetKeyDown("c"))
+        {
+            if (clearButton.active == true)
+            {
+                ClearAllBet();
+            }
+        }
         if (Input.GetKeyDown("d"))
         {
             if (doubleButton.active == true)
@@ -586,13 +593,6 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
             }
             
             
-            if (Input.GetKeyDown("c"))
-            {
-                if (clearButton.active == true)
-                {
-                    ClearAllBet();
-                }
-            }
         }
     }
     void checkNetWork()
@@ -885,8 +885,8 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
                 holdAmount = currBetObject.GetDouble(betAmount);
                 amt += currBetObject.GetDouble(betAmount);
                 // amt now holds the combined amount on the position; tempTotal still excludes the
-                // new chip, so this tests the table total including both.
-                if (amt + tempTotal > maxTotalBetLimit)
+                // new chip, so this tests the table total with the chip (temp) added.
+                if (temp + tempTotal > maxTotalBetLimit)
                 {
                     ShowTweenLabel("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
@@ -1772,6 +1772,11 @@ public class SpAmGameLogicTimer : SpAmGameManagerTimer
                 // here before the doubling.
                 if (dBalance - totalBet >= 0 && bIsnewBet == false)
                 {
+                    if (dBalance - totalBet - totalBet < 0)
+                    {
+                        ShowTweenLabel("Insufficient Balance!");
+                        return;
+                    }
                     dBalance -= totalBet;
                 }
                 bIsnewBet = true;

@@ -359,12 +359,16 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
     }
 
     /// <summary>
-    /// Polls the connection and keyboard shortcuts every fixed step. A dropped connection sends the
+    /// Polls the connection every fixed step. A dropped connection sends the
     /// player back to login.
     /// </summary>
     void FixedUpdate()
     {
         checkNetwork();
+    }
+
+    void Update()
+    {
         if (Input.GetKeyDown(KeyCode.C) && !isWindowOpened && IsReady && clearButton.gameObject.active) ClearAllBet();
         if (Input.GetKeyDown(KeyCode.D) && !isWindowOpened && IsReady && doubleButton.gameObject.active) DoubleBet();
         if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) SendBetInfo();
@@ -602,10 +606,10 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                 var tempAmt = amt;
                 amt = tempAmt + prevAmt;
 
-                // The checks below test the combined amount against the table total, the table
-                // limit and the position limit. Any one of them refuses the chip without changing
-                // any state.
-                if (amt + temptotalBet > maxTotalBetLimit)
+                // The checks below test the added chip against the table total, and the combined
+                // amount against the table limit and the position limit. Any one of them refuses
+                // the chip without changing any state.
+                if (tempAmt + temptotalBet > maxTotalBetLimit)
                 {
                     ShowAlert("Will Reach Total Max Bet Limit With This Chip, So Try With Another Chip!");
                     return true;
@@ -1468,6 +1472,11 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
                 else
                 {
                     double amt = betInfo.GetDouble(WheelOfRichesGameManager.betAmount);
+                    if (!bIsnewBet && dBalance < totalBet - amt)
+                    {
+                        ClearAllBetOnTable();
+                        return;
+                    }
                     totalBet = totalBet - amt;
                     if (!bIsnewBet)
                     {
@@ -1644,7 +1653,12 @@ public class WheelOfRichesLogic : WheelOfRichesGameManager
             }
             // After a spin the previous layout has not been charged yet, so its total is taken
             // here before the doubled part is added.
-            if ((dBalance - totalBet > 0) && !bIsnewBet)
+            if (!bIsnewBet && dBalance - totalBet - totalBet < 0)
+            {
+                ShowAlert("Insufficient balance to Double");
+                return;
+            }
+            if ((dBalance - totalBet >= 0) && !bIsnewBet)
                 dBalance = dBalance - totalBet;
             bIsnewBet = true;
             AppendPrevResult();

@@ -175,6 +175,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TimerTableTakesNoLuckyBetsOnceBettingCloses()
+		{
+			using (HostRun run = AtTable("LuckyTripleChanceTimer", "TripleWheelTimer", "balanceLabel: ", 48))
+			{
+				run.Do("click Chip100", "click Combo/57");
+				run.Until(() => Regex.IsMatch(run.Show(), "TimerLabel: [0-8]\n"), 10);
+				run.Do("click LuckyCombo");
+				Assert.Contains("AlertMsg: No More Play Please", run.Show());
+				Assert.Contains("balanceLabel: 9900.00", run.Show());
+				run.Until(() => run.Sent("MD").Length == 1, 12);
+				Assert.Equal("MD {\"MDOS\":[{\"bettype\":3,\"betpos\":\"57\",\"betamount\":100.0}]}", run.Sent("MD")[0]);
+			}
+		}
+
+		[Fact]
 		public void ThreeTimesRouletteTurnsTheWheelAndBothReelsToTheResult()
 		{
 			using (HostRun run = AtTable("3 Wheel Roule", "THREETIMESINONEROULETTE", "balanceTxt: "))
@@ -222,6 +237,34 @@ namespace Game.Tests
 				Assert.Contains("totalBetTxt: 310", run.Show());
 				run.Do("click Clear", "wait 0.2");
 				Assert.Contains("balanceTxt: 10000", run.Show());
+			}
+		}
+
+		[Fact]
+		public void TripleWheelSettlesASecondRoundWhoseHandIdIsZero()
+		{
+			using (HostRun run = AtTable("LuckyTripleChance", "TripleWheel", "balanceLabel: "))
+			{
+				run.Do("click Chip100", "click Inner/5", "click Spin", MR(3, 4, 7, "0", "0", "9900"));
+				run.Until(() => run.Show().Contains("resultlabel: 347\n"), 15);
+				run.Do("click Rebet", "click Spin", MR(1, 2, 3, "0", "0", "9800"));
+				run.Until(() => run.Show().Contains("resultlabel: 123\n"), 15);
+				Assert.Contains("balanceLabel: 9800.00", run.Show());
+			}
+		}
+
+		[Fact]
+		public void ThreeTimesRouletteChargesOnlyWhatTheTableLimitLetsADoubleAdd()
+		{
+			using (HostRun run = AtTable("3 Wheel Roule", "THREETIMESINONEROULETTE", "balanceTxt: "))
+			{
+				// Of Red's doubling only 150 fits under the table's 750; a chip on a spot counts once against it.
+				run.Do("click Chip100", "click Red", "click Black", "click Double");
+				Assert.Contains("totalBetTxt: 750", run.Show());
+				Assert.Contains("balanceTxt: 9250", run.Show());
+				run.Do("click Clear", "wait 0.2", "click Red", "click Black", "click Chip10", "click Red");
+				Assert.Contains("totalBetTxt: 630", run.Show());
+				Assert.Contains("balanceTxt: 9370", run.Show());
 			}
 		}
 	}
