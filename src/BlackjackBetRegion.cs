@@ -61,19 +61,19 @@ public class BlackjackBetRegion : MonoBehaviour {
             var touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Began) {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if (touch.phase == TouchPhase.Ended) {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0;
             }
 
             if (m_bPressed) {
                 m_fTimer += Time.deltaTime;
 
-                // m_bRemoveBet is reset when the touch ends, so the hold has to be detected before
-                // the click handler reads it.
+                // m_bRemoveBet is reset when the next touch begins, so the click of the release
+                // still reads it.
                 if (m_fTimer >= 0.5f) {
                     m_bRemoveBet = true;
                 }

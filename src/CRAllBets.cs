@@ -129,11 +129,11 @@ public class CRAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 		if (touch.phase == TouchPhase.Began)
 		{
 			m_bPressed = true;
+			m_bRemoveBet = false;
 		}
 		if (touch.phase == TouchPhase.Ended)
 		{
 			m_bPressed = false;
-			m_bRemoveBet = false;
 			m_fTimer = 0f;
 		}
 		if (m_bPressed)

@@ -84,13 +84,13 @@ public class CWBetRegion : MonoBehaviour
             if (t.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
-            // The flag is cleared on release, so the removing click must be handled before release
-            // in the same frame.
+            // The flag is cleared when the next touch begins, so the click of the release that
+            // ends a hold still removes the bet, whichever runs first in that frame.
             if (t.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
 

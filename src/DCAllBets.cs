@@ -176,12 +176,12 @@ public class DCAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 
 			if (touch.phase == TouchPhase.Began) {
 				m_bPressed = true;
+				m_bRemoveBet = false;
             }
-            // Lifting the finger clears the long-press state, so a later short tap places a bet
-            // again.
+            // Lifting the finger stops the hold, and the next touch clears the long-press state,
+            // so a later short tap places a bet again.
             if (touch.phase == TouchPhase.Ended) {
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 			if (m_bPressed) {

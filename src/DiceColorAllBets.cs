@@ -93,12 +93,12 @@ public class DiceColorAllBets : MonoBehaviour
 			if(t.phase ==  TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			
 			if(t.phase== TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 			

@@ -118,8 +118,8 @@ public class ERAllBets : MonoBehaviour, UnityEngine.EventSystems.IPointerEnterHa
     }
 
     /// <summary>
-    /// Only the first touch is tracked; holding it for 0.5 seconds arms removal, and releasing
-    /// resets the timer and the removal flag.
+    /// Only the first touch is tracked; holding it for 0.5 seconds arms removal, releasing resets
+    /// the timer, and the next touch clears the removal flag.
     /// </summary>
     private void Update()
     {
@@ -129,12 +129,12 @@ public class ERAllBets : MonoBehaviour, UnityEngine.EventSystems.IPointerEnterHa
             if (t.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if (t.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0;
             }
 

@@ -109,12 +109,14 @@ public class ERAllBetsMiniTimer : MonoBehaviour, IPointerEnterHandler, IPointerE
             Touch touch = Input.GetTouch(0);
 
             if (touch.phase == TouchPhase.Began)
+            {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+            }
 
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0;
             }
             if (m_bPressed)

@@ -300,18 +300,20 @@ public class JQKBetRegion : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     void Update()
     {
         // Only the first touch is tracked. A press held 0.5 s or longer turns on remove mode, and
-        // lifting the finger turns it off.
+        // the next touch turns it off.
         if (Input.touchCount > 0)                                      // For mobile remove bet
         {
             Touch touch = Input.GetTouch(0);
 
             if (touch.phase == TouchPhase.Began)
+            {
                 m_bPressed = true;
+                m_bRemoveBet = false;
+            }
 
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
 

@@ -855,12 +855,20 @@ public class JQKLogic : JQKGameManager
                 {
                 }
 
-                // A hand id of "0" marks a rejected bet. The wheel is not started and the server
-                // comment is shown.
+                // A hand id of "0" marks a rejected bet. The wheel is not started, the server
+                // comment is shown, and the table is given back to the player.
                 if (handId == "0")
                 {
                     ShowAlert("ERROR - Server response: " + respReason);
                     Debug.Log("server res is :" + respReason);
+                    isWaitingForResponse = false;
+                    bIsWheelRotating = false;
+                    stopAutoSpinButton.gameObject.SetActive(false);
+                    spinButton.gameObject.SetActive(true);
+                    EnableClearButton(true);
+                    EnableDoubleButton(true);
+                    EnableWindows(true);
+                    EnableAutoSpinButton(true);
                     return;
                 }
 

@@ -278,20 +278,20 @@ public class LCBetRegion : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
             if(touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0.0f;
             }
 
             if(m_bPressed)
             {
                 m_fTimer += Time.deltaTime;
-                // Holding for 0.5 s or more switches the next tap into removal until the touch
-                // ends.
+                // Holding for 0.5 s or more switches the next tap into removal until the next
+                // touch begins.
                 if(m_fTimer >= 0.5f)
                 {
                     m_bRemoveBet = true;

@@ -815,14 +815,20 @@ public class LCLogic : LCGameManager
 
                 }
                 // A hand id of "0" marks a rejected spin. The comment from the server is shown,
-                // and the wheel is not started.
+                // the wheel is not started, and the table is given back to the player.
                 if (handId == "0")
                 {
                     ShowAlert("ERROR - Server response: " + msg, true);
+                    isWaitingForResponse = false;
+                    bIsWheelRotating = false;
+                    stopAutoSpinButton.gameObject.SetActive(false);
+                    spinButton.gameObject.SetActive(true);
+                    EnableClearButton(true);
+                    EnableDoubleButton(true);
+                    EnableWindows(true);
+                    EnableAutoSpinButton(true);
                     return;
                 }
-                // Cleared only after a valid hand id, so refresh messages stay ignored while an
-                // error response is pending.
                 isWaitingForResponse = false;
                 // The bonus is read before the wheel starts, because StartWheelRotation begins the
                 // multiplier blinking that GetSelectedSlotId matches against this value.

@@ -686,7 +686,8 @@ public class MSlotAnimation : MonoBehaviour
     void RemovePreviousReels()
     {
         // Calls GenerateNewReels once more after the first cleanup; alreadyGenerated stops further
-        // recursion, and ClearSlots resets it.
+        // recursion, and ClearSlots resets it. The strips that call makes are removed again, since
+        // the caller builds its own next.
         if (reels.Length == 0)
             return;
         foreach (ReelInfo reel in reels)
@@ -703,6 +704,7 @@ public class MSlotAnimation : MonoBehaviour
         {
             alreadyGenerated = true;
             GenerateNewReels();
+            RemovePreviousReels();
         }
     }
 

@@ -125,11 +125,11 @@ public class NERAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
             if (touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
 

@@ -187,12 +187,12 @@ public class NERAllBetsMiniTimer : MonoBehaviour, IPointerEnterHandler, IPointer
             if (mtouch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if (mtouch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0;
             }
 

@@ -130,8 +130,8 @@ public class NERAllBetsTimer : MonoBehaviour,IPointerEnterHandler,IPointerExitHa
 	}
 
 	/// <summary>
-	/// Only the first touch is read. The timer counts while it is held and everything resets when
-	/// it is lifted, so a removal needs a fresh hold each time.
+	/// Only the first touch is read. The timer counts while it is held and resets when it is
+	/// lifted, and the next touch clears the removal, so a removal needs a fresh hold each time.
 	/// </summary>
 	void Update()
 	{
@@ -141,12 +141,12 @@ public class NERAllBetsTimer : MonoBehaviour,IPointerEnterHandler,IPointerExitHa
 			if(t.phase == TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 
 			if(t.phase == TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 

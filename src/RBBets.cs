@@ -192,13 +192,13 @@ public class RBBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, 
             if (_touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if (_touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
 
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
 
@@ -206,7 +206,7 @@ public class RBBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, 
             {
                 m_fTimer += Time.deltaTime;
                 // Half a second of holding turns the next placement into a removal. The flag stays
-                // set until the touch ends.
+                // set until the next touch begins.
                 if (m_fTimer >= 0.5f)
                 {
                     m_bRemoveBet = true;

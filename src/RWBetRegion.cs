@@ -287,13 +287,13 @@ public class RWBetRegion : MonoBehaviour,IPointerEnterHandler,IPointerExitHandle
             if (touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
-            // Release clears the timer and removal mode, so the next tap places a bet unless held
-            // again.
+            // Release clears the timer and the next touch removal mode, so the next tap places a
+            // bet unless held again.
             if (touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0.0f;
             }
 

@@ -116,19 +116,19 @@ public class Roulette12AllBets : MonoBehaviour
             if (t.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
-            // Ending the touch clears the hold, so the next tap adds a bet again.
+            // Ending the touch stops the hold, and the next touch clears it, so a tap adds a bet again.
             if (t.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
             if (m_bPressed)
             {
                 m_fTimer += Time.deltaTime;
                 
-                // At 0.5 seconds of holding, later clicks remove bets until the touch ends.
+                // At 0.5 seconds of holding, later clicks remove bets until the next touch begins.
                 if (m_fTimer >= 0.5f)
                         m_bRemoveBet = true;
             }

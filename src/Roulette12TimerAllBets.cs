@@ -98,10 +98,10 @@ public class Roulette12TimerAllBets : MonoBehaviour {
 			Touch t= Input.GetTouch(0);
 			if (t.phase == TouchPhase.Began) {
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			if (t.phase == TouchPhase.Ended) {
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 

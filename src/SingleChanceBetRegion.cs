@@ -282,13 +282,13 @@ public class SingleChanceBetRegion : MonoBehaviour, IPointerEnterHandler, IPoint
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
 
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0.0f;
             }
             if (m_bPressed)

@@ -492,10 +492,12 @@ public class SlotAnimation : MonoBehaviour
 			}
 		}
 		// After the first removal this runs GenerateNewReels once more, which calls back in here;
-		// alreadyGenerated stops that from repeating, and ClearSlots sets it back.
+		// alreadyGenerated stops that from repeating, and ClearSlots sets it back. The strips that
+		// run makes are removed again, since the caller builds its own next.
 		if (!alreadyGenerated) {
 			alreadyGenerated = true;
 			GenerateNewReels ();
+			RemovePreviousReels ();
 		}
 	}
 		

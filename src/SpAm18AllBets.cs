@@ -86,11 +86,11 @@ public class SpAm18AllBets : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			if (touch.phase == TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 

@@ -111,12 +111,12 @@ public class SpAm18MiniTimerAllBets : MonoBehaviour
 			if(touch.phase == TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			
 			if(touch.phase == TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0;
 			}
 			

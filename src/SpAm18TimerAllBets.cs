@@ -138,8 +138,8 @@ public class SpAm18TimerAllBets : MonoBehaviour, IPointerEnterHandler, IPointerE
     }
     void Update()
 	{
-		// Only the first touch is read. Ending the touch resets the hold timer and the remove
-		// mode.
+		// Only the first touch is read. Ending the touch resets the hold timer, and the next
+		// touch the remove mode.
 		if (Input.touchCount > 0)
 		{
 
@@ -147,11 +147,11 @@ public class SpAm18TimerAllBets : MonoBehaviour, IPointerEnterHandler, IPointerE
 			if (touches.phase == TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			if (touches.phase == TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer = 0.0f;
 			}
 			if (m_bPressed)

@@ -159,19 +159,19 @@ public class SpAmAllBets : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
             if(_touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
             if(_touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0f;
             }
 
             if (m_bPressed)
             {
                 m_fTimer += Time.deltaTime;
-                // Half a second of holding sets remove mode until the touch ends.
+                // Half a second of holding sets remove mode until the next touch begins.
                 if (m_fTimer >= 0.5f)
                 {                    
                     m_bRemoveBet = true;

@@ -181,14 +181,14 @@ public class SpAmAllBetsMiniTimer : MonoBehaviour, IPointerEnterHandler, IPointe
             if (_touch.phase == TouchPhase.Began)
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
 
-            // When the touch ends, the long-press flag is cleared, so each removal needs a new
-            // hold.
+            // When the next touch begins, the long-press flag is cleared, so each removal needs a
+            // new hold.
             if (_touch.phase == TouchPhase.Ended)
             {
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0;
             }
 

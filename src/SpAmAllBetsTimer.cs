@@ -163,7 +163,7 @@ public class SpAmAllBetsTimer : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 
 	/// <summary>
 	/// Only the first touch is tracked, and touches on any region update this region's flags.
-	/// Example: a touch held for 0.5 s sets m_bRemoveBet until the touch ends.
+	/// Example: a touch held for 0.5 s sets m_bRemoveBet until the next touch begins.
 	/// </summary>
 	void Update()
 	{
@@ -173,11 +173,11 @@ public class SpAmAllBetsTimer : MonoBehaviour,IPointerEnterHandler,IPointerExitH
 			if(m_touch.phase == TouchPhase.Began)
 			{
 				m_bPressed = true;
+				m_bRemoveBet = false;
 			}
 			if(m_touch.phase == TouchPhase.Ended)
 			{
 				m_bPressed = false;
-				m_bRemoveBet = false;
 				m_fTimer 	 = 0;
 			}
 			if(m_bPressed == true)

@@ -166,11 +166,11 @@ public class TripleWheelBets : MonoBehaviour, UnityEngine.EventSystems.IPointerE
             if (touch.phase == TouchPhase.Began) //check for the first touch
             {
                 m_bPressed = true;
+                m_bRemoveBet = false;
             }
             if (touch.phase == TouchPhase.Ended)
             { 
                 m_bPressed = false;
-                m_bRemoveBet = false;
                 m_fTimer = 0.0f;
             }
             if (m_bPressed == true)

@@ -37,6 +37,8 @@ namespace Game.Tests
 		{
 			using (HostRun run = AtMachine("jw", "JungleWildSlots"))
 			{
+				// Each reel holds one strip: 15 icons, five more on each next reel.
+				Assert.Equal(new[] { 15, 35 }, new[] { GameObject.Find("Reel1").transform.childCount, GameObject.Find("Reel5").transform.childCount });
 				run.Do("click BetUp", "click BetUp", "click BetDown");
 				Assert.Contains("betLabel: 20", run.Show());
 				run.Do("click Spin");
@@ -99,6 +101,7 @@ namespace Game.Tests
 			using (HostRun run = AtMachine("MahaBharat", "MahaBharatSlots"))
 			{
 				run.Until(() => run.Log.ToString().Contains("Application.OpenURL: http://127.0.0.1:"));
+				Assert.Equal(15, GameObject.Find("Reel1").transform.childCount);
 				// The launch carries the session that the login asked for.
 				Assert.Matches("/game/play\\?clientParams=sid%3d\\w+%26pid%3dplayer1", run.Log.ToString());
 

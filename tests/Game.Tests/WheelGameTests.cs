@@ -89,6 +89,10 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 9850.00", run.Show());
 				run.Until(() => run.Received("R1"));
 				Assert.Equal("R1 {\"md\":\"0,2,1`5`75,1`0`75\",\"betamt\":150.0}", run.Sent("R1")[0]);
+				run.Do("send MR {\"comment\":\"table closed\",\"handid\":\"0\"}");
+				run.Until(() => run.Show().Contains("AlertMsg: ERROR - Server response: table closed"));
+				run.Do("click Spin");
+				run.Until(() => run.Sent("R1").Length == 2, 4);
 
 				run.Do("send MR {\"comment\":\"0\",\"result\":\"5\",\"bonus\":\"2\",\"winamount\":\"1500\",\"handid\":\"1101\",\"realchips\":\"11350\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 5"), 15);
@@ -111,6 +115,10 @@ namespace Game.Tests
 				Assert.Contains("txtAutoSpinAmount: 3", run.Show());
 				run.Do("click Chip1k", "click 11", "click Spin");
 				run.Until(() => run.Sent("MD").Length == 1);
+				run.Do("send MR {\"comment\":\"table closed\",\"handid\":\"0\"}");
+				run.Until(() => run.Show().Contains("AlertMsg: ERROR - Server response: table closed"));
+				run.Do("click Spin");
+				run.Until(() => run.Sent("MD").Length == 2, 4);
 				Assert.Matches("clickable: .*\\bStopAutoSpin\\b", run.Show());
 				run.Do("send MR {\"comment\":\"0\",\"innerwheelresult\":\"11\",\"winamount\":\"11000\",\"handid\":\"1201\",\"realchips\":\"20000\"}");
 				run.Until(() => run.Show().Contains("pastResult0: 11"), 15);
@@ -118,14 +126,14 @@ namespace Game.Tests
 				Assert.Contains("balanceLabel: 20000.00", run.Show());
 
 				// The next spin goes by itself; stopped, the count goes back to 1 and no third follows.
-				run.Until(() => run.Sent("MD").Length == 2, 6);
+				run.Until(() => run.Sent("MD").Length == 3, 6);
 				Assert.Contains("txtAutoSpinAmount: 2", run.Show());
 				run.Do("click StopAutoSpin");
 				Assert.Contains("txtAutoSpinAmount: 1", run.Show());
 				run.Do("send MR {\"comment\":\"0\",\"innerwheelresult\":\"2\",\"winamount\":\"0\",\"handid\":\"1202\",\"realchips\":\"19000\"}");
 				run.Until(() => run.Show().Contains("pastResult1: 2"), 15);
 				run.Until(() => Clickable(run, "Rebet"), 5);
-				Assert.Equal(2, run.Sent("MD").Length);
+				Assert.Equal(3, run.Sent("MD").Length);
 				run.Do("click History");
 				Assert.Contains("LblWinningHand: \nDiamond K\n\nClub K", run.Show());
 			}
